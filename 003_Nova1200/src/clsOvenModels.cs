@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace Nova1200
+{
+    /// <summary>
+    /// The root of the XML file that holds every oven model, along with the program version that
+    /// wrote it.
+    /// </summary>
+    public class clsOvenModels
+    {
+        public string ProgramVersion = System.Windows.Forms.Application.ProductVersion;
+        [XmlArray(ElementName = "OvenModels"), XmlArrayItem(ElementName = "OvenModel")]
+        public List<clsOvenModel> OvenModels = new List<clsOvenModel>();
+        public clsOvenModels() { }
+
+        public Boolean SaveOvens(string pFilePath)
+        {
+            string sFileName;
+
+            // The file is written to pFilePath itself, so sFileName is never used.
+            sFileName = pFilePath + "\\OvenModels.xml";
+
+            using (TextWriter tw = new StreamWriter(pFilePath))
+            {
+                XmlSerializer ser = new XmlSerializer(typeof(clsOvenModels), new XmlRootAttribute("OvenModels"));
+                ser.Serialize(tw, this);
+            }
+            return true;
+        }
+        /// <summary>
+        /// Reads OvenModels.xml from the given folder. If the file is missing, it creates the three
+        /// default models and writes them to the file first.
+        /// </summary>
+        public static clsOvenModels LoadOvenModels(string pFilePath)
+        {
+            clsOvenModels ovenModels;
+            string sFileName;
+
+            XmlSerializer ser;
+            try
+            {
+                sFileName = pFilePath + "\\OvenModels.xml";
+                if (File.Exists(sFileName))
+                {
+                    ser = new XmlSerializer(typeof(clsOvenModels), new XmlRootAttribute("OvenModels"));
+                    using (TextReader tr = new StreamReader(sFileName))
+                    {
+                        ovenModels = (clsOvenModels)ser.Deserialize(tr);
+                    }
+
+                }
+                else
+                {
+                    ovenModels = new clsOvenModels();
+                    clsOvenModel clsOven = new clsOvenModel();
+                    clsOven.SetBaseOven01Model();
+                    ovenModels.OvenModels.Add(clsOven);
+                    clsOvenModel clsOven2 = new clsOvenModel();
+                    clsOven2.SetBaseOven02Model();
+                    ovenModels.OvenModels.Add(clsOven2);
+                    clsOvenModel clsOven3 = new clsOvenModel();
+                    clsOven3.SetBaseOven03Model();
+                    ovenModels.OvenModels.Add(clsOven3);
+                    using (TextWriter tw = new StreamWriter(sFileName))
+                    {
+                        ser = new XmlSerializer(typeof(clsOvenModels), new XmlRootAttribute("OvenModels"));
+                        ser.Serialize(tw, ovenModels);
+                    }
+                }
+                return ovenModels;
+
+            }
+            catch (Exception ex)
+            {
+                throw ex;
+            }
+        }
+
+        /// <summary>
+        /// Returns the first model whose name matches exactly, including case, or null if none
+        /// matches.
+        /// </summary>
+        public clsOvenModel GetOvenModel(string pOvenModel)
+        {
+            foreach(clsOvenModel oven in OvenModels)
+            {
+                if (oven.Model == pOvenModel)
+                    return oven;
+            }
+            return null;
+
+        }
+    
+    }
+}
