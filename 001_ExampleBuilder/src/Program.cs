@@ -93,7 +93,7 @@ namespace ExampleBuilder
             string compilerDirectory = string.Empty;
             foreach (string directory in directories)
             {
-                string[] tokens = directory.Split('\\');
+                string[] tokens = directory.Split('\\', '/');
 
                 if (tokens[tokens.Length - 1].ToUpper().StartsWith("V2"))
                 {
@@ -161,7 +161,7 @@ namespace ExampleBuilder
 
             foreach (string exampleName in examples)
             {
-                string[] tokens = exampleName.Split('\\');
+                string[] tokens = exampleName.Split('\\', '/');
                 // The project file name is relative, so the working directory must be the project
                 // folder. The one startInfo is reused, and only this value and Arguments change on
                 // each pass.
