@@ -862,6 +862,7 @@ namespace DAQFlexFWLoader
 			if (!this.HIDInitialized)
 			{
 				m_mainForm.SetStatus("Unable to detect the device in boot loader mode!");
+				m_mainForm.EnableControls(true);
 				return;
 			}
 
@@ -928,12 +929,14 @@ namespace DAQFlexFWLoader
 			m_mainForm.SetStatus("Memory verification....");
 			m_mainForm.ShowProgress(80);
 
-			// The forced reset happens only if verification passes. Both branches then reach the
-			// common tail, whose final SetStatus replaces the message set here.
+			// The forced reset happens only if verification passes; a failed verification leaves
+			// the device in its boot loader and stops here with the controls unlocked.
 			if (this.CRC_Check_File(programFilePath) != OPERATION_SUCCESSFUL)
 			{				
 				m_mainForm.SetStatus("Memory verification error");
 				m_mainForm.ShowProgress(90);
+				m_mainForm.EnableControls(true);
+				return;
 			}
 			else
 			{
@@ -950,8 +953,8 @@ namespace DAQFlexFWLoader
 				m_mainForm.ShowProgress(100);			
 			}
 
-			// Runs in both outcomes: the device handle and the displayed firmware version are
-			// refreshed, and the controls are re-enabled.
+			// Runs after a verified update: the device handle and the displayed firmware version
+			// are refreshed, and the controls are re-enabled.
 			m_mainForm.UpdateDeviceHandle();
             m_mainForm.ShowCurrentFirmwareVersion(); 
 			m_mainForm.ProgressEnd();

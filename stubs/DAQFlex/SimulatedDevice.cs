@@ -42,6 +42,11 @@ namespace MeasurementComputing.DAQFlex
                 case "USB-1608GX-2AO": return new SimUsb1608G(0x0112);
                 case "USB-2408": return new SimUsb24xx(0x00FD);
                 case "USB-2408-2AO": return new SimUsb24xx(0x00FE);
+                case "USB-1208FS-Plus": return new SimPicBootloader(0x00E8);
+                case "USB-1408FS-Plus": return new SimPicBootloader(0x00E9);
+                case "USB-1608FS-Plus": return new SimPicBootloader(0x00EA);
+                case "USB-7110": return new SimTiBsl(0x0116);
+                case "USB-7112": return new SimTiBsl(0x0117);
                 default: return null;
             }
         }
