@@ -11,7 +11,7 @@ namespace DAQFlexFWLoader
         public UInt16 ee_end;
         public UInt16 prog_start;
         public UInt16 prog_end;
-        public UInt16 config_start;
-        public UInt16 config_end;
+        public UInt32 config_start;
+        public UInt32 config_end;
     }
 }

@@ -83,13 +83,13 @@ namespace DAQFlexFWLoader
             {
                 m_MemImage[i] = 0xff;
             }
-            // A start of 0xFFFF with an end of 0 marks a range as empty; ProgramThread skips any
-            // range whose start is still 0xFFFF.
+            // A start of 0xFFFF (0xFFFFFFFF for the configuration range, whose image addresses
+            // pass 0xFFFF) with an end of 0 marks a range as empty; ProgramThread skips it.
             m_ProgInfo.ee_start = (ushort)0xFFFF;
             m_ProgInfo.ee_end = (ushort)0;
             m_ProgInfo.prog_start = (ushort)0xFFFF;
             m_ProgInfo.prog_end = (ushort)0;
-            m_ProgInfo.config_start = (ushort)0xFFFF;
+            m_ProgInfo.config_start = 0xFFFFFFFF;
             m_ProgInfo.config_end = (ushort)0;
 
             //read all data to variables in the character string
@@ -153,11 +153,11 @@ namespace DAQFlexFWLoader
                                         //check for min and max
                                         if ((address + byteCount) > m_ProgInfo.config_end)
                                         {
-                                            m_ProgInfo.config_end = (ushort)(address + byteCount);
+                                            m_ProgInfo.config_end = address + byteCount;
                                         }
                                         if (address < m_ProgInfo.config_start)
                                         {
-                                            m_ProgInfo.config_start = (ushort)address;
+                                            m_ProgInfo.config_start = address;
                                         }
                                         //get the actual data
                                         for (i = 0; i < byteCount; i++)
@@ -341,7 +341,7 @@ namespace DAQFlexFWLoader
 
                 // Sent like the EEPROM data, but each block is followed by updateData and
                 // updateCheckSum queries.
-                if (m_ProgInfo.config_start != 0xFFFF)
+                if (m_ProgInfo.config_start != 0xFFFFFFFF)
                 {
                     address = 0x00300000 + (m_ProgInfo.config_start - 0x0001c000u);
                     glo_addr = m_ProgInfo.config_start;
