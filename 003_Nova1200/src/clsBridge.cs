@@ -105,7 +105,7 @@ namespace Nova1200
                         try
                         {
                             // Drops stale input so the line read next is the reply to *IDN?.
-                            serialPort.ReadExisting();
+                            serialPort.DiscardInBuffer();
                             serialPort.Write("*IDN?\n");
                             // The first 30 characters must identify an SR715. Any other instrument
                             // closes and drops the port and the method returns unconfigured. A
@@ -282,7 +282,7 @@ namespace Nova1200
                         decimal decValue = 0;
                         Double longValue = 0;
                         // Clears stale input so the line read belongs to this command.
-                        serialPort.ReadExisting();
+                        serialPort.DiscardInBuffer();
                         serialPort.Write("STRT; *WAI;XALL?\n");
                         System.Threading.Thread.Sleep(requestReadingDelay);
 
@@ -408,7 +408,7 @@ namespace Nova1200
                         receivedLong = 0;
                         longValue = 0;
                         decValue = 0;
-                        serialPort.ReadExisting();
+                        serialPort.DiscardInBuffer();
                         serialPort.Write("STRT; *WAI;XALL?\n");
                         System.Threading.Thread.Sleep(requestReadingDelay);
                         DateTime timeread = System.DateTime.Now;

@@ -136,7 +136,7 @@ namespace Nova1200
             if (ex.InnerException == null)
                 args[2] = "";
             else
-                args[2] = ex.InnerException;
+                args[2] = ex.InnerException.Message;
 
             if (ex.HelpLink == null)
                 args[3] = "";

@@ -126,7 +126,7 @@ namespace Nova1200
             args[1] = ex.Message;
             // Unlike the thermocouple thread, a null inner exception or help link is passed on
             // unchanged.
-            args[2] = ex.InnerException;
+            args[2] = ex.InnerException == null ? null : ex.InnerException.Message;
             args[3] = ex.HelpLink;
             _synch.BeginInvoke(_errorMessage, args);
         }

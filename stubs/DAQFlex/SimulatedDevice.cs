@@ -47,6 +47,7 @@ namespace MeasurementComputing.DAQFlex
                 case "USB-1608FS-Plus": return new SimPicBootloader(0x00EA);
                 case "USB-7110": return new SimTiBsl(0x0116);
                 case "USB-7112": return new SimTiBsl(0x0117);
+                case "USB-2001-TC": return new SimUsb2001Tc(0x00F9);
                 default: return null;
             }
         }
