@@ -1,4 +1,3 @@
-using Phidget21;
 
 namespace Nova1200
 {

@@ -160,7 +160,7 @@ namespace Nova1200
                     if(pAutoCreate) {
                         clsCalibrations calibrations = new clsCalibrations();
                         clsCalibrationBridge bridgeCalibration = new clsCalibrationBridge();
-                        bridgeCalibration.Examination = Constants.cCalibrationSydeniaCertification;
+                        bridgeCalibration.Examination = Constants.cCalibrationAmpacCertification;
                         bridgeCalibration.Comments = "Added because calibration file was missing";
                         bridgeCalibration.Completed = DateTime.Now;
                         bridgeCalibration.Technician = "Internal";
@@ -169,7 +169,7 @@ namespace Nova1200
                         // "0" and becomes the currently used bridge.
                         calibrations.AddBridgeCalibration(bridgeCalibration);
                         clsCalibrationThermocouple themorcoupleCalibration = new clsCalibrationThermocouple();
-                        themorcoupleCalibration.Examination = Constants.cCalibrationSydeniaCertification;
+                        themorcoupleCalibration.Examination = Constants.cCalibrationAmpacCertification;
                         themorcoupleCalibration.Comments = "Added because calibration file was missing";
                         themorcoupleCalibration.Completed = DateTime.Now;
                         themorcoupleCalibration.Technician = "Internal";
@@ -308,7 +308,7 @@ namespace Nova1200
                 if(!int.TryParse(pCalibrationNumber,out curCalibration)) {
                     curCalibration = BridgeCalibrations.Count();
                 }
-            } else if(pCalibrationNumber == Constants.cCalibrationSydeniaCertification) {
+            } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
             }
             // Count <= curCalibration: with 3 entries and curCalibration 3 this is true, and with
@@ -333,7 +333,7 @@ namespace Nova1200
                 if(!int.TryParse(pCalibrationNumber,out curCalibration)) {
                     curCalibration = ThermocoupleCalibrations.Count();
                 }
-            } else if(pCalibrationNumber == Constants.cCalibrationSydeniaCertification) {
+            } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
             }
             if(ThermocoupleCalibrations.Count <= curCalibration) {
@@ -358,7 +358,7 @@ namespace Nova1200
                 if(!int.TryParse(pCalibrationNumber,out curCalibration)) {
                     curCalibration = BridgeCalibrations.Count();
                 }
-            } else if(pCalibrationNumber == Constants.cCalibrationSydeniaCertification) {
+            } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
             }
             // Count > curCalibration: with 3 entries and curCalibration 0 this is true.
@@ -382,7 +382,7 @@ namespace Nova1200
                 if(!int.TryParse(pCalibrationNumber,out curCalibration)) {
                     curCalibration = ThermocoupleCalibrations.Count();
                 }
-            } else if(pCalibrationNumber == Constants.cCalibrationSydeniaCertification) {
+            } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
             }
             if(ThermocoupleCalibrations.Count > curCalibration) {

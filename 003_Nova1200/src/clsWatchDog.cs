@@ -1,5 +1,4 @@
 using System;
-using Phidgets.Events;
 using System.Windows.Forms;
 using System.Threading;
 

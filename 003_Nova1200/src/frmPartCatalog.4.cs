@@ -1,8 +1,5 @@
-using Nova1200.Controls;
 using System.Windows.Forms;
 using static Nova1200.Constants;
-using static Nova1200.GlobalVariables;
-using static Nova1200.SubRoutines;
 
 namespace Nova1200
 {

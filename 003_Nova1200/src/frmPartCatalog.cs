@@ -65,7 +65,6 @@ namespace Nova1200
         private int specifiedTemperatureMinimum; // the minimum temperature that will be used as the minimum value for the down-up temperature for a given part.
 
         #region Controls
-        private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitContainer;
         private System.Windows.Forms.GroupBox grpbxPartNumbers;
         private System.Windows.Forms.ListBox lstbxPartNumbers;

@@ -340,7 +340,7 @@ namespace Nova1200
 			rptParams[8] = new ReportParameter("pLabelMaterial", labelMaterial + configuration.ReportSeparator + partDefinition.Material.ToString(), false);
 			// Circular parts fill only the diameter. Other shapes fill width and thickness and
 			// leave the diameter blank. The unused lines still print their label and separator.
-			if (partDefinition.Shape == eShape.Circular)
+			if (partDefinition.Shape == eWireShape.Round)
 			{
 				rptParams[9] = new ReportParameter("pLabelShape", labelShape + configuration.ReportSeparator + partDefinition.Shape.ToString(), false);
 				rptParams[10] = new ReportParameter("pLabelDiameter", labelDiameter + configuration.ReportSeparator + partDefinition.Diameter.ToString(), false);
@@ -392,7 +392,7 @@ namespace Nova1200
 				rptParams[25] = new ReportParameter("pShowGuideTemperature", " ", false);
 			}
 
-			// The test method decides which fields appear. Dorrevia shows maximum temperature, the
+			// The test method decides which fields appear. Danfoss shows maximum temperature, the
 			// middle label and all three help line values, with no dwell time. DF shows the dwell
 			// time and help line labels only. Linear shows maximum temperature, dwell time and the
 			// minimum and maximum help lines. Blank fields are still supplied as empty strings so
@@ -400,7 +400,7 @@ namespace Nova1200
 			switch (partDefinition.TestMethod)
 			{
 				// Only these three methods fill slots 26 to 32. Any other value leaves them null.
-				case eTestMethod.Dorrevia:
+				case eTestMethod.Danfoss:
 					rptParams[26] = new ReportParameter("pLabelTemperatureMaximum", partDefinition.TemperatureMax.ToString(), false);
 					rptParams[27] = new ReportParameter("pLabelDwellTime", "", false);
 					rptParams[28] = new ReportParameter("pLabelMiddle", labelMiddle, false);

@@ -53,10 +53,9 @@ namespace Nova1200
 		/// <param name="e">The <see cref="EventArgs"/> instance containing the event data.</param>
 		private void frmPartDefinitionReportLetter_Load(object sender, EventArgs e)
 		{
-			// Used only to format SolventGuide below. CreateSpecificCulture throws for a null or
-			// unknown culture name, so Language must be a name the framework knows or Load fails
-			// before anything is shown.
-			System.Globalization.CultureInfo Culture = System.Globalization.CultureInfo.CreateSpecificCulture(this.configuration.Language);
+			// Used only to format SolventGuide below. The default Language names no culture, so it
+			// formats with the current culture.
+			System.Globalization.CultureInfo Culture = this.configuration.Language == Constants.cLanguageDefault ? System.Globalization.CultureInfo.CurrentCulture : System.Globalization.CultureInfo.CreateSpecificCulture(this.configuration.Language);
 			// Each label starts as the untranslated constant. It keeps that value when the
 			// translation file, the language entry or the individual key is missing.
 			string Heading = Constants.cReportPartDefinition;
@@ -383,7 +382,7 @@ namespace Nova1200
 			// Only the dimensions that apply to the shape carry a value. Cylindrical shows
 			// Diameter; every other shape shows Width and Thickness. Rows that do not apply still
 			// print their label and separator.
-			if (partDefinition.Shape == eShape.Cylindrical)
+			if (partDefinition.Shape == eWireShape.Round)
 			{
 				rptParams[9] = new ReportParameter("pLabelShape", ShapeLabel + this.configuration.ReportSeparator + partDefinition.Shape.ToString(), false);
 				rptParams[10] = new ReportParameter("pLabelDiameter", DiameterLabel + this.configuration.ReportSeparator + partDefinition.Diameter.ToString(), false);

@@ -1,4 +1,3 @@
-using DAQFlex;
 using Microsoft.Reporting.WinForms;
 using System;
 using System.Collections.Generic;
