@@ -118,7 +118,16 @@ namespace Nova1200
         private void LoadPartNumbers()
         {
             object selected = this.cmbxPartNumber.SelectedItem;
-            clsPartCatalog catalog = clsPartCatalog.LoadParts(this.configuration.DataPath);
+            clsPartCatalog catalog = null;
+            try
+            {
+                catalog = clsPartCatalog.LoadParts(this.configuration.DataPath);
+            }
+            catch (UnauthorizedAccessException)
+            {
+                // A DataPath that can't be created, such as the default one without rights to it,
+                // leaves the list empty until the parts catalog is opened.
+            }
             this.cmbxPartNumber.Items.Clear();
             if (catalog != null)
             {
