@@ -31,7 +31,6 @@ namespace MeasurementComputing.DAQFlex
         /// The address base that the last type 04 or 02 record set; it holds across frames.
         /// </summary>
         private uint m_baseAddress;
-        private readonly Queue<byte[]> m_replies = new Queue<byte[]>();
 
         public SimPicBootloader(int pid) : base(pid)
         {
@@ -127,19 +126,6 @@ namespace MeasurementComputing.DAQFlex
                     m_frame.Add(b);
                 }
             }
-            return ErrorCodes.NoErrors;
-        }
-
-        protected internal override ErrorCodes HidInReport(byte[] report, ref int length)
-        {
-            if (m_replies.Count == 0)
-            {
-                length = 0;
-                return ErrorCodes.UsbIOError;
-            }
-            byte[] reply = m_replies.Dequeue();
-            length = Math.Min(Math.Min(reply.Length, report.Length), InReportLength);
-            Array.Copy(reply, report, length);
             return ErrorCodes.NoErrors;
         }
 

@@ -19,7 +19,6 @@ namespace MeasurementComputing.DAQFlex
 
         private readonly int m_appPid;
         private bool m_updateMode;
-        private readonly Queue<byte[]> m_replies = new Queue<byte[]>();
 
         public SimTiBsl(int pid) : base(pid)
         {
@@ -124,19 +123,6 @@ namespace MeasurementComputing.DAQFlex
                     Reply(0x3B, 0x07);     // unknown command
                     break;
             }
-            return ErrorCodes.NoErrors;
-        }
-
-        protected internal override ErrorCodes HidInReport(byte[] report, ref int length)
-        {
-            if (m_replies.Count == 0)
-            {
-                length = 0;
-                return ErrorCodes.UsbIOError;
-            }
-            byte[] reply = m_replies.Dequeue();
-            length = Math.Min(Math.Min(reply.Length, report.Length), InReportLength);
-            Array.Copy(reply, report, length);
             return ErrorCodes.NoErrors;
         }
 

@@ -192,9 +192,22 @@ namespace MeasurementComputing.DAQFlex
             return ErrorCodes.UsbIOError;
         }
 
+        /// <summary>
+        /// The input reports a HID device has queued, handed out one a read; none fails the read.
+        /// </summary>
+        protected readonly Queue<byte[]> m_replies = new Queue<byte[]>();
+
         protected internal virtual ErrorCodes HidInReport(byte[] report, ref int length)
         {
-            return ErrorCodes.UsbIOError;
+            if (m_replies.Count == 0)
+            {
+                length = 0;
+                return ErrorCodes.UsbIOError;
+            }
+            byte[] reply = m_replies.Dequeue();
+            length = Math.Min(Math.Min(reply.Length, report.Length), InReportLength);
+            Array.Copy(reply, report, length);
+            return ErrorCodes.NoErrors;
         }
 
         protected internal virtual void OnHidRelease()
