@@ -45,10 +45,8 @@ public class FWLoaderHidTests : IDisposable
     [Fact]
     public void RecoversAnFSPlusBoardLeftInItsBootLoader()
     {
-        Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-1208FS-Plus:01BB");
-        SimPicBootloader sim = (SimPicBootloader)SimulatedDevice.Find("01BB");
-        sim.EnterBootLoader();
-        Thread.Sleep(700);
+        Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB1208FSPLUSFWLOADER:01BB");
+        SimulatedDevice sim = SimulatedDevice.Find("01BB");
         byte[] image = Bytes(100, 2);
         WriteImage("USB-1208FS-Plus.hex", 0x9D000200, image);
 

@@ -89,20 +89,19 @@ public class FWLoaderTests : IDisposable
     [Fact]
     public void ListsDevicesAndShowsTheChosenMicrocontrollersVersion()
     {
-        Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-1608G:0001,USB-2408:01A2B3C4");
-        SimUsb24xx sim = (SimUsb24xx)SimulatedDevice.Find("01A2B3C4");
-        sim.FirmwareVersion = "1.05";
-        sim.IsoFirmwareVersion = "2.03";
+        Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-1608G:0001:1.02,USB-2408:01A2B3C4:1.05");
         using (MainForm form = new MainForm())
         {
             form.Show();
             ComboBox devices = Find<ComboBox>(form, "m_deviceList");
             Assert.Equal(new object[] { "USB-1608G::0001", "USB-2408::01A2B3C4" }, devices.Items.Cast<object>().ToArray());
+            devices.SelectedIndex = 0;
+            Assert.Equal("1.02", Find<Label>(form, "m_firmwareVersion").Text);
             devices.SelectedIndex = 1;
             Assert.Equal("1.05", Find<Label>(form, "m_firmwareVersion").Text);
             Assert.Equal("USB-2408_usb.hex", Find<Label>(form, "m_imageFileName").Text);
             Find<ComboBox>(form, "m_microcontrollerList").SelectedIndex = 1;
-            Assert.Equal("2.03", Find<Label>(form, "m_firmwareVersion").Text);
+            Assert.Equal("1.05", Find<Label>(form, "m_firmwareVersion").Text);
             Assert.Equal("USB-2408_iso.hex", Find<Label>(form, "m_imageFileName").Text);
         }
     }

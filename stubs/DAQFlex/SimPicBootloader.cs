@@ -1,7 +1,8 @@
 /*
  * Stand-in for the DAQFlex driver library (stubs/DAQFlex): a simulated USB-1208FS-Plus,
  * USB-1408FS-Plus or USB-1608FS-Plus (PIC32) and its HID boot loader. Request 0x50 with 0xADAD
- * (or EnterBootLoader) makes it enumerate as a HID device under its Pid | 0x8000. The boot loader
+ * (or EnterBootLoader) makes it enumerate as a HID device under its Pid | 0x8000; created under
+ * that Pid, it starts in the boot loader, as a board whose update was cut short. The boot loader
  * reassembles the frames SOH, command, payload, CRC (2 bytes, low first), EOT, with DLE before any
  * SOH, EOT or DLE, from the output reports; it answers each command with one framed input report:
  * 02 erases the program flash (Memory, physical 0x1D000000 on), 03 writes the binary Intel-HEX
@@ -34,7 +35,7 @@ namespace MeasurementComputing.DAQFlex
 
         public SimPicBootloader(int pid) : base(pid)
         {
-            m_appPid = pid;
+            m_appPid = pid & 0x7FFF;
             Memory = new byte[0x40000];
             Erase();
         }

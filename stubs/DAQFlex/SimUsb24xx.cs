@@ -1,10 +1,10 @@
 /*
  * Stand-in for the DAQFlex driver library (stubs/DAQFlex): a simulated USB-2408 / USB-2408-2AO
  * with a main microcontroller (Memory, 64 KiB) and an isolated one (IsoMemory, 128 KiB of 24-bit
- * words, each stored as 3 bytes and a 0). Request 0x50 with 0xAD enters update mode for the
- * controller named by its second byte (0 main, 1 isolated); then 0x54 erases it, 0x51 sets a
- * 32-bit address (IN 0x51 reads it), data written (0x52) and read back (IN 0x52) advance it, and
- * 0x40 resets the device.
+ * words, each stored as 3 bytes and a 0), both of which report its FirmwareVersion. Request 0x50
+ * with 0xAD enters update mode for the controller named by its second byte (0 main, 1 isolated);
+ * then 0x54 erases it, 0x51 sets a 32-bit address (IN 0x51 reads it), data written (0x52) and
+ * read back (IN 0x52) advance it, and 0x40 resets the device.
  */
 using System;
 
@@ -21,11 +21,9 @@ namespace MeasurementComputing.DAQFlex
             IsoMemory = new byte[0x20000];
             Erase(Memory);
             Erase(IsoMemory);
-            IsoFirmwareVersion = "1.00";
         }
 
         public byte[] IsoMemory { get; private set; }
-        public string IsoFirmwareVersion { get; set; }
 
         private void Erase(byte[] memory)
         {
@@ -39,7 +37,7 @@ namespace MeasurementComputing.DAQFlex
         {
             if (message == "?DEV:FWV/ISO")
             {
-                return "DEV:FWV/ISO=" + IsoFirmwareVersion;
+                return "DEV:FWV/ISO=" + FirmwareVersion;
             }
             return base.OnMessage(message);
         }

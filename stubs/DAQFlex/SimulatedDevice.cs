@@ -1,9 +1,12 @@
 /*
  * Stand-in for the DAQFlex driver library (stubs/DAQFlex): the simulated devices behind it. The
  * environment variable DAQFLEX_DEVICES lists the connected devices as PRODUCT:SERIAL pairs joined
- * by commas, e.g. "USB-2408:01A2B3C4,USB-2001-TC:00112233". It is read again whenever its value
- * changes; a device keeps its object, and so its memory, for as long as the list names it. Each
- * product family is a subclass in its own file; Create maps a product name to it.
+ * by commas, e.g. "USB-2408:01A2B3C4,USB-2001-TC:00112233"; a third field gives the firmware
+ * version that the device reports (default 1.00), e.g. "USB-2408:01A2B3C4:1.02". An FS-Plus board
+ * in its boot loader is named by the loader's name for it, e.g. "USB1608FSPLUSFWLOADER:01F2A3B4".
+ * It is read again whenever its value changes; a device keeps its object, and so its memory, for
+ * as long as the list names it. Each product family is a subclass in its own file; Create maps a
+ * product name to it.
  */
 using System;
 using System.Collections.Generic;
@@ -19,19 +22,30 @@ namespace MeasurementComputing.DAQFlex
         private static string s_lastSetting;
         private static List<SimulatedDevice> s_devices = new List<SimulatedDevice>();
 
+        /// <summary>
+        /// The FS-Plus boards in their boot loaders, by the names the loader lists them with, and
+        /// the products they are.
+        /// </summary>
+        private static readonly Dictionary<string, string> s_bootLoaderNames = new Dictionary<string, string>
+        {
+            { "USB1208FSPLUSFWLOADER", "USB-1208FS-Plus" },
+            { "USB1408FSPLUSFWLOADER", "USB-1408FS-Plus" },
+            { "USB1608FSPLUSFWLOADER", "USB-1608FS-Plus" }
+        };
+
         private DateTime m_backAt = DateTime.MinValue;
 
         protected SimulatedDevice(int pid)
         {
             Pid = pid;
-            FirmwareVersion = "1.00";
         }
 
         /// <summary>
-        /// One line per product: the subclass that plays it, with its Pid. Unknown products are
-        /// not connected.
+        /// One line per product: the subclass that plays it, with its Pid; bootLoader (0x8000 or 0)
+        /// is added to the Pid of a board that starts in its boot loader. Unknown products are not
+        /// connected.
         /// </summary>
-        private static SimulatedDevice Create(string product)
+        private static SimulatedDevice Create(string product, int bootLoader)
         {
             switch (product)
             {
@@ -42,9 +56,9 @@ namespace MeasurementComputing.DAQFlex
                 case "USB-1608GX-2AO": return new SimUsb1608G(0x0112);
                 case "USB-2408": return new SimUsb24xx(0x00FD);
                 case "USB-2408-2AO": return new SimUsb24xx(0x00FE);
-                case "USB-1208FS-Plus": return new SimPicBootloader(0x00E8);
-                case "USB-1408FS-Plus": return new SimPicBootloader(0x00E9);
-                case "USB-1608FS-Plus": return new SimPicBootloader(0x00EA);
+                case "USB-1208FS-Plus": return new SimPicBootloader(0x00E8 | bootLoader);
+                case "USB-1408FS-Plus": return new SimPicBootloader(0x00E9 | bootLoader);
+                case "USB-1608FS-Plus": return new SimPicBootloader(0x00EA | bootLoader);
                 case "USB-7110": return new SimTiBsl(0x0116);
                 case "USB-7112": return new SimTiBsl(0x0117);
                 case "USB-2001-TC": return new SimUsb2001Tc(0x00F9);
@@ -58,7 +72,10 @@ namespace MeasurementComputing.DAQFlex
         /// The Pid it enumerates with now; Reset may change it, e.g. into a boot loader.
         /// </summary>
         public int Pid { get; private set; }
-        public string FirmwareVersion { get; set; }
+        /// <summary>
+        /// What ?DEV:FWV answers, as DAQFLEX_DEVICES gives it.
+        /// </summary>
+        public string FirmwareVersion { get; private set; }
         /// <summary>
         /// Counts the enumerations: handles opened under an earlier one are stale.
         /// </summary>
@@ -117,15 +134,18 @@ namespace MeasurementComputing.DAQFlex
                     List<SimulatedDevice> devices = new List<SimulatedDevice>();
                     foreach (string entry in setting.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                     {
-                        string[] parts = entry.Trim().Split(new[] { ':' }, 2);
-                        string product = parts[0];
+                        string[] parts = entry.Trim().Split(new[] { ':' }, 3);
+                        string product;
+                        bool inBootLoader = s_bootLoaderNames.TryGetValue(parts[0], out product);
+                        product = product ?? parts[0];
                         string serial = parts.Length > 1 ? parts[1] : "";
                         SimulatedDevice device = s_devices.FirstOrDefault(d => d.Product == product && d.Serial == serial)
-                                                 ?? Create(product);
+                                                 ?? Create(product, inBootLoader ? 0x8000 : 0);
                         if (device != null && !devices.Contains(device))
                         {
                             device.Product = product;
                             device.Serial = serial;
+                            device.FirmwareVersion = parts.Length > 2 ? parts[2] : "1.00";
                             devices.Add(device);
                         }
                     }
