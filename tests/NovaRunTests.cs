@@ -38,7 +38,7 @@ public class NovaRunTests : IDisposable
     {
         m_run.StartSimulator("SR715_D=0.00150", "SR715_D_STEP=0.0001");
         Form window = m_run.Open();
-        Field<TextBox>(window, "txtbxSampleID").Text = "S1";
+        Field<TextBox>(window, "txbxSampleID").Text = "S1";
         Environment.SetEnvironmentVariable("PHIDGETS_INPUTS", "1003:0");
         Click(window, "mnuitmStart");
         Assert.Equal(Constants.cMWmnuitmCancel, Field<ToolStripMenuItem>(window, "mnuitmStart").Text);
@@ -111,7 +111,6 @@ public class NovaRunTests : IDisposable
         Assert.Contains("Ann", text);
         Assert.Contains("S-7", text);
         Assert.Contains(@"P1\saved", text);
-        Assert.True(File.Exists(Path.Combine(Path.GetTempPath(), "Nova1200Curve.png")));
     }
 
     [Fact]

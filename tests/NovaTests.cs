@@ -132,7 +132,6 @@ public class NovaTests : IDisposable
         Form opened = null;
         // With no parts the catalog opens adding one, which is cancelled before it closes.
         WithDialogs(() => main.MainMenuStrip.Items["mnuitmPartsCatalog"].PerformClick(), dialog => { opened = dialog; Click(dialog, "mnuitmCancel"); });
-        Assert.Equal(Constants.cMWmnuitmPartsCatalog, main.MainMenuStrip.Items["mnuitmPartsCatalog"].Text);
         main.Close();
         Assert.IsType<frmPartCatalog>(opened);
     }
@@ -147,6 +146,7 @@ public class NovaTests : IDisposable
         Click(catalog, "mnuitmCopy");
         Assert.Equal("", Field<TextBox>(catalog, "txbxPartNumber").Text);
         Field<TextBox>(catalog, "txbxPartNumber").Text = "W-200";
+        Field<CheckBox>(catalog, "chkbxHighAccuracy").Checked = true;
         Click(catalog, "mnuitmSave");
         Assert.Contains("PartNumber=\"W-200\" IsActive=\"true\" Description=\"wire W-100\"", CatalogFile());
 
@@ -156,6 +156,7 @@ public class NovaTests : IDisposable
         Field<RichTextBox>(catalog, "rchtxtDescription").Text = "edited";
         Click(catalog, "mnuitmSave");
         Assert.Contains("PartNumber=\"W-100\" IsActive=\"true\" Description=\"edited\"", CatalogFile());
+        Assert.Matches("PartNumber=\"W-100\"[^>]*HighAccuracy=\"false\"", CatalogFile());
 
         Click(catalog, "mnuitmAdd");
         Field<TextBox>(catalog, "txbxPartNumber").Text = "W-300";

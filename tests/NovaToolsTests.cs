@@ -23,14 +23,17 @@ public class NovaToolsTests : IDisposable
     }
 
     [Fact]
-    public void TroubleshootShowsTheBridgesRawReadingWhileTheComponentsRun()
+    public void TroubleshootShowsTheBridgesRawReadingIdleAndWhileTheComponentsRun()
     {
         m_run.StartSimulator("SR715_D=0.00234");
         Environment.SetEnvironmentVariable("USB2001TC_DEGC_PER_S", "0");
         Form window = m_run.Open();
+        string text = null;
+        // Idle, no error box follows the reading: the thermocouple is opened for it.
+        WithDialogs(() => Click(window, "mnuitmTroubleshoot"), d => text = TextOf(d));
+        Assert.Contains("Value returned from bridge:1.5000E-10,0.00234", text);
         Click(window, "mnuitmStart");
         Assert.True(Pump(() => Field<clsTest>(window, "currentTest").TestPoints.Count > 0, 10000));
-        string text = null;
         WithDialogs(() => Click(window, "mnuitmTroubleshoot"), d => text = TextOf(d));
         Assert.Contains("Value returned from bridge:1.5000E-10,0.00234", text);
         Assert.Contains("DValue:0.00234", text);

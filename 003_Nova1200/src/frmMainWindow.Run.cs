@@ -31,68 +31,26 @@ namespace Nova1200
         private bool testRunning;
         private bool cooling;
 
-        private ToolStripMenuItem mnuitmStart;
-        private ToolStripMenuItem mnuitmOpen;
-        private ToolStripMenuItem mnuitmPrint;
-        private ToolStripMenuItem mnuitmSaveReference;
-        private ComboBox cmbxPartNumber;
-        private TextBox txtbxOperator;
-        private TextBox txtbxSampleID;
-        private TextBox txtbxEnamelingMachine;
-        private TextBox txtbxComments;
-        private Label lblTemperature;
-        private Label lblDValue;
-        private Label lblCapacitance;
-        private Label lblHeatRate;
-        private Label lblSample;
-        private Label lblCurrentStatus;
-        private PictureBox pctbxCurve;
-
         private string MWText(string pKey, string pDefaultText)
         {
             return Program.Translate(this.configuration, this.translation, Constants.cFormMainWindow, pKey, pDefaultText);
         }
 
-        private ToolStripMenuItem AddMenuItem(string pKey, string pDefaultText, Keys pShortcut, EventHandler pClick)
-        {
-            ToolStripMenuItem item = new ToolStripMenuItem(MWText(pKey, pDefaultText), null, pClick);
-            item.Name = pKey.Replace("cMW", "");
-            item.ShortcutKeys = pShortcut;
-            this.menuStrip.Items.Add(item);
-            return item;
-        }
-
         /// <summary>
-        /// Adds the run's menu items and controls; the constructor calls it.
+        /// Sets the run's translated texts and its first readings; the constructor calls it.
         /// </summary>
         private void InitializeRun()
         {
-            this.mnuitmStart = AddMenuItem("cMWmnuitmStart", Constants.cMWmnuitmStart, Keys.F5, this.mnuitmStart_Click);
-            this.mnuitmOpen = AddMenuItem("cMWmnuitmOpen", Constants.cMWmnuitmOpen, Keys.F4, this.mnuitmOpen_Click);
-            this.mnuitmPrint = AddMenuItem("cMWmnuitmPrint", Constants.cMWmnuitmPrint, Keys.F2, this.mnuitmPrint_Click);
-            this.mnuitmSaveReference = AddMenuItem("cMWmnuitmSaveReference", Constants.cMWmnuitmSaveReference, Keys.F9, this.mnuitmSaveReference_Click);
-
-            Panel pnlLeft = new Panel { Dock = DockStyle.Left, Width = 280 };
-            this.cmbxPartNumber = new ComboBox { Name = "cmbxPartNumber", DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(10, 10), Width = 260 };
-            this.cmbxPartNumber.DropDown += (s, e) => LoadPartNumbers();
-            GroupBox grpbxSample = new GroupBox { Text = MWText("cMWgrpbxSampleInformation", Constants.cMWgrpbxSampleInformation), Location = new Point(10, 40), Size = new Size(260, 200) };
-            this.txtbxOperator = AddField(grpbxSample, 0, MWText("cMWlblOperator", Constants.cMWlblOperator));
-            this.txtbxSampleID = AddField(grpbxSample, 1, MWText("cMWlblSampleID", Constants.cMWlblSampleID));
-            this.txtbxEnamelingMachine = AddField(grpbxSample, 2, MWText("cMWlblEnamelingMachine", Constants.cMWlblEnamelingMachine));
-            this.txtbxComments = AddField(grpbxSample, 3, MWText("cMWlblComments", Constants.cMWlblComments));
-            GroupBox grpbxReadings = new GroupBox { Text = MWText("cMWgrpbxCurrentReadings", Constants.cMWgrpbxCurrentReadings), Location = new Point(10, 250), Size = new Size(260, 150) };
-            this.lblTemperature = AddReading(grpbxReadings, 0);
-            this.lblDValue = AddReading(grpbxReadings, 1);
-            this.lblCapacitance = AddReading(grpbxReadings, 2);
-            this.lblHeatRate = AddReading(grpbxReadings, 3);
-            this.lblSample = AddReading(grpbxReadings, 4);
-            this.lblCurrentStatus = new Label { Name = "lblCurrentStatus", Location = new Point(10, 410), Size = new Size(260, 60) };
-            pnlLeft.Controls.AddRange(new Control[] { this.cmbxPartNumber, grpbxSample, grpbxReadings, this.lblCurrentStatus });
-            this.pctbxCurve = new PictureBox { Name = "pctbxCurve", Dock = DockStyle.Fill, SizeMode = PictureBoxSizeMode.Zoom };
-            this.Controls.Add(this.pctbxCurve);
-            this.Controls.Add(pnlLeft);
-            this.menuStrip.SendToBack();
-            this.pctbxCurve.BringToFront();
+            this.mnuitmStart.Text = MWText("cMWmnuitmStart", Constants.cMWmnuitmStart);
+            this.mnuitmOpen.Text = MWText("cMWmnuitmOpen", Constants.cMWmnuitmOpen);
+            this.mnuitmPrint.Text = MWText("cMWmnuitmPrint", Constants.cMWmnuitmPrint);
+            this.mnuitmSaveReference.Text = MWText("cMWmnuitmSaveReference", Constants.cMWmnuitmSaveReference);
+            this.grpbxSampleInformation.Text = MWText("cMWgrpbxSampleInformation", Constants.cMWgrpbxSampleInformation);
+            this.lblOperator.Text = MWText("cMWlblOperator", Constants.cMWlblOperator);
+            this.lblSampleID.Text = MWText("cMWlblSampleID", Constants.cMWlblSampleID);
+            this.lblEnamelingMachine.Text = MWText("cMWlblEnamelingMachine", Constants.cMWlblEnamelingMachine);
+            this.lblComments.Text = MWText("cMWlblComments", Constants.cMWlblComments);
+            this.grpbxCurrentReadings.Text = MWText("cMWgrpbxCurrentReadings", Constants.cMWgrpbxCurrentReadings);
 
             LoadPartNumbers();
             ResetReadings();
@@ -100,19 +58,9 @@ namespace Nova1200
             ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
         }
 
-        private static TextBox AddField(GroupBox pGroup, int pRow, string pLabel)
+        private void cmbxPartNumber_DropDown(object sender, EventArgs e)
         {
-            pGroup.Controls.Add(new Label { Text = pLabel, Location = new Point(8, 22 + pRow * 44), AutoSize = true });
-            TextBox textBox = new TextBox { Location = new Point(8, 38 + pRow * 44), Width = 240 };
-            pGroup.Controls.Add(textBox);
-            return textBox;
-        }
-
-        private static Label AddReading(GroupBox pGroup, int pRow)
-        {
-            Label label = new Label { Location = new Point(8, 20 + pRow * 24), Size = new Size(244, 22) };
-            pGroup.Controls.Add(label);
-            return label;
+            LoadPartNumbers();
         }
 
         private void LoadPartNumbers()
@@ -247,10 +195,10 @@ namespace Nova1200
             {
                 pPart.PassTemperatureRanges.ForEach(r => test.AddPassFailRange(r));
             }
-            test.Operator = this.txtbxOperator.Text;
-            test.SampleNumber = this.txtbxSampleID.Text;
-            test.EnamelingMachine = this.txtbxEnamelingMachine.Text;
-            test.Comments = this.txtbxComments.Text;
+            test.Operator = this.txbxOperator.Text;
+            test.SampleNumber = this.txbxSampleID.Text;
+            test.EnamelingMachine = this.txbxEnamelingMachine.Text;
+            test.Comments = this.txbxComments.Text;
             test.Device = this.configuration.DeviceName;
             test.MachineTestNumber = this.testsPerformed.TestsPerformed + 1;
             test.curveStyle = this.configuration.GetLineStyle(eCurveType.ActiveTest);
@@ -446,65 +394,6 @@ namespace Nova1200
             using (frmErrorMessageBox errorMessageBox = new frmErrorMessageBox(pSource, pMessage, pInnerException, pHelpLink))
             {
                 errorMessageBox.ShowDialog(this);
-            }
-        }
-
-        #endregion
-
-        #region Curve
-
-        /// <summary>
-        /// Draws the current test's points, D over temperature, in its curve style's colour.
-        /// </summary>
-        private Bitmap CurveBitmap()
-        {
-            Bitmap bitmap = new Bitmap(700, 500);
-            using (Graphics graphics = Graphics.FromImage(bitmap))
-            {
-                graphics.Clear(Color.White);
-                Rectangle plot = new Rectangle(70, 20, 610, 430);
-                graphics.DrawRectangle(Pens.Black, plot);
-                graphics.DrawString(MWText("cMWTAxisXTitleLinear", Constants.cMWTAxisXTitleLinear), this.Font, Brushes.Black, 330, 475);
-                graphics.DrawString(MWText("cMWTAxisYTitleLinear", Constants.cMWTAxisYTitleLinear), this.Font, Brushes.Black, 5, 5);
-                if (this.currentTest == null)
-                {
-                    return bitmap;
-                }
-                List<clsTestPoint> points = this.currentTest.TestPoints;
-                double tMin = Constants.cMinimumTemperature;
-                double tMax = Math.Max(this.currentTest.TemperatureMax, points.Count > 0 ? (double)points.Max(p => p.Temperature) : 0);
-                double dMin = points.Count > 0 ? (double)points.Min(p => p.DValue) : 0;
-                double dMax = points.Count > 0 ? (double)points.Max(p => p.DValue) : 0.01;
-                if (dMax <= dMin)
-                {
-                    dMax = dMin + 0.001;
-                }
-                graphics.DrawString(tMin.ToString(), this.Font, Brushes.Black, plot.Left, plot.Bottom + 3);
-                graphics.DrawString(tMax.ToString(), this.Font, Brushes.Black, plot.Right - 25, plot.Bottom + 3);
-                graphics.DrawString(dMax.ToString("0.00000"), this.Font, Brushes.Black, 5, plot.Top);
-                graphics.DrawString(dMin.ToString("0.00000"), this.Font, Brushes.Black, 5, plot.Bottom - 12);
-                PointF[] line = points.Select(p => new PointF(
-                    plot.Left + (float)(((double)p.Temperature - tMin) / (tMax - tMin) * plot.Width),
-                    plot.Bottom - (float)(((double)p.DValue - dMin) / (dMax - dMin) * plot.Height))).ToArray();
-                Color color = this.currentTest.curveStyle != null ? this.currentTest.curveStyle.lineColorValue : Color.Blue;
-                using (Pen pen = new Pen(color, 2))
-                {
-                    if (line.Length > 1)
-                        graphics.DrawLines(pen, line);
-                    else if (line.Length == 1)
-                        graphics.DrawEllipse(pen, line[0].X - 2, line[0].Y - 2, 4, 4);
-                }
-            }
-            return bitmap;
-        }
-
-        private void DrawCurve()
-        {
-            Image old = this.pctbxCurve.Image;
-            this.pctbxCurve.Image = CurveBitmap();
-            if (old != null)
-            {
-                old.Dispose();
             }
         }
 

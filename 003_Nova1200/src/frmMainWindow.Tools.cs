@@ -11,15 +11,11 @@ namespace Nova1200
     /// </summary>
     public partial class frmMainWindow
     {
-        private ToolStripMenuItem mnuitmTroubleshoot;
-        private ToolStripMenuItem mnuitmCalibrate;
-        private ToolStripMenuItem mnuitmAutoDetect;
-
         private void InitializeTools()
         {
-            this.mnuitmTroubleshoot = AddMenuItem("cFormTroubleShoot", Constants.cFormTroubleShoot, Keys.None, this.mnuitmTroubleshoot_Click);
-            this.mnuitmCalibrate = AddMenuItem("cFormCalibration", Constants.cFormCalibration, Keys.None, this.mnuitmCalibrate_Click);
-            this.mnuitmAutoDetect = AddMenuItem("cCFmnuitmAutoDetect", Constants.cCFmnuitmAutoDetect, Keys.F7, this.mnuitmAutoDetect_Click);
+            this.mnuitmTroubleshoot.Text = MWText("cFormTroubleShoot", Constants.cFormTroubleShoot);
+            this.mnuitmCalibrate.Text = MWText("cFormCalibration", Constants.cFormCalibration);
+            this.mnuitmAutoDetect.Text = MWText("cCFmnuitmAutoDetect", Constants.cCFmnuitmAutoDetect);
         }
 
         /// <summary>
@@ -77,13 +73,20 @@ namespace Nova1200
             {
                 string result = WithBridge(b => b.Troubleshoot());
                 MessageBox.Show(this, result, Constants.cFormTroubleShoot);
-                clsThermocouple thermocouple = this.componentsRunning && this.thermocoupleThread != null ? this.thermocoupleThread.thermocouple : null;
-                if (thermocouple == null)
+                if (this.componentsRunning && this.thermocoupleThread != null)
                 {
-                    thermocouple = new clsThermocouple();
-                    thermocouple.ThermocoupleSettings = this.configuration.ThermocoupleSettings;
+                    this.thermocoupleThread.thermocouple.Troubleshoot();
                 }
-                thermocouple.Troubleshoot();
+                else
+                {
+                    // Idle, the thermocouple is opened for it with the configured settings, as
+                    // its thread opens it, and closed again.
+                    clsThermocouple thermocouple = new clsThermocouple();
+                    thermocouple.ThermocoupleSettings = this.configuration.ThermocoupleSettings;
+                    thermocouple.OpenThermocouple();
+                    thermocouple.Troubleshoot();
+                    thermocouple.CloseThermocouple();
+                }
             }
             catch (Exception ex)
             {

@@ -4,8 +4,9 @@ using System.Windows.Forms;
 namespace Nova1200
 {
     /// <summary>
-    /// The main window that the start opens. It holds the menu (Parts Catalog, Help); the test's
-    /// controls and handlers are added in further partial files (frmMainWindow.*.cs).
+    /// The main window that the start opens. Its menu, sample fields, readings and curve are
+    /// declared in frmMainWindow.Designer.cs; the test's handlers are in further partial files
+    /// (frmMainWindow.*.cs).
     /// </summary>
     public partial class frmMainWindow : Form
     {

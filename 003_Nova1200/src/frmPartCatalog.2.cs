@@ -821,6 +821,7 @@ namespace Nova1200
                 }
 
                 chkbxActive.Checked = pPart.IsActive;
+                chkbxHighAccuracy.Checked = pPart.HighAccuracy;
 
                 cmbxMaterial.Text = teWireMaterial[(int)pPart.Material];
 
