@@ -77,6 +77,36 @@ public class NovaRunFixture : IDisposable
         return Window;
     }
 
+    /// <summary>
+    /// Changes the part P1 in the catalog.
+    /// </summary>
+    public void ChangePart(Action<clsPart> change)
+    {
+        clsPartCatalog catalog = clsPartCatalog.LoadParts(Configuration.DataPath);
+        change(catalog.GetPart("P1"));
+        catalog.SaveParts(Configuration.DataPath);
+    }
+
+    public static readonly Action<Form> Ok = d => d.DialogResult = DialogResult.OK;
+
+    public static string Step(Form window)
+    {
+        return Field<object>(window, "runStep").ToString();
+    }
+
+    /// <summary>
+    /// Starts a run, answers its prompts (the test prompt, for DF the warning, and the
+    /// insert-sample prompt) with OK and waits until it records.
+    /// </summary>
+    public static void StartTest(Form window, int prompts = 2)
+    {
+        WithDialogs(() =>
+        {
+            Click(window, "mnuitmStart");
+            Assert.True(Pump(() => Step(window) == "Testing", 10000), Step(window));
+        }, Enumerable.Repeat(Ok, prompts).ToArray());
+    }
+
     public void Dispose()
     {
         if (Window != null)

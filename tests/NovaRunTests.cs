@@ -33,24 +33,35 @@ public class NovaRunTests : IDisposable
         return test;
     }
 
+    // D never reaches HelpLineMin, so the steep tangent has too few points: no TgD, Missing.
     [Fact]
-    public void RunRecordsPointsCompletesAtTheMaximumSavesCountsAndCools()
+    public void RunRecordsPointsCompletesAtTheMaximumSavesCountsCoolsAndFailsMissing()
     {
         m_run.StartSimulator("SR715_D=0.00150", "SR715_D_STEP=0.0001");
+        m_run.ChangePart(p => { p.SetPassFailTemperature = true; p.AddPassFailRange(new clsPassFailTemperature(30, 100)); });
         Form window = m_run.Open();
         Field<TextBox>(window, "txbxSampleID").Text = "S1";
         Environment.SetEnvironmentVariable("PHIDGETS_INPUTS", "1003:0");
-        Click(window, "mnuitmStart");
+        string prompt = null;
+        WithDialogs(() =>
+        {
+            Click(window, "mnuitmStart");
+            Assert.True(Pump(() => Step(window) == "Testing", 10000));
+        }, d => { prompt = TextOf(d); d.DialogResult = DialogResult.OK; }, d => { Assert.Contains(Constants.cMWTInsertSamplePrompt, TextOf(d)); d.DialogResult = DialogResult.OK; });
+        Assert.Equal(string.Format(Constants.cMWTTestPartPromptRound, "Linear", "P1", 0.0M, "mm", "Copper"), prompt);
         Assert.Equal(Constants.cMWmnuitmCancel, Field<ToolStripMenuItem>(window, "mnuitmStart").Text);
         Assert.Equal(1000, Field<clsIOBoardThread>(window, "ioBoardPrimaryThread").ioboard.heatTimeOn);
-        Assert.Equal(Constants.cMWTNoSample, Field<Label>(window, "lblSample").Text);
         Assert.True(Pump(() => Status(window).Contains("Saved test as"), 20000), Status(window));
         Assert.Equal("", Field<Label>(window, "lblSample").Text);
+        Assert.Equal(Constants.cMWgrpbxCurrentReadingsFailMissing, Field<GroupBox>(window, "grpbxCurrentReadings").Text);
 
         string file = Directory.GetFiles(PartFolder, "*.xml").Single();
         Assert.Contains("_S1.xml", file);
         clsTest test = clsTest.LoadTest(file);
         Assert.Equal("S1", test.SampleNumber);
+        Assert.False(test.TestPassed);
+        Assert.True(string.IsNullOrEmpty(test.TgDTemperatures));
+        Assert.True(test.HeatRate > 0);
         Assert.True(test.TestPoints.Count >= 3);
         Assert.All(test.TestPoints, p => Assert.True(p.DValue >= 0.0015M && p.Capacitance == 150 && p.Temperature >= 25));
         Assert.True(test.TestPoints.Last().DValue > test.TestPoints.First().DValue);
@@ -63,13 +74,94 @@ public class NovaRunTests : IDisposable
         Assert.Equal(Constants.cMWmnuitmStart, Field<ToolStripMenuItem>(window, "mnuitmStart").Text);
     }
 
+    // D stays flat and then rises: the tangents meet inside the recorded curve. Linear passes its
+    // range; the Danfoss range lies below the curve, so it fails Over.
+    [Theory]
+    [InlineData(eTestMethod.Linear, 30, 100, "Test passed", true)]
+    [InlineData(eTestMethod.Danfoss, 20, 25, "Test failed (Over Cured)", false)]
+    public void TheTgDTemperatureIsGradedShownSavedAndPrinted(eTestMethod method, int passMin, int passMax, string title, bool passed)
+    {
+        m_run.StartSimulator("SR715_D=" + string.Join(",", Enumerable.Repeat("0.002", 16)) + ",0.01,0.02,0.03,0.04,0.05,0.06,0.2");
+        m_run.ChangePart(p =>
+        {
+            p.TestMethod = method;
+            p.TemperatureMin = "30";
+            p.TemperatureMax = 120;
+            p.HelpLineMid = 0.015M;
+            p.SetPassFailTemperature = true;
+            p.AddPassFailRange(new clsPassFailTemperature(passMin, passMax));
+        });
+        Form window = m_run.Open();
+        StartTest(window);
+        Assert.True(Pump(() => Status(window).Contains("Saved test as"), 30000), Status(window));
+        Assert.Equal(title, Field<GroupBox>(window, "grpbxCurrentReadings").Text);
+
+        clsTest test = clsTest.LoadTest(Directory.GetFiles(PartFolder, "*.xml").Single());
+        Assert.Equal(passed, test.TestPassed);
+        double tgd = double.Parse(test.TgDTemperatures);
+        Assert.InRange(tgd, (double)test.TestPoints.First().Temperature, (double)test.TestPoints.Last().Temperature);
+        Assert.Contains(test.TgDTemperatures + " °C", Field<Label>(window, "lblCurrentResults").Text);
+
+        // Printed twice, the report grades the same TgD each time.
+        for (int i = 0; i < 2; i++)
+            WithDialogs(() => Click(window, "mnuitmPrint"), d =>
+            {
+                string text = d.Controls.OfType<Microsoft.Reporting.WinForms.ReportViewer>().Single().Text;
+                Assert.Contains("pCurve0Results: " + test.TgDTemperatures, text);
+                Assert.Contains("pCurve0Pass: " + title, text);
+            });
+    }
+
+    [Fact]
+    public void ADFRunRecordsTheDwellTimeAndItsResultIsTheDValueThere()
+    {
+        m_run.StartSimulator("SR715_D=0.00150", "SR715_D_STEP=0.0001");
+        m_run.ChangePart(p => { p.TestMethod = eTestMethod.DF; p.TemperatureMin = "40"; p.DwellTime = 2; });
+        Form window = m_run.Open();
+        StartTest(window, 3);
+        Assert.True(Pump(() => Status(window).Contains("Saved test as"), 20000), Status(window));
+
+        clsTest test = clsTest.LoadTest(Directory.GetFiles(PartFolder, "*.xml").Single());
+        Assert.True(test.TestPoints.Last().MilliSecondsPassed >= 2000);
+        Assert.True(test.TestPoints.First().Temperature >= 40);
+        Assert.Equal(test.GetDValueAtTime(2).ToString(Constants.cDValueFormat), test.TgDTemperatures);
+        Assert.Contains(Constants.cMWlblCurrentResultsDF + ": " + test.TgDTemperatures, Field<Label>(window, "lblCurrentResults").Text);
+    }
+
+    [Fact]
+    public void WithTheSensorsStartTestTheDetectedSampleStartsTheRun()
+    {
+        m_run.StartSimulator();
+        m_run.Configuration.WatchDogSettings.SampleSensorEnabled = true;
+        m_run.Configuration.SampleSensorAction = eSampleSensorAction.StartTest;
+        Form window = m_run.Open();
+        WithDialogs(() => Click(window, "mnuitmStart"), Ok);
+        Assert.True(Pump(() => Step(window) == "WaitingForSample", 10000), Step(window));
+        Assert.False(Pump(() => Step(window) != "WaitingForSample", 1000));
+        Environment.SetEnvironmentVariable("PHIDGETS_INPUTS", "1003:0");
+        Assert.True(Pump(() => Step(window) == "Testing", 5000), Step(window));
+    }
+
+    [Fact]
+    public void TheExitWarningsNoKeepsTheWindowAndItsComponents()
+    {
+        m_run.StartSimulator();
+        Form window = m_run.Open();
+        StartTest(window);
+        string text = null;
+        WithDialogs(() => window.Close(), d => { text = TextOf(d); d.DialogResult = DialogResult.No; });
+        Assert.Equal(Constants.cMWTExitProgramWarning, text);
+        Assert.True(window.Visible);
+        Assert.True(Field<bool>(window, "componentsRunning"));
+    }
+
     [Fact]
     public void CancelStopsTheComponentsWithoutSaving()
     {
         m_run.StartSimulator();
         Environment.SetEnvironmentVariable("USB2001TC_DEGC_PER_S", "1");
         Form window = m_run.Open();
-        Click(window, "mnuitmStart");
+        StartTest(window);
         Assert.True(Pump(() => Field<clsTest>(window, "currentTest").TestPoints.Count > 0, 10000));
         Click(window, "mnuitmStart");
         Assert.False(Field<bool>(window, "componentsRunning"));
@@ -139,7 +231,7 @@ public class NovaRunTests : IDisposable
         {
             Click(window, "mnuitmStart");
             Pump(() => text != null, 5000);
-        }, d =>
+        }, Ok, d =>
         {
             Assert.IsType<frmErrorMessageBox>(d);
             text = TextOf(d);

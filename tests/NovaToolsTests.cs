@@ -32,7 +32,7 @@ public class NovaToolsTests : IDisposable
         // Idle, no error box follows the reading: the thermocouple is opened for it.
         WithDialogs(() => Click(window, "mnuitmTroubleshoot"), d => text = TextOf(d));
         Assert.Contains("Value returned from bridge:1.5000E-10,0.00234", text);
-        Click(window, "mnuitmStart");
+        StartTest(window);
         Assert.True(Pump(() => Field<clsTest>(window, "currentTest").TestPoints.Count > 0, 10000));
         WithDialogs(() => Click(window, "mnuitmTroubleshoot"), d => text = TextOf(d));
         Assert.Contains("Value returned from bridge:1.5000E-10,0.00234", text);

@@ -175,6 +175,27 @@ namespace Nova1200
             return MWText("cMWgrpbxCurrentReadingsFailOver", Constants.cMWgrpbxCurrentReadingsFailOver);
         }
 
+        /// <summary>
+        /// Shows the current test's result with its unit, its start and completion times, and
+        /// once it is completed its pass/fail as the Current Readings group's title.
+        /// </summary>
+        private void ShowResult()
+        {
+            clsTest test = this.currentTest;
+            string result = test == null ? "" : test.TgDTemperatures;
+            if (test != null && test.TestMethod == eTestMethod.DF)
+                this.lblCurrentResults.Text = MWText("cMWlblCurrentResultsDF", Constants.cMWlblCurrentResultsDF) + ": " + result + " " + MWText("cMWlblCurrentResultsDFUnit", Constants.cMWlblCurrentResultsDFUnit);
+            else if (test != null && test.TestMethod == eTestMethod.Danfoss)
+                this.lblCurrentResults.Text = MWText("cMWlblCurrentResultsDanfoss", Constants.cMWlblCurrentResultsDanfoss) + ": " + result + " " + MWText("cMWlblCurrentResultsDanfossUnit", Constants.cMWlblCurrentResultsDanfossUnit);
+            else
+                this.lblCurrentResults.Text = MWText("cMWlblCurrentResultsLinear", Constants.cMWlblCurrentResultsLinear) + ": " + result + " " + MWText("cMWlblCurrentResultsLinearUnit", Constants.cMWlblCurrentResultsLinearUnit);
+            bool started = test != null && test.StartTime != DateTime.MinValue;
+            bool completed = test != null && test.CompletedTime != DateTime.MinValue;
+            this.lblStartedDateTime.Text = MWText("cMWlblCurrentStartedDateTime", Constants.cMWlblCurrentStartedDateTime) + ": " + (started ? test.StartTime.ToString(this.configuration.DateTimeFormat) : "");
+            this.lblCompletedDateTime.Text = MWText("cMWlblCurrentCompletedDateTime", Constants.cMWlblCurrentCompletedDateTime) + ": " + (completed ? test.CompletedTime.ToString(this.configuration.DateTimeFormat) : "");
+            this.grpbxCurrentReadings.Text = completed ? PassFailTitle(test) : MWText("cMWgrpbxCurrentReadings", Constants.cMWgrpbxCurrentReadings);
+        }
+
         #endregion
 
         #region Curve

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Media;
 using System.Windows.Forms;
 
 namespace Nova1200
@@ -28,8 +29,19 @@ namespace Nova1200
         private string currentTestFileName = "";
         private DateTime testStarted;
         private bool componentsRunning;
-        private bool testRunning;
-        private bool cooling;
+        private eRunStep runStep = eRunStep.Idle;
+        private bool warmUpDone;
+        private DateTime? warmUpReached;
+        private bool stillCoolingShown;
+        private DateTime sampleWaitStarted;
+        private bool sampleInserted;
+        private frmSamplePrompt samplePrompt;
+
+        /// <summary>
+        /// The steps of a run: the warm-up before the first test, the oven brought to the part's
+        /// start temperature, the wait for the sample, the test that records points, and cooling.
+        /// </summary>
+        private enum eRunStep { Idle, WarmUp, Stabilizing, WaitingForSample, Testing, Cooling }
 
         private string MWText(string pKey, string pDefaultText)
         {
@@ -103,6 +115,7 @@ namespace Nova1200
             ShowTemperature();
             ShowBridgeReading(MWText("cMWlblCurrentDValue", Constants.cMWlblCurrentDValue) + ": ");
             this.lblSample.Text = MWText("cMWTNoSample", Constants.cMWTNoSample);
+            ShowResult();
         }
 
         private void ShowTemperature()
@@ -137,7 +150,7 @@ namespace Nova1200
             {
                 part = catalog.GetPart(this.cmbxPartNumber.SelectedItem.ToString());
             }
-            if (part == null)
+            if (part == null || !ConfirmTest(part))
             {
                 return;
             }
@@ -154,19 +167,49 @@ namespace Nova1200
             }
             this.currentTest = NewTest(part);
             this.currentTestFileName = "";
-            this.testStarted = DateTime.Now;
-            this.currentTest.StartTime = this.testStarted;
             ResetReadings();
             DrawCurve();
             StartComponents();
-            this.testRunning = true;
-            if (this.ovenModel != null && this.ovenModel.HeatRates.Count > 0)
+            // The steps go on as the thermocouple's readings come in (ThermocoupleStatus).
+            if (this.configuration.PerformWarmUp && !this.warmUpDone)
             {
-                double watts = this.ovenModel.HeatRates.Max(h => h.JouleHeatRate);
-                this.ioBoardPrimaryThread.ioboard.SetHeatRate(watts);
-                this.ioBoardSecondaryThread.ioboard.SetHeatRate(watts);
+                this.runStep = eRunStep.WarmUp;
+                this.warmUpReached = null;
+                ShowStatus(MWText("cMWTCurrentStatusPerformingWarmup", Constants.cMWTCurrentStatusPerformingWarmup));
             }
-            ShowStatus(MWText("cMWTCurrentStatusPerformingTest", Constants.cMWTCurrentStatusPerformingTest));
+            else
+            {
+                this.runStep = eRunStep.Stabilizing;
+                this.stillCoolingShown = false;
+                ShowStatus(MWText("cMWTCurrentStatusStabilizingTemperature", Constants.cMWTCurrentStatusStabilizingTemperature));
+            }
+        }
+
+        /// <summary>
+        /// The test prompt with the method, part, dimensions and material, and for DF the warning
+        /// to wait for the start temperature; false when the operator cancels.
+        /// </summary>
+        private bool ConfirmTest(clsPart pPart)
+        {
+            string prompt = pPart.Shape == eWireShape.Round
+                ? string.Format(MWText("cMWTTestPartPromptRound", Constants.cMWTTestPartPromptRound), pPart.TestMethod, pPart.PartNumber, pPart.Diameter, "mm", pPart.Material)
+                : string.Format(MWText("cMWTTestPartPromptRectangle", Constants.cMWTTestPartPromptRectangle), pPart.TestMethod, pPart.PartNumber, pPart.Width, pPart.Thickness, "mm", pPart.Material);
+            if (MessageBox.Show(this, prompt, this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+            {
+                return false;
+            }
+            return pPart.TestMethod != eTestMethod.DF
+                || MessageBox.Show(this, MWText("cMWTDFStartTempWarning", Constants.cMWTDFStartTempWarning), this.Text, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.OK;
+        }
+
+        /// <summary>
+        /// The part's TemperatureMin, where the test starts; a minimum that is not a number (Room
+        /// Temperature) is the lowest temperature, where cooling also ends.
+        /// </summary>
+        private int StartTemperature()
+        {
+            int temperature;
+            return int.TryParse(this.currentTest.TemperatureMin, out temperature) ? temperature : Constants.cMinimumTemperature;
         }
 
         private clsTest NewTest(clsPart pPart)
@@ -240,9 +283,98 @@ namespace Nova1200
 
         private void StartBridgeThread()
         {
-            this.bridgeThread = new clsBridgeThread(this, this.BridgeStatus, this.BridgeTimedOut, this.ThreadError);
+            this.bridgeThread = new clsBridgeThread(this, this.BridgeStatus, this.BridgeTimedOut, this.BridgeError);
             this.bridgeThread.bridge.BridgeSettings = this.configuration.BridgeSettings;
             this.bridgeThread.StartProcess();
+        }
+
+        /// <summary>
+        /// Both blocks' heaters at the oven model's highest heat rate, or off.
+        /// </summary>
+        private void Heat(bool pOn)
+        {
+            double watts = this.ovenModel != null && this.ovenModel.HeatRates.Count > 0 ? this.ovenModel.HeatRates.Max(h => h.JouleHeatRate) : 0;
+            foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
+            {
+                clsIOBoard ioboard = thread.ioboard;
+                if (ioboard != null)
+                {
+                    ioboard.SetHeatRate(pOn ? watts : -1);
+                }
+            }
+        }
+
+        private void Cool(bool pOn)
+        {
+            foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
+            {
+                clsIOBoard ioboard = thread.ioboard;
+                if (ioboard != null)
+                {
+                    if (pOn)
+                        ioboard.StartCooling();
+                    else
+                        ioboard.StopCooling();
+                }
+            }
+        }
+
+        /// <summary>
+        /// The oven is at the start temperature: the insert-sample prompt (for DF cMWTDFStartTempOk).
+        /// With the sample sensor's StartTest a detected sample starts the run without it, and with
+        /// AcceptTestParameters a detected sample closes it as OK (SampleStatus). A sample that is
+        /// not in within StartTimeoutSeconds stops the test (ThermocoupleStatus).
+        /// </summary>
+        private void WaitForSample()
+        {
+            this.runStep = eRunStep.WaitingForSample;
+            this.sampleWaitStarted = DateTime.Now;
+            string prompt = this.currentTest.TestMethod == eTestMethod.DF ? MWText("cMWTDFStartTempOk", Constants.cMWTDFStartTempOk) : MWText("cMWTInsertSamplePrompt", Constants.cMWTInsertSamplePrompt);
+            if (this.configuration.WatchDogSettings.SampleSensorEnabled && this.configuration.SampleSensorAction == eSampleSensorAction.StartTest)
+            {
+                ShowStatus(prompt);
+                if (this.sampleInserted)
+                {
+                    StartTest();
+                }
+                return;
+            }
+            DialogResult result;
+            using (this.samplePrompt = new frmSamplePrompt(this.configuration, this.translation, this.Text, prompt))
+            {
+                result = this.samplePrompt.ShowDialog(this);
+            }
+            this.samplePrompt = null;
+            if (this.runStep != eRunStep.WaitingForSample)
+            {
+                return;
+            }
+            if (result == DialogResult.OK)
+            {
+                StartTest();
+            }
+            else
+            {
+                StopComponents();
+                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+            }
+        }
+
+        /// <summary>
+        /// The sample is in: points are recorded from now on, heating to TemperatureMax, or for DF
+        /// holding the start temperature for DwellTime seconds.
+        /// </summary>
+        private void StartTest()
+        {
+            this.runStep = eRunStep.Testing;
+            this.testStarted = DateTime.Now;
+            this.currentTest.StartTime = this.testStarted;
+            if (this.currentTest.TestMethod != eTestMethod.DF)
+            {
+                Heat(true);
+            }
+            ShowResult();
+            ShowStatus(MWText("cMWTCurrentStatusPerformingTest", Constants.cMWTCurrentStatusPerformingTest));
         }
 
         /// <summary>
@@ -251,8 +383,11 @@ namespace Nova1200
         private void StopComponents()
         {
             ShowStatus(MWText("cMWTCurrentStatusStoppingComponents", Constants.cMWTCurrentStatusStoppingComponents));
-            this.testRunning = false;
-            this.cooling = false;
+            this.runStep = eRunStep.Idle;
+            if (this.samplePrompt != null)
+            {
+                this.samplePrompt.DialogResult = DialogResult.Cancel;
+            }
             this.bridgeThread.RequestStop();
             this.thermocoupleThread.RequestStop();
             this.ioBoardPrimaryThread.RequestStop();
@@ -262,20 +397,18 @@ namespace Nova1200
             this.mnuitmStart.Text = MWText("cMWmnuitmStart", Constants.cMWmnuitmStart);
         }
 
+        /// <summary>
+        /// The end of the test: its result, cooling, the saved file and the notification sound.
+        /// </summary>
         private void CompleteTest()
         {
-            this.testRunning = false;
+            this.runStep = eRunStep.Cooling;
             this.currentTest.CompletedTime = DateTime.Now;
-            foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
-            {
-                clsIOBoard ioboard = thread.ioboard;
-                if (ioboard != null)
-                {
-                    ioboard.StartCooling();
-                }
-            }
-            this.cooling = true;
+            Cool(true);
             ShowStatus(MWText("cMWTCurrentStatusCooling", Constants.cMWTCurrentStatusCooling));
+            CalculateResult(this.currentTest);
+            ShowResult();
+            DrawCurve();
 
             string folder = this.configuration.DataPath + this.currentTest.PartNumber;
             Directory.CreateDirectory(folder);
@@ -307,6 +440,10 @@ namespace Nova1200
             else
             {
                 ShowStatus(MWText("cMWTErrorSavingTestFile", Constants.cMWTErrorSavingTestFile));
+            }
+            if (!string.IsNullOrEmpty(this.configuration.NotificationSound) && File.Exists(this.configuration.NotificationSound))
+            {
+                new SoundPlayer(this.configuration.NotificationSound).Play();
             }
         }
 
@@ -341,10 +478,16 @@ namespace Nova1200
         {
             this.recentBridgeReadings.Add(pDValue, pCapacitance, pWhenRead);
             ShowBridgeReading(MWText("cMWlblCurrentDValue", Constants.cMWlblCurrentDValue) + ": " + this.recentBridgeReadings.LastDValue().ToString(Constants.cDValueFormat));
-            if (this.testRunning && this.recentTemperatures.Count() > 0)
+            if (this.runStep == eRunStep.Testing && this.recentTemperatures.Count() > 0)
             {
-                this.currentTest.AddPoint((long)(pWhenRead - this.testStarted).TotalMilliseconds, (decimal)this.recentTemperatures.Last(), pDValue, pCapacitance);
+                long milliSeconds = (long)(pWhenRead - this.testStarted).TotalMilliseconds;
+                this.currentTest.AddPoint(milliSeconds, (decimal)this.recentTemperatures.Last(), pDValue, pCapacitance);
                 DrawCurve();
+                // A DF test ends with the first point at or after its dwell time.
+                if (this.currentTest.TestMethod == eTestMethod.DF && milliSeconds >= this.currentTest.DwellTime * 1000L)
+                {
+                    CompleteTest();
+                }
             }
         }
 
@@ -353,6 +496,25 @@ namespace Nova1200
             ShowBridgeReading(MWText("cMWlblCurrentDValue", Constants.cMWlblCurrentDValue) + ": " + MWText("cMWTBridgeTimedOut", Constants.cMWTBridgeTimedOut));
         }
 
+        /// <summary>
+        /// The bridge thread's error after its repeated timeouts stops a test as Cancel does.
+        /// </summary>
+        private void BridgeError(string pSource, string pMessage, string pInnerException, string pHelpLink)
+        {
+            if (this.runStep == eRunStep.Idle || this.runStep == eRunStep.Cooling)
+            {
+                ThreadError(pSource, pMessage, pInnerException, pHelpLink);
+                return;
+            }
+            StopComponents();
+            ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+            ThreadError(pSource, MWText("cMWEBridgeCanceledTest", Constants.cMWEBridgeCanceledTest), pMessage, pHelpLink);
+        }
+
+        /// <summary>
+        /// The primary block's temperature takes the run from step to step: the warm-up, the start
+        /// temperature, the start timeout, the end of the test and the end of cooling.
+        /// </summary>
         private void ThermocoupleStatus(DateTime pWhenRead, double pTemperature, eBlock pBlock)
         {
             if (pBlock != eBlock.Primary)
@@ -361,22 +523,91 @@ namespace Nova1200
             }
             this.recentTemperatures.Add(pTemperature, pWhenRead);
             ShowTemperature();
-            if (this.testRunning && pTemperature >= this.currentTest.TemperatureMax)
+            bool df = this.runStep != eRunStep.Idle && this.currentTest.TestMethod == eTestMethod.DF;
+            switch (this.runStep)
             {
-                CompleteTest();
-            }
-            else if (this.cooling && pTemperature <= Constants.cMinimumTemperature)
-            {
-                foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
-                {
-                    clsIOBoard ioboard = thread.ioboard;
-                    if (ioboard != null)
+                case eRunStep.WarmUp:
+                    // Heats to WarmUpTemperature and holds it there for WarmUpSeconds.
+                    Heat(pTemperature < this.configuration.WarmUpTemperature);
+                    if (this.warmUpReached == null && pTemperature >= this.configuration.WarmUpTemperature)
                     {
-                        ioboard.StopCooling();
+                        this.warmUpReached = pWhenRead;
                     }
-                }
-                StopComponents();
-                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                    if (this.warmUpReached != null && (pWhenRead - this.warmUpReached.Value).TotalSeconds >= this.configuration.WarmUpSeconds)
+                    {
+                        this.warmUpDone = true;
+                        Heat(false);
+                        this.runStep = eRunStep.Stabilizing;
+                        this.stillCoolingShown = false;
+                        ShowStatus(MWText("cMWTCurrentStatusStabilizingTemperature", Constants.cMWTCurrentStatusStabilizingTemperature));
+                    }
+                    break;
+                case eRunStep.Stabilizing:
+                    if (df)
+                    {
+                        // The empty oven heats to the start temperature.
+                        Heat(pTemperature < StartTemperature());
+                        if (pTemperature >= StartTemperature())
+                        {
+                            WaitForSample();
+                        }
+                    }
+                    else if (pTemperature > StartTemperature())
+                    {
+                        if (!this.stillCoolingShown)
+                        {
+                            this.stillCoolingShown = true;
+                            Heat(false);
+                            Cool(true);
+                            MessageBox.Show(this, MWText("cMWTStillCoolingPrompt", Constants.cMWTStillCoolingPrompt), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                    }
+                    else
+                    {
+                        if (this.stillCoolingShown)
+                        {
+                            Cool(false);
+                        }
+                        Heat(false);
+                        WaitForSample();
+                    }
+                    break;
+                case eRunStep.WaitingForSample:
+                    if (df)
+                    {
+                        Heat(pTemperature < StartTemperature());
+                    }
+                    if ((DateTime.Now - this.sampleWaitStarted).TotalSeconds >= this.configuration.StartTimeoutSeconds)
+                    {
+                        if (this.samplePrompt != null)
+                        {
+                            this.samplePrompt.DialogResult = DialogResult.Cancel;
+                        }
+                        else
+                        {
+                            StopComponents();
+                            ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                        }
+                    }
+                    break;
+                case eRunStep.Testing:
+                    if (df)
+                    {
+                        Heat(pTemperature < StartTemperature());
+                    }
+                    else if (pTemperature >= this.currentTest.TemperatureMax)
+                    {
+                        CompleteTest();
+                    }
+                    break;
+                case eRunStep.Cooling:
+                    if (pTemperature <= Constants.cMinimumTemperature)
+                    {
+                        Cool(false);
+                        StopComponents();
+                        ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                    }
+                    break;
             }
         }
 
@@ -384,9 +615,40 @@ namespace Nova1200
         {
         }
 
+        /// <summary>
+        /// With the sample sensor on: a sample in the DF oven while it heats cancels the test, a
+        /// sample in answers the insert-sample prompt as SampleSensorAction says, and a sample
+        /// that goes missing during the test is reported.
+        /// </summary>
         private void SampleStatus(bool pSampleInserted)
         {
+            this.sampleInserted = pSampleInserted;
             this.lblSample.Text = pSampleInserted ? "" : MWText("cMWTNoSample", Constants.cMWTNoSample);
+            if (!this.configuration.WatchDogSettings.SampleSensorEnabled)
+            {
+                return;
+            }
+            if (pSampleInserted && this.runStep == eRunStep.Stabilizing && this.currentTest.TestMethod == eTestMethod.DF)
+            {
+                StopComponents();
+                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                MessageBox.Show(this, MWText("cMWTRemoveSample", Constants.cMWTRemoveSample), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else if (pSampleInserted && this.runStep == eRunStep.WaitingForSample)
+            {
+                if (this.samplePrompt != null && this.configuration.SampleSensorAction == eSampleSensorAction.AcceptTestParameters)
+                {
+                    this.samplePrompt.DialogResult = DialogResult.OK;
+                }
+                else if (this.samplePrompt == null && this.configuration.SampleSensorAction == eSampleSensorAction.StartTest)
+                {
+                    StartTest();
+                }
+            }
+            else if (!pSampleInserted && this.runStep == eRunStep.Testing)
+            {
+                MessageBox.Show(this, MWText("cMWTNoSamplePrompt", Constants.cMWTNoSamplePrompt), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         private void ThreadError(string pSource, string pMessage, string pInnerException, string pHelpLink)
@@ -394,6 +656,26 @@ namespace Nova1200
             using (frmErrorMessageBox errorMessageBox = new frmErrorMessageBox(pSource, pMessage, pInnerException, pHelpLink))
             {
                 errorMessageBox.ShowDialog(this);
+            }
+        }
+
+        /// <summary>
+        /// Closing while the components run asks first; Yes stops them, which switches the
+        /// heaters off, and No keeps the window open.
+        /// </summary>
+        private void frmMainWindow_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!this.componentsRunning)
+            {
+                return;
+            }
+            if (MessageBox.Show(this, MWText("cMWTExitProgramWarning", Constants.cMWTExitProgramWarning), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            {
+                StopComponents();
+            }
+            else
+            {
+                e.Cancel = true;
             }
         }
 
@@ -427,8 +709,12 @@ namespace Nova1200
                 return;
             }
             test.curveStyle = this.configuration.GetLineStyle(eCurveType.ActiveTest);
+            test.tangentStyle = this.configuration.GetLineStyle(eCurveType.ActiveTestTangent);
             this.currentTest = test;
             this.currentTestFileName = pFileName;
+            // The TgD lists are not saved: the result is worked out again from the points.
+            CalculateResult(test);
+            ShowResult();
             DrawCurve();
         }
 

@@ -705,7 +705,7 @@ namespace Nova1200
                     tests[pTestNumber].test.PassTemperatureRanges[i].PassFail = clsPassFailTemperature.eHighLowPass.NotSet;
 
                 // Check to see measured values that are withing range
-                List<double> tgdValues = tests[pTestNumber].test.TgDValues;
+                List<double> tgdValues = new List<double>(tests[pTestNumber].test.TgDValues);
                 // Ranges are checked in list order, and each claims the first TgD value within its
                 // minimum and maximum. The claimed value is removed from tgdValues so it cannot
                 // satisfy a later range. An earlier range therefore wins a value that fits two

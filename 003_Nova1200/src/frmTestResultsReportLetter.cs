@@ -777,9 +777,9 @@ namespace Nova1200
                     tests[pTestNumber].test.PassTemperatureRanges[i].PassFail = clsPassFailTemperature.eHighLowPass.NotSet;
                 }
 
-                // Results are removed from this list as ranges claim them. List<double> is a
-                // reference type, so the removals act on the list that TgDValues returns.
-                List<double> results = tests[pTestNumber].test.TgDValues;
+                // Results are removed from this copy as ranges claim them; the test's own TgDValues
+                // stay whole for the next report.
+                List<double> results = new List<double>(tests[pTestNumber].test.TgDValues);
                 for (int i = 0; i < tests[pTestNumber].test.PassTemperatureRanges.Count; i++)
                 {
                     for (int j = 0; j < results.Count; j++)

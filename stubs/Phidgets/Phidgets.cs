@@ -2,7 +2,8 @@
  * Stand-in for the Phidgets driver library (stubs/Phidgets): the InterfaceKit I/O board, the device
  * manager and the driver's exception, with the members that 003_Nova1200 calls. The attached boards
  * are the serial numbers listed, comma-separated, in the environment variable PHIDGETS_BOARDS; each
- * board has 8 outputs kept in memory and 8 inputs that read false unless PHIDGETS_INPUTS lists them.
+ * board has 8 outputs kept in memory and 8 inputs that read false unless PHIDGETS_INPUTS lists them
+ * at the time they are read.
  */
 using System;
 using System.Collections.Generic;
@@ -40,7 +41,6 @@ namespace Phidgets
         private int wanted = -1;
         private bool opened;
         private readonly bool[] outputStates = new bool[8];
-        private readonly bool[] inputStates = new bool[8];
 
         public InterfaceKitDigitalOutputCollection outputs { get; }
         public InterfaceKitDigitalInputCollection inputs { get; }
@@ -48,7 +48,7 @@ namespace Phidgets
         public InterfaceKit()
         {
             outputs = new InterfaceKitDigitalOutputCollection(outputStates);
-            inputs = new InterfaceKitDigitalInputCollection(inputStates);
+            inputs = new InterfaceKitDigitalInputCollection(this);
         }
 
         public void open()
@@ -76,12 +76,16 @@ namespace Phidgets
             }
             SerialNumber = found;
             Name = "Phidget InterfaceKit 8/8/8";
-            // PHIDGETS_INPUTS lists the inputs that read true as SERIAL:INPUT pairs, e.g. "1003:0".
+        }
+
+        /// <summary>
+        /// An input reads true while PHIDGETS_INPUTS, read again at every reading, lists it as a
+        /// SERIAL:INPUT pair, e.g. "1003:0".
+        /// </summary>
+        internal bool Input(int index)
+        {
             string on = "," + (Environment.GetEnvironmentVariable("PHIDGETS_INPUTS") ?? "").Replace(" ", "") + ",";
-            for (int i = 0; i < inputStates.Length; i++)
-            {
-                inputStates[i] = on.Contains("," + found + ":" + i + ",");
-            }
+            return on.Contains("," + SerialNumber + ":" + index + ",");
         }
 
         public void close()
@@ -108,16 +112,16 @@ namespace Phidgets
 
     public class InterfaceKitDigitalInputCollection
     {
-        private readonly bool[] states;
+        private readonly InterfaceKit kit;
 
-        internal InterfaceKitDigitalInputCollection(bool[] states)
+        internal InterfaceKitDigitalInputCollection(InterfaceKit kit)
         {
-            this.states = states;
+            this.kit = kit;
         }
 
         public bool this[int index]
         {
-            get { return states[index]; }
+            get { return kit.Input(index); }
         }
     }
 

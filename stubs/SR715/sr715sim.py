@@ -4,15 +4,18 @@
 # as SR715_LINK (default /dev/ttyUSB90) so that SerialPort.GetPortNames lists it. It answers *IDN?,
 # *ESE?, STRT; *WAI;XALL? with "capacitance,D" and the *CAL? steps with their status; the other
 # set-up commands are taken without a reply. Settings, from the environment:
-#   SR715_CAPACITANCE  farads (default 1.5E-10)     SR715_D       D value (default 0.00150)
-#   SR715_D_STEP       D added after each reading (default 0)
+#   SR715_CAPACITANCE  farads (default 1.5E-10)
+#   SR715_D            D values, comma-separated, served one per reading, the last one repeating
+#                      (default 0.00150)
+#   SR715_D_STEP       D added after each reading, on top of the list (default 0)
 #   SR715_CAL          the statuses of *CAL?0?, *CAL?1 and *CAL?2 (default "0,0,0"; 0 passes)
 # Stop it with SIGTERM or SIGINT; the link is removed.
 import os, signal, sys, tty
 
 link = os.environ.get("SR715_LINK", "/dev/ttyUSB90")
 capacitance = float(os.environ.get("SR715_CAPACITANCE", "1.5E-10"))
-d = float(os.environ.get("SR715_D", "0.00150"))
+d_values = [float(v) for v in os.environ.get("SR715_D", "0.00150").split(",")]
+readings = 0
 d_step = float(os.environ.get("SR715_D_STEP", "0"))
 cal = os.environ.get("SR715_CAL", "0,0,0").split(",")
 
@@ -35,14 +38,15 @@ print(link, flush=True)
 
 
 def answer(command):
-    global d
+    global readings
     if command == "*IDN?":
         return "StanfordResearchSystems,SR715,sim,1.0"
     if command == "*ESE?":
         return "0"
     if command.endswith("XALL?"):
+        d = d_values[min(readings, len(d_values) - 1)] + readings * d_step
         reply = "%.4E,%.5f" % (capacitance, d)
-        d += d_step
+        readings += 1
         return reply
     for step, name in enumerate(("*CAL?0?", "*CAL?1", "*CAL?2")):
         if command == name:
