@@ -126,6 +126,12 @@ public class NovaRunTests : IDisposable
         Assert.True(test.TestPoints.First().Temperature >= 40);
         Assert.Equal(test.GetDValueAtTime(2).ToString(Constants.cDValueFormat), test.TgDTemperatures);
         Assert.Contains(Constants.cMWlblCurrentResultsDF + ": " + test.TgDTemperatures, Field<Label>(window, "lblCurrentResults").Text);
+        WithDialogs(() => Click(window, "mnuitmPrint"), d =>
+        {
+            string text = d.Controls.OfType<Microsoft.Reporting.WinForms.ReportViewer>().Single().Text;
+            Assert.Contains("pLabelResults: " + Constants.cMWlblCurrentResultsDF, text);
+            Assert.Contains("pCurve0Results: " + test.TgDTemperatures, text);
+        });
     }
 
     [Fact]

@@ -10,9 +10,10 @@ namespace Nova1200
 {
     /// <summary>
     /// The main window's test run: Start/Cancel starts the bridge, thermocouple, heater board and
-    /// watchdog threads and records a clsTest from the chosen part until the primary block reaches
-    /// the part's TemperatureMax; Open, Print and Reference work on the current test. The curve is
-    /// drawn on a bitmap of the window's own, which is also the picture the results report shows.
+    /// watchdog threads, brings the oven to the part's start temperature, and once the sample is
+    /// in records a clsTest until the primary block reaches the part's TemperatureMax (DF: for its
+    /// DwellTime); Open, Print and Reference work on the current test. The curve and the result
+    /// are in frmMainWindow.Result.cs.
     /// </summary>
     public partial class frmMainWindow
     {
@@ -478,9 +479,10 @@ namespace Nova1200
         {
             this.recentBridgeReadings.Add(pDValue, pCapacitance, pWhenRead);
             ShowBridgeReading(MWText("cMWlblCurrentDValue", Constants.cMWlblCurrentDValue) + ": " + this.recentBridgeReadings.LastDValue().ToString(Constants.cDValueFormat));
-            if (this.runStep == eRunStep.Testing && this.recentTemperatures.Count() > 0)
+            long milliSeconds = (long)(pWhenRead - this.testStarted).TotalMilliseconds;
+            // A reading taken before the sample went in but handed on after it is not recorded.
+            if (this.runStep == eRunStep.Testing && milliSeconds >= 0 && this.recentTemperatures.Count() > 0)
             {
-                long milliSeconds = (long)(pWhenRead - this.testStarted).TotalMilliseconds;
                 this.currentTest.AddPoint(milliSeconds, (decimal)this.recentTemperatures.Last(), pDValue, pCapacitance);
                 DrawCurve();
                 // A DF test ends with the first point at or after its dwell time.
@@ -672,6 +674,11 @@ namespace Nova1200
             if (MessageBox.Show(this, MWText("cMWTExitProgramWarning", Constants.cMWTExitProgramWarning), this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
             {
                 StopComponents();
+                // The threads end before the window goes, so that none reports to a closed window.
+                while (this.bridgeThread.CheckStatus() || this.thermocoupleThread.CheckStatus() || this.ioBoardPrimaryThread.CheckStatus() || this.watchDogThread.CheckStatus())
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
             }
             else
             {

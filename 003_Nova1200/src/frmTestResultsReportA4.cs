@@ -74,8 +74,8 @@ namespace Nova1200
             string labelWireShape = Constants.cGTlblShape;
             string labelResultsDanfoss = Constants.cMWlblCurrentResultsDanfoss;
             string labelResultsDanfossUnit = Constants.cMWlblCurrentResultsLinearUnit;
-            string labelResultsDF = Constants.cMWlblCurrentResultsLinear;
-            string labelResultsDFUnit = Constants.cMWlblCurrentResultsLinearUnit;
+            string labelResultsDF = Constants.cMWlblCurrentResultsDF;
+            string labelResultsDFUnit = Constants.cMWlblCurrentResultsDFUnit;
             string labelResultsLinear = Constants.cMWlblCurrentResultsLinear;
             string labelResultsLinearUnit = Constants.cMWlblCurrentResultsLinearUnit;
             string labelCurve = Constants.cMWlblOpenedFileCurve;

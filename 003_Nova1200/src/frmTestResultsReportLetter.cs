@@ -78,8 +78,8 @@ namespace Nova1200
             string labelShape = Constants.cGTlblShape;
             string labelResultsDanfoss = Constants.cMWlblCurrentResultsDanfoss;
             string unitResultsDanfoss = Constants.cMWlblCurrentResultsLinearUnit;
-            string labelResultsDF = Constants.cMWlblCurrentResultsLinear;
-            string unitResultsDF = Constants.cMWlblCurrentResultsLinearUnit;
+            string labelResultsDF = Constants.cMWlblCurrentResultsDF;
+            string unitResultsDF = Constants.cMWlblCurrentResultsDFUnit;
             string labelResultsLinear = Constants.cMWlblCurrentResultsLinear;
             string unitResultsLinear = Constants.cMWlblCurrentResultsLinearUnit;
             string labelCurve = Constants.cMWlblOpenedFileCurve;
