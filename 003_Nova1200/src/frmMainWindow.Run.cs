@@ -137,8 +137,7 @@ namespace Nova1200
         {
             if (this.componentsRunning)
             {
-                StopComponents();
-                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                CancelTest();
                 return;
             }
             if (!AskPassword(false))
@@ -180,10 +179,18 @@ namespace Nova1200
             }
             else
             {
-                this.runStep = eRunStep.Stabilizing;
-                this.stillCoolingShown = false;
-                ShowStatus(MWText("cMWTCurrentStatusStabilizingTemperature", Constants.cMWTCurrentStatusStabilizingTemperature));
+                BeginStabilizing();
             }
+        }
+
+        /// <summary>
+        /// The oven goes to the part's start temperature (ThermocoupleStatus).
+        /// </summary>
+        private void BeginStabilizing()
+        {
+            this.runStep = eRunStep.Stabilizing;
+            this.stillCoolingShown = false;
+            ShowStatus(MWText("cMWTCurrentStatusStabilizingTemperature", Constants.cMWTCurrentStatusStabilizingTemperature));
         }
 
         /// <summary>
@@ -295,27 +302,25 @@ namespace Nova1200
         private void Heat(bool pOn)
         {
             double watts = this.ovenModel != null && this.ovenModel.HeatRates.Count > 0 ? this.ovenModel.HeatRates.Max(h => h.JouleHeatRate) : 0;
-            foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
-            {
-                clsIOBoard ioboard = thread.ioboard;
-                if (ioboard != null)
-                {
-                    ioboard.SetHeatRate(pOn ? watts : -1);
-                }
-            }
+            ForEachIOBoard(b => b.SetHeatRate(pOn ? watts : -1));
         }
 
         private void Cool(bool pOn)
+        {
+            ForEachIOBoard(b => { if (pOn) b.StartCooling(); else b.StopCooling(); });
+        }
+
+        /// <summary>
+        /// Runs pAction on each block's I/O board that its thread still holds.
+        /// </summary>
+        private void ForEachIOBoard(Action<clsIOBoard> pAction)
         {
             foreach (clsIOBoardThread thread in new[] { this.ioBoardPrimaryThread, this.ioBoardSecondaryThread })
             {
                 clsIOBoard ioboard = thread.ioboard;
                 if (ioboard != null)
                 {
-                    if (pOn)
-                        ioboard.StartCooling();
-                    else
-                        ioboard.StopCooling();
+                    pAction(ioboard);
                 }
             }
         }
@@ -356,8 +361,7 @@ namespace Nova1200
             }
             else
             {
-                StopComponents();
-                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                CancelTest();
             }
         }
 
@@ -376,6 +380,15 @@ namespace Nova1200
             }
             ShowResult();
             ShowStatus(MWText("cMWTCurrentStatusPerformingTest", Constants.cMWTCurrentStatusPerformingTest));
+        }
+
+        /// <summary>
+        /// Stops the test as Cancel does and shows the window ready again.
+        /// </summary>
+        private void CancelTest()
+        {
+            StopComponents();
+            ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
         }
 
         /// <summary>
@@ -508,8 +521,7 @@ namespace Nova1200
                 ThreadError(pSource, pMessage, pInnerException, pHelpLink);
                 return;
             }
-            StopComponents();
-            ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+            CancelTest();
             ThreadError(pSource, MWText("cMWEBridgeCanceledTest", Constants.cMWEBridgeCanceledTest), pMessage, pHelpLink);
         }
 
@@ -539,9 +551,7 @@ namespace Nova1200
                     {
                         this.warmUpDone = true;
                         Heat(false);
-                        this.runStep = eRunStep.Stabilizing;
-                        this.stillCoolingShown = false;
-                        ShowStatus(MWText("cMWTCurrentStatusStabilizingTemperature", Constants.cMWTCurrentStatusStabilizingTemperature));
+                        BeginStabilizing();
                     }
                     break;
                 case eRunStep.Stabilizing:
@@ -587,8 +597,7 @@ namespace Nova1200
                         }
                         else
                         {
-                            StopComponents();
-                            ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                            CancelTest();
                         }
                     }
                     break;
@@ -606,8 +615,7 @@ namespace Nova1200
                     if (pTemperature <= Constants.cMinimumTemperature)
                     {
                         Cool(false);
-                        StopComponents();
-                        ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                        CancelTest();
                     }
                     break;
             }
@@ -632,8 +640,7 @@ namespace Nova1200
             }
             if (pSampleInserted && this.runStep == eRunStep.Stabilizing && this.currentTest.TestMethod == eTestMethod.DF)
             {
-                StopComponents();
-                ShowStatus(MWText("cMWTCurrentStatusReady", Constants.cMWTCurrentStatusReady));
+                CancelTest();
                 MessageBox.Show(this, MWText("cMWTRemoveSample", Constants.cMWTRemoveSample), this.Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else if (pSampleInserted && this.runStep == eRunStep.WaitingForSample)
