@@ -141,6 +141,15 @@ public class NovaRunFixture : IDisposable
         Field<ToolStripMenuItem>(form, item).PerformClick();
     }
 
+    /// <summary>
+    /// Sends the key to the form's own key handling, as a key press reaches it.
+    /// </summary>
+    public static void PressKey(Form form, Keys key)
+    {
+        Message message = Message.Create(form.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+        Assert.True((bool)typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { message, key }));
+    }
+
     public static string Status(Form form)
     {
         return Field<Label>(form, "lblCurrentStatus").Text;

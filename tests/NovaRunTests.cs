@@ -162,6 +162,22 @@ public class NovaRunTests : IDisposable
     }
 
     [Fact]
+    public void F5ShowsTheTestPromptAndInTheCatalogAddsAPart()
+    {
+        Form window = m_run.Open();
+        string prompt = null;
+        WithDialogs(() => PressKey(window, Keys.F5), d => prompt = TextOf(d));
+        Assert.Equal(string.Format(Constants.cMWTTestPartPromptRound, "Linear", "P1", 0.0M, "mm", "Copper"), prompt);
+
+        using (frmPartCatalog catalog = new frmPartCatalog(m_run.Configuration, null))
+        {
+            catalog.Show();
+            PressKey(catalog, Keys.F5);
+            Assert.Equal("Add", typeof(frmPartCatalog).GetProperty("FormState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(catalog).ToString());
+        }
+    }
+
+    [Fact]
     public void CancelStopsTheComponentsWithoutSaving()
     {
         m_run.StartSimulator();

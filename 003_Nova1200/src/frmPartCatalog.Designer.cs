@@ -187,7 +187,6 @@ namespace Nova1200
             pnlTestMethod.SuspendLayout();
             pnlIsActive.SuspendLayout();
             pnlPartNumber.SuspendLayout();
-            menuStrip.SuspendLayout();
             SuspendLayout();
             // 
             // splitContainer
