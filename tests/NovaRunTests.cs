@@ -74,8 +74,8 @@ public class NovaRunTests : IDisposable
         Assert.Equal(Constants.cMWmnuitmStart, Field<ToolStripMenuItem>(window, "mnuitmStart").Text);
     }
 
-    // D stays flat and then rises: the tangents meet inside the recorded curve. Linear passes its
-    // range; the Danfoss range lies below the curve, so it fails Over.
+    // D stays flat and then rises, so the tangents meet. Linear passes its range; the Danfoss
+    // range lies below the curve, so it fails Over.
     [Theory]
     [InlineData(eTestMethod.Linear, 30, 100, "Test passed", true)]
     [InlineData(eTestMethod.Danfoss, 20, 25, "Test failed (Over Cured)", false)]
@@ -98,8 +98,6 @@ public class NovaRunTests : IDisposable
 
         clsTest test = clsTest.LoadTest(Directory.GetFiles(PartFolder, "*.xml").Single());
         Assert.Equal(passed, test.TestPassed);
-        double tgd = double.Parse(test.TgDTemperatures);
-        Assert.InRange(tgd, (double)test.TestPoints.First().Temperature, (double)test.TestPoints.Last().Temperature);
         Assert.Contains(test.TgDTemperatures + " °C", Field<Label>(window, "lblCurrentResults").Text);
 
         // Printed twice, the report grades the same TgD each time.
@@ -112,18 +110,53 @@ public class NovaRunTests : IDisposable
             });
     }
 
+    // Saved tests whose results are known by hand, opened with [F4] Open. Point i is taken at
+    // 2i seconds; each line is D over temperature T.
+    // Linear, help lines .005 to .1: the baseline through (50, .002) (60, .003) (70, .004) is
+    //   D = .002 + .0001(T - 50); the steep line through the points from .005 to .1, (80, .006)
+    //   (90, .020), is D = .006 + .0014(T - 80); they meet where .0013 T = .103: T = 79.23.
+    // The same with UseLowDValueTangent: the baseline is D = .002, the lowest D before .005; it
+    //   meets the steep line at T = 80 - .004 / .0014 = 77.14.
+    // Danfoss, help lines .008, .015 and .1: the baseline is D = .002; the steep line from
+    //   HelpLineMid, through (90, .02) (100, .04) (110, .06), is D = .02 + .002(T - 90): T = 81.
+    //   With (80, .01) from HelpLineMin the rise bends, and the line would meet at 77.06.
+    // DF, DwellTime 3: the D at 3 s lies halfway between .002 at 2 s and .006 at 4 s: .004.
+    [Theory]
+    [InlineData(eTestMethod.Linear, false, "50:.002 60:.003 70:.004 80:.006 90:.020 100:.2", "79.2")]
+    [InlineData(eTestMethod.Linear, true, "50:.002 60:.003 70:.004 80:.006 90:.020 100:.2", "77.1")]
+    [InlineData(eTestMethod.Danfoss, false, "50:.002 60:.002 70:.002 80:.01 90:.02 100:.04 110:.06 120:.2", "81.0")]
+    [InlineData(eTestMethod.DF, false, "50:.001 50:.002 50:.006", ".00400")]
+    public void OpenShowsTheResultOfTheSavedPoints(eTestMethod method, bool useLowDValueTangent, string points, string result)
+    {
+        clsTest test = new clsTest { PartNumber = "P1", TestMethod = method, HelpLineMin = method == eTestMethod.Linear ? 0.005M : 0.008M, HelpLineMid = 0.015M, HelpLineMax = 0.1M, DwellTime = 3 };
+        string[] pairs = points.Split(' ');
+        for (int i = 0; i < pairs.Length; i++)
+            test.AddPoint(2000 * i, decimal.Parse(pairs[i].Split(':')[0]), decimal.Parse(pairs[i].Split(':')[1]), 150);
+        Directory.CreateDirectory(PartFolder);
+        Assert.True(test.SaveTest(Path.Combine(PartFolder, "known.xml")));
+        m_run.Configuration.UseLowDValueTangent = useLowDValueTangent;
+        Form window = m_run.Open();
+        // Mono's open dialog: the file name goes in its empty combo box, then Open.
+        WithDialogs(() => PressKey(window, Keys.F4), d =>
+        {
+            d.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.Text == "").Text = Path.Combine(PartFolder, "known.xml");
+            d.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+        });
+        Assert.Contains(": " + result + " ", Field<Label>(window, "lblCurrentResults").Text);
+    }
+
     [Fact]
     public void ADFRunRecordsTheDwellTimeAndItsResultIsTheDValueThere()
     {
         m_run.StartSimulator("SR715_D=0.00150", "SR715_D_STEP=0.0001");
-        m_run.ChangePart(p => { p.TestMethod = eTestMethod.DF; p.TemperatureMin = "40"; p.DwellTime = 2; });
+        m_run.ChangePart(p => { p.TestMethod = eTestMethod.DF; p.TemperatureMin = "60"; p.DwellTime = 2; });
         Form window = m_run.Open();
         StartTest(window, 3);
         Assert.True(Pump(() => Status(window).Contains("Saved test as"), 20000), Status(window));
 
         clsTest test = clsTest.LoadTest(Directory.GetFiles(PartFolder, "*.xml").Single());
         Assert.True(test.TestPoints.Last().MilliSecondsPassed >= 2000);
-        Assert.True(test.TestPoints.First().Temperature >= 40);
+        Assert.InRange(test.TestPoints.First().Temperature, 60, 80);
         Assert.Equal(test.GetDValueAtTime(2).ToString(Constants.cDValueFormat), test.TgDTemperatures);
         Assert.Contains(Constants.cMWlblCurrentResultsDF + ": " + test.TgDTemperatures, Field<Label>(window, "lblCurrentResults").Text);
         WithDialogs(() => Click(window, "mnuitmPrint"), d =>

@@ -172,10 +172,10 @@ namespace Nova1200
             }
         }
 
-        // Required unless eTestMethod=DF
+        // Written for every test method; DF heats the empty oven to it before the test
         public bool TemperatureMinSpecified
         {
-            get { return _TestMethod != eTestMethod.DF; }
+            get { return true; }
         }
 
         [XmlAttribute("Material")]
