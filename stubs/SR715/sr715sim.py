@@ -6,7 +6,7 @@
 # set-up commands are taken without a reply. Settings, from the environment:
 #   SR715_CAPACITANCE  farads (default 1.5E-10)
 #   SR715_D            D values, comma-separated, served one per reading, the last one repeating
-#                      (default 0.00150)
+#                      (default 0.00150); *RST starts the list again
 #   SR715_D_STEP       D added after each reading, on top of the list (default 0)
 #   SR715_CAL          the statuses of *CAL?0?, *CAL?1 and *CAL?2 (default "0,0,0"; 0 passes)
 # Stop it with SIGTERM or SIGINT; the link is removed.
@@ -43,6 +43,9 @@ def answer(command):
         return "StanfordResearchSystems,SR715,sim,1.0"
     if command == "*ESE?":
         return "0"
+    if command == "*RST":
+        readings = 0
+        return None
     if command.endswith("XALL?"):
         d = d_values[min(readings, len(d_values) - 1)] + readings * d_step
         reply = "%.4E,%.5f" % (capacitance, d)
