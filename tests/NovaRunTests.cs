@@ -115,6 +115,7 @@ public class NovaRunTests : IDisposable
     // Linear, help lines .005 to .1: the baseline through (50, .002) (60, .003) (70, .004) is
     //   D = .002 + .0001(T - 50); the steep line through the points from .005 to .1, (80, .006)
     //   (90, .020), is D = .006 + .0014(T - 80); they meet where .0013 T = .103: T = 79.23.
+    //   (From HelpLineMid, which a Linear test reads back as .008, only (90, .020) would be left.)
     // The same with UseLowDValueTangent: the baseline is D = .002, the lowest D before .005; it
     //   meets the steep line at T = 80 - .004 / .0014 = 77.14.
     // Danfoss, help lines .008, .015 and .1: the baseline is D = .002; the steep line from
