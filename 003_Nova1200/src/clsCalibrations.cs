@@ -164,18 +164,17 @@ namespace Nova1200
                         bridgeCalibration.Comments = "Added because calibration file was missing";
                         bridgeCalibration.Completed = DateTime.Now;
                         bridgeCalibration.Technician = "Internal";
-                        // With no examination argument, AddBridgeCalibration replaces the
-                        // examination set above with the list count, so this entry is stored as
-                        // "0" and becomes the currently used bridge.
-                        calibrations.AddBridgeCalibration(bridgeCalibration);
+                        // The examination is passed on, or AddBridgeCalibration would replace it
+                        // with the list count. The entry becomes the currently used bridge.
+                        calibrations.AddBridgeCalibration(bridgeCalibration, Constants.cCalibrationAmpacCertification);
                         clsCalibrationThermocouple themorcoupleCalibration = new clsCalibrationThermocouple();
                         themorcoupleCalibration.Examination = Constants.cCalibrationAmpacCertification;
                         themorcoupleCalibration.Comments = "Added because calibration file was missing";
                         themorcoupleCalibration.Completed = DateTime.Now;
                         themorcoupleCalibration.Technician = "Internal";
-                        // As for the bridge, this entry is stored as "0" and becomes the currently
-                        // used thermocouple.
-                        calibrations.AddThermocoupleCalibration(themorcoupleCalibration);
+                        // As for the bridge, this entry keeps the certification examination and
+                        // becomes the currently used thermocouple.
+                        calibrations.AddThermocoupleCalibration(themorcoupleCalibration, Constants.cCalibrationAmpacCertification);
                         // The factory file is written at once, so the next load reads it instead
                         // of creating the defaults again with a new completion time.
                         using(TextWriter textWriter = new StreamWriter(fullPath)) {
@@ -298,10 +297,10 @@ namespace Nova1200
         {
             bool retrunValue = false;
             int curCalibration = 0;
-            // Only the cCalibrationCurrent name goes through TryParse. If that name is not
-            // numeric, curCalibration becomes the list count, so this method returns true. Any
-            // other name leaves curCalibration at 0, so the result is true only when the list is
-            // empty. BridgeCalibrations must not be null here, or Count throws.
+            // The cCalibrationCurrent name is not numeric, so curCalibration becomes the list
+            // count and this method returns true. The certification is entry 0, and any other name
+            // is parsed as its entry number. BridgeCalibrations must not be null here, or Count
+            // throws.
             if(pCalibrationNumber == Constants.cCalibrationCurrent) {
                 // On a failed parse TryParse sets curCalibration to 0 before the count replaces
                 // it.
@@ -310,10 +309,12 @@ namespace Nova1200
                 }
             } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
+            } else {
+                int.TryParse(pCalibrationNumber, out curCalibration);
             }
-            // Count <= curCalibration: with 3 entries and curCalibration 3 this is true, and with
-            // curCalibration 0 it is false.
-            if(BridgeCalibrations.Count <= curCalibration) {
+            // Count <= curCalibration + 1: with 3 entries this is true for "2" and for
+            // cCalibrationCurrent, and false for "0" and "1".
+            if(BridgeCalibrations.Count <= curCalibration + 1) {
                 retrunValue = true;
             }
             return retrunValue;
@@ -335,8 +336,10 @@ namespace Nova1200
                 }
             } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
+            } else {
+                int.TryParse(pCalibrationNumber, out curCalibration);
             }
-            if(ThermocoupleCalibrations.Count <= curCalibration) {
+            if(ThermocoupleCalibrations.Count <= curCalibration + 1) {
                 retrunValue = true;
             }
             return retrunValue;
@@ -351,18 +354,19 @@ namespace Nova1200
         {
             bool retrunValue = false;
             int curCalibration = 0;
-            // This is the exact inverse of IsLastBridgeCalibration for the same input.
-            // cCalibrationCurrent gives false, and any other name gives true whenever the list has
-            // entries.
+            // Names resolve as in IsLastBridgeCalibration. cCalibrationCurrent gives false, and
+            // the certification or "0" gives true whenever the list has entries.
             if(pCalibrationNumber == Constants.cCalibrationCurrent) {
                 if(!int.TryParse(pCalibrationNumber,out curCalibration)) {
                     curCalibration = BridgeCalibrations.Count();
                 }
             } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
+            } else {
+                int.TryParse(pCalibrationNumber, out curCalibration);
             }
-            // Count > curCalibration: with 3 entries and curCalibration 0 this is true.
-            if(BridgeCalibrations.Count > curCalibration) {
+            // With 3 entries this is true for curCalibration 0 only.
+            if(BridgeCalibrations.Count > curCalibration && curCalibration == 0) {
                 retrunValue = true;
             }
             return retrunValue;
@@ -384,8 +388,10 @@ namespace Nova1200
                 }
             } else if(pCalibrationNumber == Constants.cCalibrationAmpacCertification) {
                 curCalibration = 0;
+            } else {
+                int.TryParse(pCalibrationNumber, out curCalibration);
             }
-            if(ThermocoupleCalibrations.Count > curCalibration) {
+            if(ThermocoupleCalibrations.Count > curCalibration && curCalibration == 0) {
                 retrunValue = true;
             }
             return retrunValue;

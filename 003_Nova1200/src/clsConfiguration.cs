@@ -677,7 +677,7 @@ namespace Nova1200
             TestPassword = "test";
             AdministratorPassword = "admin";
             PasswordPrompts = ePasswordPromptMethod.None;
-            DateTimeFormat = "yyyy-MM-dd hh:mm:ss";
+            DateTimeFormat = "yyyy-MM-dd HH:mm:ss";
             FileNameFormat = eFileNameFormat.DateSampleNumber;
             OvenModel = Constants.cOvenModelNone;
             WatchDogSettings = new clsWatchDogSettings();
@@ -696,11 +696,10 @@ namespace Nova1200
             SelfBondLowRange.high = 130;
             SelfBondOffset = 32;
             PassColor = Color.LightGreen;
-            // These two defaults are swapped relative to the field initialisers, which set
-            // over-cure to LightCoral and under-cure to Yellow. FailMixedColor and
-            // FailMissingTangentColor are not reset here and keep their current values.
-            FailOverCureColor = Color.Yellow;
-            FailUnderCureColor = Color.LightCoral;
+            // The same as the field initialisers. FailMixedColor and FailMissingTangentColor are
+            // not reset here and keep their current values.
+            FailOverCureColor = Color.LightCoral;
+            FailUnderCureColor = Color.Yellow;
 
             // A fresh list is created first because SetDefaultLineStyles only appends. Reusing the
             // loaded list would double its length.
@@ -774,8 +773,7 @@ namespace Nova1200
         /// Rebuilds the list in full enum order, starting from the defaults and replacing each
         /// default with the first saved style that has the same curve type. Saved duplicates after
         /// the first are dropped, and curve types that are not in the defaults are discarded. The
-        /// lineStylesAreSorted flag is not updated here, so GetLineStyle keeps returning fallback
-        /// styles until the flag is set or the configuration is loaded again.
+        /// list is then sorted, so GetLineStyle returns the stored styles again.
         /// </summary>
         public void FixLineStyles()
         {
@@ -794,6 +792,7 @@ namespace Nova1200
                 }
             }
             LineStyles = lList;
+            lineStylesAreSorted = true;
         }
 
         

@@ -56,8 +56,8 @@ namespace Nova1200
             set { _lineColorValue = value; }
         }
         /// <summary>
-        /// Stores the color by name. Color.FromName on an unknown name gives a color with no ARGB
-        /// value, which draws as transparent.
+        /// Stores the color by name. A custom color's name is its ARGB value in hex, which
+        /// Color.FromName does not know, so it is read back as that value.
         /// </summary>
         [XmlAttribute("lineColor")]
         public string lineColor
@@ -69,6 +69,9 @@ namespace Nova1200
             set
             {
                 System.Drawing.Color sysColor = System.Drawing.Color.FromName(value);
+                int argb;
+                if (!sysColor.IsKnownColor && int.TryParse(value, System.Globalization.NumberStyles.HexNumber, null, out argb))
+                    sysColor = System.Drawing.Color.FromArgb(argb);
                 _lineColorValue = sysColor;
             }
         }

@@ -20,10 +20,10 @@ namespace Nova1200
         {
             string sFileName;
 
-            // The file is written to pFilePath itself, so sFileName is never used.
+            // pFilePath is the folder, as for LoadOvenModels, which reads this file.
             sFileName = pFilePath + "\\OvenModels.xml";
 
-            using (TextWriter tw = new StreamWriter(pFilePath))
+            using (TextWriter tw = new StreamWriter(sFileName))
             {
                 XmlSerializer ser = new XmlSerializer(typeof(clsOvenModels), new XmlRootAttribute("OvenModels"));
                 ser.Serialize(tw, this);

@@ -562,6 +562,12 @@ namespace Nova1200
         [XmlArray(ElementName = "Parts"), XmlArrayItem(ElementName = "Part")]
         public List<clsPart> Parts = new List<clsPart>();
 
+        /// <summary>
+        /// A serializer made with a root attribute is not cached by the framework, so one is kept
+        /// for every save and load.
+        /// </summary>
+        private static XmlSerializer serializer = new XmlSerializer(typeof(clsPartCatalog), new XmlRootAttribute("PartCatalog"));
+
         public clsPartCatalog()
         {
             // Default Xml Constructor
@@ -576,9 +582,7 @@ namespace Nova1200
         {
             using (TextWriter writer = new StreamWriter(pDataPath + "PartCatalog.xml"))
             {
-                // The root name must match the one used in LoadParts, or the saved file cannot be
-                // read back.
-                XmlSerializer serializer = new XmlSerializer(typeof(clsPartCatalog),new XmlRootAttribute("PartCatalog"));
+                // The same serializer as in LoadParts, so the saved file can be read back.
                 serializer.Serialize(writer, this);
             }
             return true;
@@ -598,10 +602,9 @@ namespace Nova1200
             string fileName = pDataPath + "PartCatalog.xml";
             if (File.Exists(fileName))
             {
-                XmlSerializer deserializer = new XmlSerializer(typeof(clsPartCatalog),new XmlRootAttribute("PartCatalog"));
                 using (TextReader reader = new StreamReader(fileName))
                 {
-                    clsPartCatalog _PartCatalog = (clsPartCatalog)deserializer.Deserialize(reader);
+                    clsPartCatalog _PartCatalog = (clsPartCatalog)serializer.Deserialize(reader);
                     // Sorting is required because GetPart uses BinarySearch, which misses entries
                     // in an unsorted list.
                     _PartCatalog.Parts.Sort();

@@ -574,12 +574,12 @@ namespace Nova1200 {
                     t = deltaD / deltaT;
                 }
             }
-            // Check for repeats, but only if there are "x" number of points.
+            // Check for repeats.
             // If two points are requested for the same millisecond, ignore the subsequent request.
-            if (this.TestPoints.Count > 1)
+            if (this.TestPoints.Count > 0)
             {
-                // The repeat check starts only once two points exist. A second point with the same
-                // time as the only point is still added.
+                // The repeat check starts with the second point, which is dropped when it has the
+                // same time as the first.
                 if (pMilliSecondsPassed == this.TestPoints[this.TestPoints.Count() - 1].MilliSecondsPassed) {
                     t = 0;
                     // The repeated point is dropped completely. Its temperature and D value are
@@ -629,7 +629,7 @@ namespace Nova1200 {
         }
 
         /// <summary>
-        /// Create an identical copy (except that it has no test points) of the prototype test.
+        /// Create an identical copy of the prototype test, with its test points only when asked for.
         /// </summary>
         /// <returns>A copy of the prototype?</returns>
         /// <remarks></remarks>
@@ -637,7 +637,7 @@ namespace Nova1200 {
         {
             // Copies only the wire, limit, method and operator fields listed here. Pass ranges,
             // solvent guide, dwell time, heat rate, times, tangent data and TgD lists keep their
-            // defaults. The copy's point list is always empty.
+            // defaults. The copy's point list is empty unless includeTestPoints is true.
             clsTest tempTest = new clsTest();
             tempTest.PartNumber = this.PartNumber;
             tempTest.TestPassed = this.TestPassed;
@@ -662,6 +662,10 @@ namespace Nova1200 {
             tempTest.Device = this.Device;
 
             tempTest.TestPoints.Clear();
+            if (includeTestPoints)
+            {
+                tempTest.TestPoints.AddRange(this.TestPoints);
+            }
             return tempTest;
         }
 

@@ -48,7 +48,7 @@ namespace Nova1200 {
                 }
             } catch (Exception x) {
                 string e = x.Message;
-
+                return false;
             }
 
             return true;
