@@ -120,6 +120,26 @@ public class FWLoaderTests : IDisposable
     }
 
     [Fact]
+    public void AUsb7204UnpluggedDuringTheUpdateShowsTheError()
+    {
+        Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-7204:00AC");
+        WriteImage("USB-7204.hex", Hex(0x0000, new byte[2048]) + ":00000001FF\n");
+        SimulatedDevice sim = SimulatedDevice.Find("00AC");
+        // Unplugged after its first block, and back (a new enumeration) before the loader would look for it.
+        Thread unplug = new Thread(() =>
+        {
+            while (sim.Memory[0] != 0) Thread.Sleep(1);
+            Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "");
+            Thread.Sleep(500);
+            Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-7204:00AC");
+        }) { IsBackground = true };
+        unplug.Start();
+
+        Assert.Equal("The device is not connected or its handle is no longer valid.", Update("USB-7204::00AC", 0));
+        unplug.Join();
+    }
+
+    [Fact]
     public void UpdatesAUsb1608GX()
     {
         Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-1608GX:00CD");
@@ -134,13 +154,14 @@ public class FWLoaderTests : IDisposable
     public void UpdatesTheIsolatedMicrocontrollerOfAUsb2408()
     {
         Environment.SetEnvironmentVariable(SimulatedDevice.DevicesVariable, "USB-2408:01A2B3C4");
-        byte[] image = Bytes(256, 4);
-        WriteImage("USB-2408_iso.hex", Hex(0x0200, image));
+        // The isolated image passes 64 KiB.
+        byte[] image = Bytes(512, 4);
+        WriteImage("USB-2408_iso.hex", Hex(0xFF00, image.Take(256).ToArray()) + Hex(0x10000, image.Skip(256).ToArray()));
         WriteImage("USB-2408_usb.hex", Hex(0x0200, Bytes(256, 5)));
 
         Assert.Equal("Firmware update completed.", Update("USB-2408::01A2B3C4", 1));
         SimUsb24xx sim = (SimUsb24xx)SimulatedDevice.Find("01A2B3C4");
-        Assert.Equal(image, sim.IsoMemory.Skip(0x0200).Take(256));
+        Assert.Equal(image, sim.IsoMemory.Skip(0xFF00).Take(512));
         Assert.All(sim.Memory, b => Assert.Equal(0xFF, b));
     }
 

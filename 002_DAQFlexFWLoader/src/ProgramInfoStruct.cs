@@ -9,8 +9,8 @@ namespace DAQFlexFWLoader
     {
         public UInt16 ee_start;
         public UInt16 ee_end;
-        public UInt16 prog_start;
-        public UInt16 prog_end;
+        public UInt32 prog_start;
+        public UInt32 prog_end;
         public UInt32 config_start;
         public UInt32 config_end;
     }

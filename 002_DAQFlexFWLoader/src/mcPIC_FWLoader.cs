@@ -339,6 +339,7 @@ namespace DAQFlexFWLoader
                 return;
             }
             m_mainForm.SetStatus("Verification successful.");
+            HexManager.CloseHexFile();
             Thread.Sleep(500);
 
 

@@ -79,6 +79,7 @@ namespace DAQFlexFWLoader
                 return false;
             }
             HexFilePtr.BaseStream.Seek(0, SeekOrigin.Begin);
+            HexFilePtr.DiscardBufferedData();
             HexCurrLineNo = 0;
             return true;
         }
@@ -187,7 +188,7 @@ namespace DAQFlexFWLoader
             HexRecord.ExtSegAddress = 0x00000000;
             HexRecord.MaxAddress = 0x00000000;
             HexRecord.MinAddress = 0xFFFFFFFF;
-            Byte[] HexRec = new Byte[MAX_RECORD_SZ]; //max line length that can be returned from readLine is 0xFF
+            Byte[] HexRec = new Byte[MAX_RECORD_SZ + 5]; //max data length of a record is 0xFF, plus its length, address, type and checksum
             UInt32 tempMemFlashAddr = 0;
             UInt32 tempMemVirtAddr = 0;
             // Byte layout of a decoded record: [0] is the data length, [1..2] is the big-endian
@@ -245,11 +246,10 @@ namespace DAQFlexFWLoader
                         break;
                 }
             }
-            // MinAddress drops to a multiple of 4, and MaxAddress has its own remainder mod 4
-            // added. For example, 0x1002 becomes 0x1000 and 0x1006 becomes 0x1008, giving progLen
-            // 8.
+            // MinAddress drops to a multiple of 4, and MaxAddress rises to one. For example, 0x1002
+            // becomes 0x1000 and 0x1006 becomes 0x1008, giving progLen 8.
             HexRecord.MinAddress = HexRecord.MinAddress - (HexRecord.MinAddress) % 4;      //make it the next lower value 4th position
-            HexRecord.MaxAddress = HexRecord.MaxAddress + HexRecord.MaxAddress % 4;
+            HexRecord.MaxAddress = HexRecord.MaxAddress + (4 - HexRecord.MaxAddress % 4) % 4;
             progLen = HexRecord.MaxAddress - HexRecord.MinAddress;
             // The start address is reported as half the byte address, for example 0x1000 gives
             // 0x800, while progLen and the CRC offset stay in bytes.
@@ -271,6 +271,7 @@ namespace DAQFlexFWLoader
 
             // verify the Hex File
             HexFilePtr.BaseStream.Seek(0, SeekOrigin.Begin);
+            HexFilePtr.DiscardBufferedData();
 
             T_HEX_RECORD HexRecord = new T_HEX_RECORD();
             HexRecord.ExtLinAddress = 0x00000000;
@@ -278,7 +279,7 @@ namespace DAQFlexFWLoader
             HexRecord.RecDataLen = 0;
             HexRecord.MaxAddress = 0x00000000;
             HexRecord.MinAddress = 0xFFFFFFFF;
-            Byte[] HexRec = new Byte[MAX_RECORD_SZ]; //max line length that can be returned from readLine is 0xFF
+            Byte[] HexRec = new Byte[MAX_RECORD_SZ + 5]; //max data length of a record is 0xFF, plus its length, address, type and checksum
             Array.Clear(HexRec, 0, HexRec.Length);
             UInt32 tempMemFlashAddr = 0;
             UInt32 tempMemVirtAddr = 0;
@@ -336,7 +337,7 @@ namespace DAQFlexFWLoader
 
             // since writing memory is done 4-bytes at a time, make sure the geometry of the data works
             HexRecord.MinAddress = HexRecord.MinAddress - (HexRecord.MinAddress) % 4;      //make it the next lower value 4th position
-            HexRecord.MaxAddress = HexRecord.MaxAddress + HexRecord.MaxAddress % 4;
+            HexRecord.MaxAddress = HexRecord.MaxAddress + (4 - HexRecord.MaxAddress % 4) % 4;
             progLen = HexRecord.MaxAddress - HexRecord.MinAddress;
             // Unlike the PIC33 path, the start address is returned as the KVA0 byte address, not
             // halved. The CRC is taken from the matching virtual offset.

@@ -478,19 +478,17 @@ namespace DAQFlexFWLoader
 
 		public byte BSL_TX_Packet(dataBuffer db)
 		{
-			// Always returns 0; the outcome of USB_sendData is not passed back through this value.
-			this.USB_sendData(db.data, db.size);
-
-			return 0;
+			// Returns 0, or a failed transfer when USB_sendData reports an error.
+			return (byte)(this.USB_sendData(db.data, db.size) == OPERATION_SUCCESSFUL ? OPERATION_SUCCESSFUL : HID_DEVICE_TRANSFER_FAILED);
 		}
 
 		public byte BSL_RX_Packet(dataBuffer db)
 		{
 			// size becomes the reply length byte, clamped by USB_receiveData; it is 0 if the read
-			// failed.
+			// failed, which is returned as a failed transfer.
 			db.size = this.USB_receiveData(db.data);
 
-			return 0;
+			return (byte)(db.size > 0 ? OPERATION_SUCCESSFUL : HID_DEVICE_TRANSFER_FAILED);
 		}
 
 		public byte Flash_CRC_Check(int addr, int length)
@@ -524,7 +522,7 @@ namespace DAQFlexFWLoader
 			return 0;
 		}
 
-		public void USB_sendData(byte[] buf, int num_bytes)
+		public int USB_sendData(byte[] buf, int num_bytes)
 		{
 			const int usb_frame_size = MAX_USB_FRAME_SIZE;
 			byte[] buffer = new byte[usb_frame_size];
@@ -540,7 +538,7 @@ namespace DAQFlexFWLoader
 			for(int i=1; i < num_bytes;i++)
 				buffer[i] = buf[i-1];
 
-			HID_WriteFile(buffer, num_bytes + 1);
+			return HID_WriteFile(buffer, num_bytes + 1);
 		}
 
 		public int USB_receiveData(byte[] buf)
@@ -684,6 +682,7 @@ namespace DAQFlexFWLoader
 		public int BSL_RX_TXT(byte[] dataArray, byte fast)
 		{
 			mcTI_HexFileIO.DataBlock dataBlock = new mcTI_HexFileIO.DataBlock();									
+			dataBlock.data = new byte[mcTI_HexFileIO.MAX_HEX_DATA_BLOCK_SIZE];
 			System.Text.UTF8Encoding encoding = new System.Text.UTF8Encoding();
 			
 			int startAddress = NO_DATA_READ;
@@ -695,21 +694,24 @@ namespace DAQFlexFWLoader
 
 			if (startAddress == NO_DATA_READ)
 			{
-				// The text must begin with '@' followed by a hex start address. Parsing then
-				// continues from the first newline.
-				startAddress = Int32.Parse(line.Substring(1), System.Globalization.NumberStyles.HexNumber);
+				// The text must begin with '@' followed by a hex start address on its first line.
+				// Parsing then continues from the first newline; empty lines are skipped.
+				startAddress = Int32.Parse(line.Substring(1, line.IndexOf('\n') - 1), System.Globalization.NumberStyles.HexNumber);
 				line = line.Substring(line.IndexOf('\n'));
 			}
 
 			dataBlock.startAddr = startAddress;
-			foreach(string dataLine in line.Split('\n'))
+			// Counts the bytes collected for the block that starts at dataBlock.startAddr, across
+			// lines, until they are sent.
+			int recordLineCounter = 0;
+			foreach(string dataLine in line.Split(new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				if (startAddress == EOF) 
 					break;          // Exit from the loop
 
-				int recordLineCounter = 0;				
 				bool dataLineIsValid = true;
-				dataBlock.startAddr = startAddress;
+				if (recordLineCounter == 0)
+					dataBlock.startAddr = startAddress;
 				int dataLength = dataLine.Length;
 				int i = 0;
 
@@ -736,7 +738,7 @@ namespace DAQFlexFWLoader
 						// Steps three characters per byte: two digits plus one separator.
 						for (i = 0; i < (dataLength - 2); i = i + 3)
 						{
-							dataBlock.data[recordLineCounter] = Byte.Parse(dataLine.Substring(i, 2));
+							dataBlock.data[recordLineCounter] = Byte.Parse(dataLine.Substring(i, 2), System.Globalization.NumberStyles.HexNumber);
 							recordLineCounter += 1;
 							startAddress += 1;
 						}						
@@ -747,6 +749,7 @@ namespace DAQFlexFWLoader
 					{
 						dataBlock.numberOfBytes = recordLineCounter;
 						numberOfBytesRead += recordLineCounter;
+						recordLineCounter = 0;
 						if (fast == 0)
 						{
 							if (Flash_RX_DataBlock(dataBlock) != 0)														
@@ -833,7 +836,7 @@ namespace DAQFlexFWLoader
 		{
 			m_mainForm.EnableControls(false);
 
-            int stepSize = (m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;      // Thats how the progress bar has 20 steps
+            int stepSize = (int)(m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;      // Thats how the progress bar has 20 steps
 			m_mainForm.ProgressRangeMin(0);
 			m_mainForm.ProgressRangeMax(100);
 			m_mainForm.ShowProgress(0);

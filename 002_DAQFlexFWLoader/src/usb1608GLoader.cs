@@ -124,9 +124,9 @@ namespace DAQFlexFWLoader
             }
             m_mainForm.SetStatus("Firmware update in progress...");
 
-            m_mainForm.ProgressRangeMin(m_ProgInfo.prog_start);
-            m_mainForm.ProgressRangeMax(m_ProgInfo.prog_end);
-            m_mainForm.ShowProgress(m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMin((int)m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMax((int)m_ProgInfo.prog_end);
+            m_mainForm.ShowProgress((int)m_ProgInfo.prog_start);
 
             flashSpaceToAccommodateVerify = (int)(m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;
 
@@ -176,9 +176,9 @@ namespace DAQFlexFWLoader
                 m_mainForm.ShowProgress((int)mem_addr);
             }
             //increase the range to accommodate the space to verify
-            m_mainForm.ProgressRangeMin(m_ProgInfo.prog_start);
-            m_mainForm.ProgressRangeMax(m_ProgInfo.prog_end + flashSpaceToAccommodateVerify);
-            m_mainForm.ShowProgress(m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMin((int)m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMax((int)m_ProgInfo.prog_end + flashSpaceToAccommodateVerify);
+            m_mainForm.ShowProgress((int)m_ProgInfo.prog_start);
 
 
             //Begin Verifying

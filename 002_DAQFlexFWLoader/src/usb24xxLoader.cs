@@ -296,22 +296,21 @@ namespace DAQFlexFWLoader
                                 // Records that would reach past 86016 are skipped as a whole.
                                 if (((addr + count) <= ISO_PROGRAM_END) && (addr >= 0))
                                 {
-                                    flash_addr = (UInt16)addr;
+                                    flash_addr = addr;
                                     if ((flash_addr + count) > m_ProgInfo.prog_end)
                                     {
-                                        m_ProgInfo.prog_end = (UInt16)(flash_addr + count);
+                                        m_ProgInfo.prog_end = flash_addr + count;
                                     }
                                     if (flash_addr < m_ProgInfo.prog_start)
                                     {
-                                        m_ProgInfo.prog_start = (UInt16)flash_addr;
+                                        m_ProgInfo.prog_start = flash_addr;
                                     }
                                     for (mem_addr = 0; mem_addr < count; mem_addr++)
                                     {
                                         strVal = sLine.Substring((2 * mem_addr) + 9, 2);
                                         data = UInt32.Parse(strVal, System.Globalization.NumberStyles.AllowHexSpecifier);
                                         // Bytes are stored at the full address, extended part
-                                        // included, while prog_start and prog_end keep only the
-                                        // value cast to 16 bits.
+                                        // included, which prog_start and prog_end keep too.
                                         m_MemImage[addr + mem_addr] = (byte)data;
                                     }
                                 }
@@ -325,12 +324,12 @@ namespace DAQFlexFWLoader
                 }
                 // Rounds to 256-byte pages: an end of 0x1234 becomes 0x1333, which masks down to
                 // 0x1300, and a start of 0x0123 becomes 0x0100.
-                UInt16 page_size = 0xFF;
+                UInt32 page_size = 0xFF;
 
                 //Round program start and end
-                m_ProgInfo.prog_start &= (UInt16)~page_size;
+                m_ProgInfo.prog_start &= ~page_size;
                 m_ProgInfo.prog_end += page_size;
-                m_ProgInfo.prog_end &= (UInt16)~page_size;
+                m_ProgInfo.prog_end &= ~page_size;
 
                 return true;
             }
@@ -357,9 +356,9 @@ namespace DAQFlexFWLoader
             // example, 0x0000–0x1000 (4096 bytes) adds 204, so the maximum is 4300.
             flashSpaceToProgram = (int)(m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;
 
-            m_mainForm.ProgressRangeMin(m_ProgInfo.prog_start);
-            m_mainForm.ProgressRangeMax(m_ProgInfo.prog_end + flashSpaceToProgram);
-            m_mainForm.ShowProgress(m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMin((int)m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMax((int)m_ProgInfo.prog_end + flashSpaceToProgram);
+            m_mainForm.ShowProgress((int)m_ProgInfo.prog_start);
 
             // The second byte tells the device which controller to update, using the
             // MicrocontrollerType value.
@@ -406,7 +405,7 @@ namespace DAQFlexFWLoader
                 flash_addr += data_count;
             }
 
-            m_mainForm.ProgressRangeMin(m_ProgInfo.prog_start);
+            m_mainForm.ProgressRangeMin((int)m_ProgInfo.prog_start);
 
             //Begin Verify
             m_mainForm.SetStatus("verifying...");

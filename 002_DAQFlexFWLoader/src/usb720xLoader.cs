@@ -248,7 +248,8 @@ namespace DAQFlexFWLoader
             // This command provides an execution timing between HID_InitDevice() and HID_GetInReport().
             // Without this command, HID_GetInReport() fails occasionally, resulting in a program exit caused by exception.
             wLength = 0x01;
-            // Only this request's result decides between programming and showing an error message.
+            // This request's result decides between programming and showing an error message; a
+            // failed address or data request below stops the update with its message too.
             DataBuff[0] = 0xAD;
             Request = SendCmd((byte)usb720x_cmds.updateMode, wLength, DataBuff, 0, 0);
 
@@ -269,17 +270,17 @@ namespace DAQFlexFWLoader
 
                     // Adds 5% of the range to the progress maximum, so the bar stays short of full
                     // until ProgressEnd. A 0x1000-byte range adds 204.
-                    ProgCounts = (m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;
-                    m_mainForm.ProgressRangeMin(m_ProgInfo.prog_start);
-                    m_mainForm.ProgressRangeMax(m_ProgInfo.prog_end + ProgCounts);
-                    m_mainForm.ShowProgress(m_ProgInfo.prog_start);
+                    ProgCounts = (int)(m_ProgInfo.prog_end - m_ProgInfo.prog_start) / 20;
+                    m_mainForm.ProgressRangeMin((int)m_ProgInfo.prog_start);
+                    m_mainForm.ProgressRangeMax((int)m_ProgInfo.prog_end + ProgCounts);
+                    m_mainForm.ShowProgress((int)m_ProgInfo.prog_start);
 
                     address = (uint)m_ProgInfo.prog_start;
                     glo_addr = m_ProgInfo.prog_start;
 
                     // address is sent to the device and glo_addr indexes m_MemImage; they start
                     // equal and advance together by 64.
-                    while (address < m_ProgInfo.prog_end)
+                    while (address < m_ProgInfo.prog_end && Request == ErrorCodes.ERR_NOERROR)
                     {
                         wLength = 0x03;
                         DataBuff[0] = (byte)(address);
@@ -292,7 +293,10 @@ namespace DAQFlexFWLoader
                         // inside the image.
                         Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, 64);
                         wLength = 0x40;
-                        Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
+                        if (Request == ErrorCodes.ERR_NOERROR)
+                        {
+                            Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
+                        }
 
                         glo_addr += 64;
                         address += 64;
@@ -341,7 +345,7 @@ namespace DAQFlexFWLoader
 
                 // Sent like the EEPROM data, but each block is followed by updateData and
                 // updateCheckSum queries.
-                if (m_ProgInfo.config_start != 0xFFFFFFFF)
+                if (m_ProgInfo.config_start != 0xFFFFFFFF && Request == ErrorCodes.ERR_NOERROR)
                 {
                     address = 0x00300000 + (m_ProgInfo.config_start - 0x0001c000u);
                     glo_addr = m_ProgInfo.config_start;
@@ -353,7 +357,7 @@ namespace DAQFlexFWLoader
                     DataBuff[2] = (byte)(address >> 16);
 
                     Request = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
-                    while (rag > 0)
+                    while (rag > 0 && Request == ErrorCodes.ERR_NOERROR)
                     {
                         if (rag > 64)
                         {
@@ -387,6 +391,14 @@ namespace DAQFlexFWLoader
                         cksum = DataBuff[0];
 
                     }
+                }
+
+                if (Request != ErrorCodes.ERR_NOERROR)
+                {
+                    // The device is left in update mode, without the reset.
+                    m_mainForm.SetStatus(m_device.GetErrorMessage(Request));
+                    m_mainForm.EnableControls(true);
+                    return;
                 }
 
                 wLength = 0;

@@ -79,11 +79,12 @@ namespace MeasurementComputing.DAQFlex
         public CriticalParams CriticalParams { get; private set; }
 
         /// <summary>
-        /// True while the device this handle opened is still there under the same enumeration.
+        /// True while the device this handle opened is still there (connected, as DAQFLEX_DEVICES
+        /// lists it) under the same enumeration.
         /// </summary>
         internal bool IsValid
         {
-            get { return !m_released && m_sim.Present && m_sim.Generation == m_generation; }
+            get { return !m_released && m_sim.Present && m_sim.Generation == m_generation && SimulatedDevice.Connected().Contains(m_sim); }
         }
 
         /// <summary>
