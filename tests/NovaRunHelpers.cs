@@ -124,6 +124,7 @@ public class NovaRunFixture : IDisposable
                 File.Delete(Link);
         }
         Directory.Delete(Dir, true);
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
     }
 
     public static T Field<T>(object form, string name)

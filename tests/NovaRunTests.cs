@@ -211,14 +211,17 @@ public class NovaRunTests : IDisposable
         }
     }
 
+    // Under a culture with a decimal comma the module's "25.0" still reads 25 °C.
     [Fact]
     public void CancelStopsTheComponentsWithoutSaving()
     {
         m_run.StartSimulator();
         Environment.SetEnvironmentVariable("USB2001TC_DEGC_PER_S", "1");
+        System.Globalization.CultureInfo.DefaultThreadCurrentCulture = new System.Globalization.CultureInfo("de-DE");
         Form window = m_run.Open();
         StartTest(window);
         Assert.True(Pump(() => Field<clsTest>(window, "currentTest").TestPoints.Count > 0, 10000));
+        Assert.InRange(Field<clsTest>(window, "currentTest").TestPoints[0].Temperature, 25, 45);
         Click(window, "mnuitmStart");
         Assert.False(Field<bool>(window, "componentsRunning"));
         Assert.False(Pump(() => Directory.Exists(PartFolder), 1500));
@@ -275,6 +278,18 @@ public class NovaRunTests : IDisposable
         });
         Assert.Equal("S-7", clsTest.LoadTest(Path.Combine(PartFolder, "Reference", "High.xml")).SampleNumber);
         Assert.Empty(Directory.GetFiles(PartFolder, "*.xml"));
+    }
+
+    // The primary block's board is missing, so its thread ends while the secondary's runs.
+    [Fact]
+    public void EachBlocksThreadReportsItsOwnStatus()
+    {
+        m_run.Configuration.BlockPrimarySettings.SerialNumber = "9999";
+        Environment.SetEnvironmentVariable("USB2001TC_DEGC_PER_S", "0");
+        Form window = m_run.Open();
+        WithDialogs(() => Click(window, "mnuitmStart"), Ok);
+        Assert.True(Pump(() => !Field<clsIOBoardThread>(window, "ioBoardPrimaryThread").CheckStatus(), 3000));
+        Assert.True(Field<clsIOBoardThread>(window, "ioBoardSecondaryThread").CheckStatus());
     }
 
     [Fact]

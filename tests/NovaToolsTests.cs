@@ -95,5 +95,10 @@ public class NovaToolsTests : IDisposable
         Assert.Contains("1001, 1002, 1003", text);
         Assert.Contains(Thermocouple + ", USB-2001-TC::01ABCDF0", text);
         Assert.Contains(Link, text);
+        // A single thermocouple and two boards are listed as well.
+        Environment.SetEnvironmentVariable("DAQFLEX_DEVICES", "USB-2001-TC:01ABCDEF");
+        Environment.SetEnvironmentVariable("PHIDGETS_BOARDS", "1001,1002");
+        WithDialogs(() => Click(window, "mnuitmAutoDetect"), d => text = TextOf(d));
+        Assert.Contains("I/O boards: 1001, 1002\nThermocouples: " + Thermocouple + "\n", text);
     }
 }

@@ -15,8 +15,8 @@ namespace Nova1200
         //Private objects and variables
         SerialPort serialPort;
         /// <summary>
-        /// Set by OpenBridge and cleared by CloseBridge. Troubleshoot and Calibrate refuse to use
-        /// the port while it is false.
+        /// Set by OpenBridge and cleared by CloseBridge or a failed OpenBridge. Troubleshoot and
+        /// Calibrate refuse to use the port while it is false.
         /// </summary>
         bool bridgeOpen;
 
@@ -115,6 +115,7 @@ namespace Nova1200
                             {
                                 serialPort.Close();
                                 serialPort = null;
+                                bridgeOpen = false;
                                 break;
                             }
                             // The *ESE? reply is read and discarded so it does not sit in the
@@ -153,12 +154,13 @@ namespace Nova1200
                         catch
                         {
                             // A timeout or short reply ends here. The port is closed and dropped,
-                            // and bridgeOpen keeps its earlier value.
+                            // and bridgeOpen is cleared.
                             if (serialPort != null)
                             {
                                 serialPort.Close();
                             }
                             serialPort = null;
+                            bridgeOpen = false;
                         }
 
                     }
@@ -479,7 +481,7 @@ namespace Nova1200
                     if (bridgeOpen)
                     {
                         tempresult = true;
-                        serialPort.Write("*CAL?0?\n");
+                        serialPort.Write("*CAL?0\n");
                         // Only the first character is checked. An empty reply makes Substring
                         // throw to the caller.
                         tempresult2 = serialPort.ReadLine().Substring(0, 1);

@@ -7,8 +7,8 @@ namespace Nova1200
 {
     /// <summary>
     /// Takes bridge readings on a background thread and posts results, timeouts and errors through
-    /// ISynchronizeInvoke. The thread, sync object and callbacks are static, so a second instance
-    /// replaces those of the first.
+    /// ISynchronizeInvoke. The thread is static, so a second instance replaces that of the first.
+    /// Without a sync object (the parameterless constructor) nothing is posted.
     /// </summary>
     public class clsBridgeThread
     {
@@ -18,10 +18,10 @@ namespace Nova1200
 
         private volatile bool _RequestStop = false;
         private static Thread _thread;
-        private static ISynchronizeInvoke _synch;
-        private static ProcessStatus _status;
-        private static TimedOut _timeout;
-        private static ErrorHandler _errorMessage;
+        private ISynchronizeInvoke _synch;
+        private ProcessStatus _status;
+        private TimedOut _timeout;
+        private ErrorHandler _errorMessage;
 
         const int MaximumTimeoutErrors = 5;
 
@@ -51,6 +51,7 @@ namespace Nova1200
         {
             try
             {
+                _RequestStop = false;
                 _thread = new Thread(ThreadLoop);
                 _thread.IsBackground = true;
                 _thread.Name = "BridgeThread";
@@ -130,7 +131,7 @@ namespace Nova1200
             // Dropped when the loop ends, so a new bridge must be assigned before starting again.
             bridge = null;
         }
-        private static void UpdateStatus(DateTime WhenRead, decimal DValue, long Capacitance)
+        private void UpdateStatus(DateTime WhenRead, decimal DValue, long Capacitance)
         {
             Object[] args = new Object[3];
             args[0] = WhenRead;
@@ -138,15 +139,15 @@ namespace Nova1200
             args[2] = Capacitance;
             // BeginInvoke queues the callback on the UI thread without waiting, so the loop is not
             // held up by the form.
-            _synch.BeginInvoke(_status, args);
+            if (_synch != null) { _synch.BeginInvoke(_status, args); }
         }
-        private static void BridgeTimedOut(DateTime WhenRead)
+        private void BridgeTimedOut(DateTime WhenRead)
         {
             Object[] args = new Object[1];
             args[0] = WhenRead;
-            _synch.BeginInvoke(_timeout, args);
+            if (_synch != null) { _synch.BeginInvoke(_timeout, args); }
         }
-        private static void SendError(Exception ex)
+        private void SendError(Exception ex)
         {
             Object[] args = new Object[4];
             args[0] = "Bridge:  " + ex.Source;
@@ -159,7 +160,7 @@ namespace Nova1200
             { args[3] = "";}
             else
             { args[3] = ex.HelpLink;}
-            _synch.BeginInvoke(_errorMessage, args);
+            if (_synch != null) { _synch.BeginInvoke(_errorMessage, args); }
 
         }
         public void RequestStop()

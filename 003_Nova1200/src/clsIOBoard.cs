@@ -204,7 +204,9 @@ namespace Nova1200
                     }
                     catch (Exception ex)
                     {
-                        // Only an attach timeout maps to false; any other error is rethrown.
+                        // The board is closed again. Only an attach timeout maps to false; any
+                        // other error is rethrown.
+                        ifKit.close();
                         if(ex.Message=="PhidgetException 13 (Given timeout has been exceeded.)") { return false; }
                         else { throw; }
                     }
@@ -294,13 +296,13 @@ namespace Nova1200
                 manager.open();
                 System.Threading.Thread.Sleep(1000);
 
-                // After the first second, polling continues once per second until at least three
-                // devices appear or loop reaches pTimeoutSeconds. The body always runs once. If
-                // that count is never reached, the list stays empty.
+                // After the first second, polling continues once per second until at least one
+                // device appears or loop reaches pTimeoutSeconds. The body always runs once. If
+                // none appears, the list stays empty.
                 int loop = 1;
                 do
                 {
-                    if (manager.Devices.Count < 3)
+                    if (manager.Devices.Count < 1)
                     {
                         System.Threading.Thread.Sleep(1000);
                         loop++;
@@ -319,6 +321,7 @@ namespace Nova1200
             catch(PhidgetException ex)
             {
                 string errText = ex.Message;
+                manager.close();
             }
             manager = null;
             return retVal;

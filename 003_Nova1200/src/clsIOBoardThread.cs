@@ -25,10 +25,10 @@ namespace Nova1200
         public delegate void ErrorHandler(string pSource, string pMessage, string pInnerException, string pHelpLink);
         private volatile bool _RequestStop;
         /// <summary>
-        /// The thread, sync object and handler are static, so a second instance overwrites the
-        /// first instance's values.
+        /// The sync object and handler are static, so a second instance overwrites the first
+        /// instance's values. Each instance has its own thread.
         /// </summary>
-        public static Thread _thread;
+        public Thread _thread;
         private static ISynchronizeInvoke _synch;
         private static ErrorHandler _errorMessage;
         public clsIOBoard ioboard;
@@ -48,6 +48,7 @@ namespace Nova1200
         {
             try
             {
+                this._RequestStop = false;
                 _thread = new Thread(new ThreadStart(this.ThreadLoop));
                 _thread.IsBackground = true;
                 _thread.Name = "IOBoardThread(" + ioboard.BlockSettings.Block.ToString() + ")";
@@ -60,8 +61,8 @@ namespace Nova1200
         }
         /// <summary>
         /// Opens the board, forces heat and cooling off, then repeats the heat cycle until a stop
-        /// is requested. The board is closed on a normal exit, and ioboard is cleared after any
-        /// exit.
+        /// is requested. The board is closed when the loop ends or fails, and ioboard is cleared
+        /// after any exit.
         /// </summary>
         private void ThreadLoop()
         {
@@ -107,6 +108,7 @@ namespace Nova1200
             catch (Exception ex)
             {
                 SendError(ioboard.BlockSettings.Block,ex);
+                ioboard.CloseBoard();
             }
             ioboard = null;
 
@@ -131,18 +133,20 @@ namespace Nova1200
         /// </summary>
         public void RequestStop()
         {
+            // A copy, as the worker clears ioboard when it ends.
+            clsIOBoard board = ioboard;
             try
             {
                 this._RequestStop = true;
-                if (ioboard != null)
+                if (board != null)
                 {
-                    ioboard.WritePin(ioboard.BlockSettings.HeatPin, false);
-                    ioboard.WritePin(ioboard.BlockSettings.CoolingPin, false);
+                    board.WritePin(board.BlockSettings.HeatPin, false);
+                    board.WritePin(board.BlockSettings.CoolingPin, false);
                 }
             }
             catch (Exception ex)
             {
-                SendError(ioboard.BlockSettings.Block, ex);
+                SendError(board.BlockSettings.Block, ex);
             }
         }
          /// <summary>

@@ -9,7 +9,7 @@ namespace Nova1200
     /// and its unit is not defined here. Each attribute takes its property name because no name is
     /// passed.
     /// </summary>
-    class clsSerialCommunicationSettings
+    public class clsSerialCommunicationSettings
     {
         private string mSerialPort;
         private string mBaudRage;

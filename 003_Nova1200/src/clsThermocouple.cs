@@ -25,7 +25,7 @@ namespace Nova1200 {
             // Devices opened under the old settings are released before the new settings take
             // effect. Otherwise their handles would stay held.
             set {
-                if (this.thermocoupleOpen)
+                if (this.thermocoupleOpen || this.devicePrimary != null || this.deviceSecondary != null)
                 {
                     this.CloseThermocouple();
                 }
@@ -131,10 +131,10 @@ namespace Nova1200 {
                 }
                 catch (Exception x)
                 {
-                    if (i < 10)
+                    if (i < 9)
                     {
-                        // A failed attempt waits 500 ms before retrying. After all attempts, the
-                        // method returns whether anything opened.
+                        // A failed attempt waits 500 ms before retrying. The last failed attempt
+                        // throws its error.
                         System.Threading.Thread.Sleep(500);
                     }
                     else
@@ -246,7 +246,7 @@ namespace Nova1200 {
 
                                     if (startpos > 0) {
                                         string substring = teststring.Substring(startpos);
-                                        pTemperature = Math.Round(Convert.ToDouble(substring), 1);
+                                        pTemperature = Math.Round(Convert.ToDouble(substring, System.Globalization.CultureInfo.InvariantCulture), 1);
                                         success = true;
                                     }
                                     else
@@ -272,7 +272,7 @@ namespace Nova1200 {
                     }
                 }
                 catch (Exception x) {
-                    if (i < 10) {
+                    if (i < 9) {
                         // A failed read waits the configured delay and tries again.
                         System.Threading.Thread.Sleep(this.ThermocoupleSettings.ReadingDelay);
                     } else {
@@ -324,11 +324,11 @@ namespace Nova1200 {
                 // Get the device names that may be attached to the system.
                 do
                 {
-                    // Polls once a second until at least two names are listed, for up to
+                    // Polls once a second until at least one name is listed, for up to
                     // pTimeoutSeconds polls. Only names beginning with "USB-2001-TC:" are kept.
                     deviceNameList = DaqDeviceManager.GetDeviceNames(DeviceNameFormat.NameAndSerno);
 
-                    if (deviceNameList.Length < 2)
+                    if (deviceNameList.Length < 1)
                     {
                         System.Threading.Thread.Sleep(1000);
                         x++;

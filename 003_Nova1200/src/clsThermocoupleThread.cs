@@ -13,13 +13,13 @@ namespace Nova1200
     {
         private volatile bool _RequestStop;
         /// <summary>
-        /// These fields are static, so every instance shares the last thread, sync target and
-        /// callbacks assigned; constructing a second instance redirects the first one's reports.
+        /// The thread is static, so every instance shares the last thread started. The sync target
+        /// and callbacks are the instance's own; without a sync target nothing is posted.
         /// </summary>
         private static Thread _thread;
-        private static System.ComponentModel.ISynchronizeInvoke _synch;
-        private static ProcessStatus _status = null;
-        private static ErrorHandler _errorMessage = null;
+        private System.ComponentModel.ISynchronizeInvoke _synch;
+        private ProcessStatus _status = null;
+        private ErrorHandler _errorMessage = null;
 
         private clsThermocouple _thermocouple;
         public clsThermocouple thermocouple
@@ -55,6 +55,7 @@ namespace Nova1200
         {
             try
             {
+                _RequestStop = false;
                 _thread = new Thread(this.ThreadLoop);
                 _thread.IsBackground = true;
                 _thread.Name = thermocouple.ThermocoupleSettings.Block.ToString() + "ThermocoupleThread";
@@ -111,24 +112,25 @@ namespace Nova1200
                 SendError(thermocouple.ThermocoupleSettings.Block, ex);
             }
 
-            // Drops the device reference after the loop ends, so this instance cannot be started
-            // again.
+            // Drops the device reference after the loop ends, so a new thermocouple must be
+            // assigned before starting again.
             thermocouple = null;
         }
 
         /// <summary>
         /// BeginInvoke queues the callback on the interface thread and returns without waiting.
         /// </summary>
-        private static void UpdateStatus(DateTime pWhenRead, double pTemperature, eBlock pBlock)
+        private void UpdateStatus(DateTime pWhenRead, double pTemperature, eBlock pBlock)
         {
             object[] args = new object[] { pWhenRead, pTemperature, pBlock };
-            _synch.BeginInvoke(_status, args);
+            if (_synch != null)
+                _synch.BeginInvoke(_status, args);
         }
 
         /// <summary>
         /// Empty strings replace a missing inner exception or help link.
         /// </summary>
-        private static void SendError(eBlock pBlock, Exception ex)
+        private void SendError(eBlock pBlock, Exception ex)
         {
             object[] args = new object[4];
             args[0] = "Thermocouple (" + pBlock.ToString() + ") " + ex.Source;
@@ -142,7 +144,8 @@ namespace Nova1200
                 args[3] = "";
             else
                 args[3] = ex.HelpLink;
-            _synch.BeginInvoke(_errorMessage, args);
+            if (_synch != null)
+                _synch.BeginInvoke(_errorMessage, args);
         }
 
         #endregion

@@ -38,8 +38,17 @@ namespace Nova1200
                     int serialNumber = Convert.ToInt32 (WatchDogSettings.SerialNumber);
                     ifKit = new Phidgets.InterfaceKit();
                     ifKit.open (serialNumber);
-                    // Waits up to 2000 ms for the board to attach.
-                    ifKit.waitForAttachment(2000);
+                    // Waits up to 2000 ms for the board to attach; one that does not is closed
+                    // again before the error goes on.
+                    try
+                    {
+                        ifKit.waitForAttachment(2000);
+                    }
+                    catch
+                    {
+                        ifKit.close();
+                        throw;
+                    }
                    if (ifKit.Name != "Phidget InterfaceKit 8/8/8") 
                     {
                         // Marked open first so CloseBoard actually drives the alive pin off and

@@ -6,16 +6,16 @@ namespace Nova1200
 {
     /// <summary>
     /// Toggles the alive pin every Timer interval and reports sample insertion changes; the static
-    /// fields are shared by all instances.
+    /// thread is shared by all instances, and without a sync object nothing is reported.
     /// </summary>
     public class clsWatchDogThread
     {
         private volatile bool _RequestStop;
         public static Thread _thread;
-        private static System.ComponentModel.ISynchronizeInvoke _synch;
-        private static ProcessStatus _processStatus = null;
-        private static SampleStatus _sampleStatus = null;
-        private static ErrorHandler _errorMessage = null;
+        private System.ComponentModel.ISynchronizeInvoke _synch;
+        private ProcessStatus _processStatus = null;
+        private SampleStatus _sampleStatus = null;
+        private ErrorHandler _errorMessage = null;
 
         private bool SampleIsInserted = false;
 
@@ -45,10 +45,12 @@ namespace Nova1200
             _processStatus = null;
             _sampleStatus = null;
             _errorMessage = null;
+            WatchDog = new clsWatchDog();
         }
 
         public void StartProcess()
         {
+            _RequestStop = false;
             _thread = new Thread (this.ThreadLoop);
             _thread.IsBackground = true;
             _thread.Name = "WatchDogThread";
@@ -95,31 +97,34 @@ namespace Nova1200
                         }
                         Thread.Sleep(WatchDog.WatchDogSettings.Timer);
                     }
-                    // Only reached after a stop request; an exception skips it and leaves the
-                    // board open.
+                    // Only reached after a stop request; after an exception the catch closes the
+                    // board.
                     WatchDog.CloseBoard();
                 }
             }
             catch (Exception ex)
             {
                 SendError(ex);
+                WatchDog.CloseBoard();
             }
             WatchDog = null;
         }
         
-        private static void UpdateProcessStatus(string msg)
+        private void UpdateProcessStatus(string msg)
         {
             object[] args = new object[] { msg };
-            _synch.BeginInvoke(_processStatus, args);
+            if (_synch != null)
+                _synch.BeginInvoke(_processStatus, args);
         }
 
-        private static void UpdateSampleStatus(bool msg)
+        private void UpdateSampleStatus(bool msg)
         {
             object[] args = new object[] { msg };
-            _synch.BeginInvoke(_sampleStatus, args);
+            if (_synch != null)
+                _synch.BeginInvoke(_sampleStatus, args);
         }
 
-        private static void SendError(Exception ex)
+        private void SendError(Exception ex)
         {
             object[] args = new object[4];
             args[0] = "Watchdog:  " + ex.Source;
@@ -128,7 +133,8 @@ namespace Nova1200
             // unchanged.
             args[2] = ex.InnerException == null ? null : ex.InnerException.Message;
             args[3] = ex.HelpLink;
-            _synch.BeginInvoke(_errorMessage, args);
+            if (_synch != null)
+                _synch.BeginInvoke(_errorMessage, args);
         }
 
         #endregion

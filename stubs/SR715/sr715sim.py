@@ -8,7 +8,7 @@
 #   SR715_D            D values, comma-separated, served one per reading, the last one repeating
 #                      (default 0.00150); *RST starts the list again
 #   SR715_D_STEP       D added after each reading, on top of the list (default 0)
-#   SR715_CAL          the statuses of *CAL?0?, *CAL?1 and *CAL?2 (default "0,0,0"; 0 passes)
+#   SR715_CAL          the statuses of *CAL?0, *CAL?1 and *CAL?2 (default "0,0,0"; 0 passes)
 # Stop it with SIGTERM or SIGINT; the link is removed.
 import os, signal, sys, tty
 
@@ -51,7 +51,7 @@ def answer(command):
         reply = "%.4E,%.5f" % (capacitance, d)
         readings += 1
         return reply
-    for step, name in enumerate(("*CAL?0?", "*CAL?1", "*CAL?2")):
+    for step, name in enumerate(("*CAL?0", "*CAL?1", "*CAL?2")):
         if command == name:
             return cal[step].strip() if step < len(cal) else "0"
     return None
