@@ -682,7 +682,7 @@ namespace Nova1200
             {
                 StopComponents();
                 // The threads end before the window goes, so that none reports to a closed window.
-                while (this.bridgeThread.CheckStatus() || this.thermocoupleThread.CheckStatus() || this.ioBoardPrimaryThread.CheckStatus() || this.watchDogThread.CheckStatus())
+                while (this.bridgeThread.CheckStatus() || this.thermocoupleThread.CheckStatus() || this.ioBoardPrimaryThread.CheckStatus() || this.ioBoardSecondaryThread.CheckStatus() || this.watchDogThread.CheckStatus())
                 {
                     System.Threading.Thread.Sleep(50);
                 }
