@@ -259,6 +259,16 @@ public class NovaRunTests : IDisposable
         Assert.Contains("Ann", text);
         Assert.Contains("S-7", text);
         Assert.Contains(@"P1\saved", text);
+        Assert.Contains("pCurve0CurveLineStyle: Solid", text);
+        Assert.Contains("pCurve0TangentColor: Red", text);
+
+        // A test of a single point has no time to work out a heat rate from, and prints.
+        clsTest single = new clsTest { PartNumber = "P1" };
+        single.AddPoint(0, 30, 0.0015M, 150);
+        Assert.True(single.SaveTest(Path.Combine(PartFolder, "single.xml")));
+        Invoke(window, "OpenTest", Path.Combine(PartFolder, "single.xml"));
+        WithDialogs(() => Click(window, "mnuitmPrint"), d => text = d.Controls.OfType<Microsoft.Reporting.WinForms.ReportViewer>().Single().Text);
+        Assert.Contains(@"P1\single", text);
     }
 
     [Fact]

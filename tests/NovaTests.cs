@@ -151,6 +151,9 @@ public class NovaTests : IDisposable
         Assert.Contains("PartNumber=\"W-200\" IsActive=\"true\" Description=\"wire W-100\"", CatalogFile());
 
         ListBox parts = Field<ListBox>(catalog, "lstbxPartNumbers");
+        // Adding a number again overwrites its part and lists it once.
+        AddPart(catalog, "W-100");
+        Assert.Equal(new object[] { "W-100", "W-200" }, parts.Items.Cast<object>());
         parts.SelectedIndex = 0;
         Click(catalog, "mnuitmEdit");
         Field<RichTextBox>(catalog, "rchtxtDescription").Text = "edited";
@@ -195,6 +198,8 @@ public class NovaTests : IDisposable
     {
         frmPartCatalog catalog = OpenCatalog();
         Click(catalog, "mnuitmAdd");
+        Field<TextBox>(catalog, "txbxPartNumber").Text = "W-100";
+        Field<CheckBox>(catalog, "chkbxSetPassFailTemperature").Checked = true;
         Field<ComboBox>(catalog, "cmbxShape").Text = "Rectangular";
         Assert.False(Field<Panel>(catalog, "pnlDiameter").Visible);
         Assert.True(Field<Panel>(catalog, "pnlWidth").Visible);
@@ -202,14 +207,17 @@ public class NovaTests : IDisposable
         Assert.True(Field<Panel>(catalog, "pnlDwellTime").Visible);
         Field<ComboBox>(catalog, "cmbxTestMethod").Text = "Danfoss";
         Assert.False(Field<Panel>(catalog, "pnlDwellTime").Visible);
-        Click(catalog, "mnuitmCancel");
+        // A DF part saves no pass/fail ranges, though the hidden box is still checked.
+        Field<ComboBox>(catalog, "cmbxTestMethod").Text = "DF";
+        Click(catalog, "mnuitmSave");
+        Assert.DoesNotContain("PassTemperatureRanges", CatalogFile());
         catalog.Close();
     }
 
     [Theory]
-    [InlineData(ePaperSize.A4, typeof(frmPartDefinitionReportA4))]
-    [InlineData(ePaperSize.Letter, typeof(frmPartDefinitionReportLetter))]
-    public void PrintPartShowsThePartsValues(ePaperSize paperSize, Type form)
+    [InlineData(ePaperSize.A4, typeof(frmPartDefinitionReportA4), "pSetPassFailTemperature: Set Pass/Fail: False")]
+    [InlineData(ePaperSize.Letter, typeof(frmPartDefinitionReportLetter), "pSetSolventGuide: Set Solvent Guide: .00000")]
+    public void PrintPartShowsThePartsValues(ePaperSize paperSize, Type form, string line)
     {
         m_configuration.PaperSize = paperSize;
         frmPartCatalog catalog = OpenCatalog();
@@ -221,6 +229,7 @@ public class NovaTests : IDisposable
         Assert.IsType(form, report);
         Assert.Contains("pLabelPartNumber: " + Constants.cGTlblPartNumber + m_configuration.ReportSeparator + "W-100", text);
         Assert.Contains("pLabelDescription: " + Constants.cPCDescription + m_configuration.ReportSeparator + "wire W-100", text);
+        Assert.Contains(line, text);
     }
 
     [Theory]

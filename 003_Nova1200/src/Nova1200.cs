@@ -137,7 +137,7 @@ public  class frmPartListReportLetter : System.Windows.Forms.Form
 				this.reportViewer1.LocalReport.SetParameters(lReportParameters);
 				this.reportViewer1.RefreshReport();
 			} catch (System.Exception exc) {
-				lReportPartListHeader = exc.Message;
+				MessageBox.Show(exc.Message, Constants.cGTError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

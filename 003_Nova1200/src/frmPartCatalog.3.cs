@@ -42,9 +42,9 @@ namespace Nova1200
                 }
 
                 tmpPart.TestMethod = (eTestMethod)teTestMethod.IndexOf(this.cmbxTestMethod.Text);
-                // For DF, the pass/fail temperatures are zeroed. Line 82 later overwrites
-                // SetPassFailTemperature from the checkbox, even though the checkbox is hidden for
-                // DF.
+                // For DF, the pass/fail temperatures are zeroed. The checkbox is hidden for DF but
+                // may still be checked, so the ranges below follow the part's flag, which the
+                // SetPassFailTemperature setter keeps false for DF.
                 if (tmpPart.TestMethod == eTestMethod.DF)
                 {
                     // Do not save the pass/fail data
@@ -80,7 +80,7 @@ namespace Nova1200
                 tmpPart.SolventGuide = this.nmupdnSolventGuide.Value;
 
                 tmpPart.SetPassFailTemperature = this.chkbxSetPassFailTemperature.Checked;
-                if (this.chkbxSetPassFailTemperature.Checked)
+                if (tmpPart.SetPassFailTemperature)
                 {
                     // A fresh list is created on every save, so ranges can never build up across
                     // saves.
@@ -152,11 +152,11 @@ namespace Nova1200
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, this.defError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
             }
 
-            // Execution reaches this point even after an exception was shown above, so a partly
-            // filled tmpPart can still be stored and saved. Only the parameter check returns
-            // early.
+            // Like a failed parameter check, an exception shown above returns early, so a partly
+            // filled tmpPart is never stored or saved.
             if (this.FormState == eFormState.Add)
             {
                 if (this.PartCatalog.Parts.Count > 0)
@@ -204,13 +204,12 @@ namespace Nova1200
                         this.PartCatalog.Parts[iIndex] = tmpPart;
                     }
 
-                    // The new number is appended to the end of the list box, while the part may
-                    // have been inserted in the middle of Parts. The selection below uses the
-                    // Parts index, so from here on, list box positions and Parts positions can
-                    // point at different parts until the list is rebuilt.
-                    this.lstbxPartNumbers.Items.Add(tmpPart.PartNumber);
-                    // When an existing entry was overwritten, this still appends a second list box
-                    // item for the same part number.
+                    // The list box is sorted, so a new number lands at the part's position in
+                    // Parts. An overwritten part's number is listed already.
+                    if (this.lstbxPartNumbers.Items.Count < this.PartCatalog.Parts.Count)
+                    {
+                        this.lstbxPartNumbers.Items.Add(tmpPart.PartNumber);
+                    }
                     this.lstbxPartNumbers.SelectedIndex = iIndex;
                 }
                 else

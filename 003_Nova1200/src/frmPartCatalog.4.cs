@@ -63,9 +63,13 @@ namespace Nova1200
             string testMessage = "";
             // This is the lower temperature bound for the pass/fail band and guide checks. It is
             // parsed from the Text of dmnupdnTemperatureMinimum, while every other bound in this
-            // method is read from a control's Value.
-            decimal tMin = (decimal)cMinimumTemperature;
-            decimal.TryParse(dmnupdnTemperatureMinimum.Text, out tMin);
+            // method is read from a control's Value. Text that does not parse, such as the room
+            // temperature entry, keeps cMinimumTemperature.
+            decimal tMin;
+            if (!decimal.TryParse(dmnupdnTemperatureMinimum.Text, out tMin))
+            {
+                tMin = (decimal)cMinimumTemperature;
+            }
             switch (pTestMethod)
             {
                 case eTestMethod.Danfoss:
@@ -169,7 +173,7 @@ namespace Nova1200
                         }
                         if (nmupdnSolventGuide.Value <= nmupdnTgDValueMinimum.Value)
                         {
-                            testMessage = addErrorMessage(testMessage, defErrorShowGuideTemperatureMin);
+                            testMessage = addErrorMessage(testMessage, defErrorSetSolventGuideMin);
                             isAllGood = false;
                         }
                     }
@@ -601,7 +605,7 @@ namespace Nova1200
                         }
                         if (nmupdnSolventGuide.Value <= nmupdnTgDValueMinimum.Value)
                         {
-                            testMessage = addErrorMessage(testMessage, defErrorShowGuideTemperatureMin);
+                            testMessage = addErrorMessage(testMessage, defErrorSetSolventGuideMin);
                             isAllGood = false;
                         }
                     }

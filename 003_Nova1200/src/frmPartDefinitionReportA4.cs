@@ -368,7 +368,7 @@ namespace Nova1200
 
 			rptParams[21] = new ReportParameter("pLabelTemperatureMinimum", partDefinition.TemperatureMin, false);
 
-			rptParams[22] = new ReportParameter("pSetPassFail", labelSetPassFailTemperature + configuration.ReportSeparator + partDefinition.SetPassFailTemperature.ToString(), false);
+			rptParams[22] = new ReportParameter("pSetPassFailTemperature", labelSetPassFailTemperature + configuration.ReportSeparator + partDefinition.SetPassFailTemperature.ToString(), false);
 			// Stays empty when pass/fail temperatures are off or no range list exists.
 			string passTemperatureRanges = "";
 			if (partDefinition.SetPassFailTemperature == true && partDefinition.PassTemperatureRanges != null)
@@ -432,7 +432,7 @@ namespace Nova1200
 			// This name has no "p" prefix. It must match the report definition exactly.
 			rptParams[33] = new ReportParameter("HighAccuracy", labelHighAccuracy + configuration.ReportSeparator + partDefinition.HighAccuracy.ToString(), false);
 
-			// An error while setting parameters is caught and ignored. The viewer is refreshed
+			// An error while setting parameters is caught and shown. The viewer is refreshed
 			// below in either case.
 			try
 			{
@@ -440,8 +440,9 @@ namespace Nova1200
 				this.reportViewer1.RefreshReport();
 
 			}
-			catch
+			catch (Exception ex)
 			{
+				MessageBox.Show(ex.Message, Constants.cGTError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			// This refresh runs whether or not the parameters were accepted.
 			this.reportViewer1.RefreshReport();

@@ -409,7 +409,7 @@ namespace Nova1200
 			rptParams[21] = new ReportParameter("pLabelTemperatureMinimum", partDefinition.TemperatureMin, false);
 			// SolventGuide is formatted with cDValueFormat and the culture of the configured
 			// language.
-			rptParams[22] = new ReportParameter("pShowGuide", ShowGuideSolventLabel + this.configuration.ReportSeparator + partDefinition.SolventGuide.ToString(Constants.cDValueFormat, Culture));
+			rptParams[22] = new ReportParameter("pSetSolventGuide", ShowGuideSolventLabel + this.configuration.ReportSeparator + partDefinition.SolventGuide.ToString(Constants.cDValueFormat, Culture));
 
 			// Ranges are concatenated, each one in the configured brackets as min-max. For
 			// example, ranges 20 to 30 and 40 to 50 with "[" and "]" give "[20-30][40-50]". The
@@ -487,7 +487,7 @@ namespace Nova1200
 			}
 			catch (Exception ex)
 			{
-				Heading = ex.Message;
+				MessageBox.Show(ex.Message, Constants.cGTError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 			this.reportViewer1.RefreshReport();
 		}

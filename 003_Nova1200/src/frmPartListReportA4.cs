@@ -171,7 +171,7 @@ namespace Nova1200
 			}
 			catch (Exception ex)
 			{
-				Heading = ex.Message;
+				MessageBox.Show(ex.Message, Constants.cGTError, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

@@ -73,7 +73,7 @@ namespace Nova1200
             string labelDimensionsRectangular = Constants.cMWTDimensionsRectangle;
             string labelWireShape = Constants.cGTlblShape;
             string labelResultsDanfoss = Constants.cMWlblCurrentResultsDanfoss;
-            string labelResultsDanfossUnit = Constants.cMWlblCurrentResultsLinearUnit;
+            string labelResultsDanfossUnit = Constants.cMWlblCurrentResultsDanfossUnit;
             string labelResultsDF = Constants.cMWlblCurrentResultsDF;
             string labelResultsDFUnit = Constants.cMWlblCurrentResultsDFUnit;
             string labelResultsLinear = Constants.cMWlblCurrentResultsLinear;
@@ -88,7 +88,8 @@ namespace Nova1200
             // English fallbacks, used when the shape names have no translation.
             string labelWireShapeRound = "Round";
             string labelWireShapeRectangle = "Rectangular";
-            // Stays 0 for DF tests, an empty test list, or a test with no points.
+            // Stays 0 for DF tests, an empty test list, or a test with no points or no time passed
+            // at its last point.
             decimal labelHeatRateValue = 0;
             string labelFailed = Constants.cMWlblFailed;
             string labelPassed = Constants.cMWlblPassed;
@@ -257,6 +258,7 @@ namespace Nova1200
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblOpenedFileCurve + configuration.RightBracket;
                     }
+                    labelCurve = value;
                 }
                 if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileTangent", out value, out metaValue))
                 {
@@ -264,6 +266,7 @@ namespace Nova1200
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblOpenedFileTangent + configuration.RightBracket;
                     }
+                    labelTangent = value;
                 }
                 if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileFileNameHeading", out value, out metaValue))
                 {
@@ -271,6 +274,7 @@ namespace Nova1200
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblOpenedFileFileNameHeading + configuration.RightBracket;
                     }
+                    labelFileName = value;
                 }
                 if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out value, out metaValue))
                 {
@@ -328,7 +332,7 @@ namespace Nova1200
                     else
                         labelWireShapeRound = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRectangle = value + configuration.LeftBracket + Nova1200.eWireShape.Rectangular.ToString() + configuration.RightBracket;
@@ -401,7 +405,7 @@ namespace Nova1200
                     else
                         labelWireShapeRound = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRectangle = value + configuration.LeftBracket + Nova1200.eWireShape.Rectangular.ToString() + configuration.RightBracket;
@@ -411,8 +415,8 @@ namespace Nova1200
             }
 
             // Evaluated left to right, so tests[0] and its TestPoints are read only when present.
-            // DF tests and tests without points keep a heat rate of 0.
-            if (tests.Count > 0 && tests[0].test.TestMethod != eTestMethod.DF && tests[0].test.TestPoints.Count > 0)
+            // DF tests, tests without points and a last point at 0 ms keep a heat rate of 0.
+            if (tests.Count > 0 && tests[0].test.TestMethod != eTestMethod.DF && tests[0].test.TestPoints.Count > 0 && tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].MilliSecondsPassed > 0)
             {
                 // Heat rate per second, rounded to 2 places. It is the rise from the first to the
                 // last point, divided by the last point's elapsed time in seconds. Example: 25 to
@@ -507,9 +511,9 @@ namespace Nova1200
                 // above.
                 rptParams[22] = new ReportParameter("pChartImage",  @"file:///" + chartImageFileName, false);
 
-                rptParams[23] = new ReportParameter("pLabelCurve", "Curve", false);
-                rptParams[24] = new ReportParameter("pLabelTangent", "Tangent", false);
-                rptParams[25] = new ReportParameter("pLabelFileName", "File Name", false);
+                rptParams[23] = new ReportParameter("pLabelCurve", labelCurve, false);
+                rptParams[24] = new ReportParameter("pLabelTangent", labelTangent, false);
+                rptParams[25] = new ReportParameter("pLabelFileName", labelFileName, false);
                 rptParams[26] = new ReportParameter("pLabelPassFail", labelPassFail, false);
 
                 // Five fixed curve slots. Slot j takes tests[j] when it exists and empty
@@ -522,9 +526,9 @@ namespace Nova1200
                             if (tests.Count > 0)
                             {
                                 rptParams[27] = new ReportParameter("pCurve0CurveColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[28] = new ReportParameter("pCurve0CurveLineStyle", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[29] = new ReportParameter("pCurve0TangentColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[30] = new ReportParameter("pCurve0TangentLineStyle", tests[j].test.curveStyle.lineColor, false);
+                                rptParams[28] = new ReportParameter("pCurve0CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
+                                rptParams[29] = new ReportParameter("pCurve0TangentColor", tests[j].test.tangentStyle.lineColor, false);
+                                rptParams[30] = new ReportParameter("pCurve0TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
                                 string tempString = this.CompactPath(tests[j].filename);
                                 rptParams[31] = new ReportParameter("pCurve0FileName", tempString, false);
                                 rptParams[32] = new ReportParameter("pCurve0Results", tests[j].test.TgDTemperatures, false);
@@ -549,9 +553,9 @@ namespace Nova1200
                             if (tests.Count > 1)
                             {
                                 rptParams[34] = new ReportParameter("pCurve1CurveColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[35] = new ReportParameter("pCurve1CurveLineStyle", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[36] = new ReportParameter("pCurve1TangentColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[37] = new ReportParameter("pCurve1TangentLineStyle", tests[j].test.curveStyle.lineColor, false);
+                                rptParams[35] = new ReportParameter("pCurve1CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
+                                rptParams[36] = new ReportParameter("pCurve1TangentColor", tests[j].test.tangentStyle.lineColor, false);
+                                rptParams[37] = new ReportParameter("pCurve1TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
                                 string tempString = this.CompactPath(tests[j].filename);
                                 rptParams[38] = new ReportParameter("pCurve1FileName", tempString, false);
                                 rptParams[39] = new ReportParameter("pCurve1Results", tests[j].test.TgDTemperatures, false);
@@ -573,9 +577,9 @@ namespace Nova1200
                             if (tests.Count > 2)
                             {
                                 rptParams[41] = new ReportParameter("pCurve2CurveColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[42] = new ReportParameter("pCurve2CurveLineStyle", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[43] = new ReportParameter("pCurve2TangentColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[44] = new ReportParameter("pCurve2TangentLineStyle", tests[j].test.curveStyle.lineColor, false);
+                                rptParams[42] = new ReportParameter("pCurve2CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
+                                rptParams[43] = new ReportParameter("pCurve2TangentColor", tests[j].test.tangentStyle.lineColor, false);
+                                rptParams[44] = new ReportParameter("pCurve2TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
                                 string tempString = this.CompactPath(tests[j].filename);
                                 rptParams[45] = new ReportParameter("pCurve2FileName", tempString, false);
                                 rptParams[46] = new ReportParameter("pCurve2Results", tests[j].test.TgDTemperatures, false);
@@ -597,9 +601,9 @@ namespace Nova1200
                             if (tests.Count > 3)
                             {
                                 rptParams[48] = new ReportParameter("pCurve3CurveColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[49] = new ReportParameter("pCurve3CurveLineStyle", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[50] = new ReportParameter("pCurve3TangentColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[51] = new ReportParameter("pCurve3TangentLineStyle", tests[j].test.curveStyle.lineColor, false);
+                                rptParams[49] = new ReportParameter("pCurve3CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
+                                rptParams[50] = new ReportParameter("pCurve3TangentColor", tests[j].test.tangentStyle.lineColor, false);
+                                rptParams[51] = new ReportParameter("pCurve3TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
                                 string tempString = this.CompactPath(tests[j].filename);
                                 rptParams[52] = new ReportParameter("pCurve3FileName", tempString, false);
                                 rptParams[53] = new ReportParameter("pCurve3Results", tests[j].test.TgDTemperatures, false);
@@ -622,9 +626,9 @@ namespace Nova1200
                             if (tests.Count > 4)
                             {
                                 rptParams[55] = new ReportParameter("pCurve4CurveColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[56] = new ReportParameter("pCurve4CurveLineStyle", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[57] = new ReportParameter("pCurve4TangentColor", tests[j].test.curveStyle.lineColor, false);
-                                rptParams[58] = new ReportParameter("pCurve4TangentLineStyle", tests[j].test.curveStyle.lineColor, false);
+                                rptParams[56] = new ReportParameter("pCurve4CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
+                                rptParams[57] = new ReportParameter("pCurve4TangentColor", tests[j].test.tangentStyle.lineColor, false);
+                                rptParams[58] = new ReportParameter("pCurve4TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
                                 string tempString = this.CompactPath(tests[j].filename);
                                 rptParams[59] = new ReportParameter("pCurve4FileName", tempString, false);
                                 rptParams[60] = new ReportParameter("pCurve4Results", tests[j].test.TgDTemperatures, false);

@@ -94,7 +94,8 @@ namespace Nova1200
             String round = "Round";
             String rectangular = "Rectangular";
 
-            // Stays 0 for DF tests, an empty test list or a test with no points.
+            // Stays 0 for DF tests, an empty test list or a test with no points or no time passed at
+            // its last point.
             decimal dHeatRate = 0;
             String resultFail = Constants.cMWlblFailed;
             String resultPass = Constants.cMWlblPassed;
@@ -468,7 +469,7 @@ namespace Nova1200
                         round = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out translationValue, out defaultValue))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -485,7 +486,7 @@ namespace Nova1200
             // elapsed seconds at the last point, rounded to two places. Example: 25 to 325 over
             // 600000 ms gives 300 / 600 = 0.5. It is worked out before the try block below, so
             // nothing here is caught by it.
-            if ((tests.Count > 0) && (tests[0].test.TestMethod != eTestMethod.DF) && (tests[0].test.TestPoints.Count > 0))
+            if ((tests.Count > 0) && (tests[0].test.TestMethod != eTestMethod.DF) && (tests[0].test.TestPoints.Count > 0) && (tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].MilliSecondsPassed > 0))
             {
                 dHeatRate = Math.Round(((tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].Temperature - tests[0].test.TestPoints[0].Temperature) / (Convert.ToDecimal(tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].MilliSecondsPassed) / 1000)), 2);
             }
@@ -575,9 +576,9 @@ namespace Nova1200
                 // The chart is read from disk through the external image setting above, so the
                 // file must exist when the report renders.
                 rptParameter[22] = new ReportParameter("pChartImage", "file:///" + chartImageFileName, false);
-                rptParameter[23] = new ReportParameter("pLabelCurve", "Curve", false);
-                rptParameter[24] = new ReportParameter("pLabelTangent", "Tangent", false);
-                rptParameter[25] = new ReportParameter("pLabelFileName", "File Name", false);
+                rptParameter[23] = new ReportParameter("pLabelCurve", labelCurve, false);
+                rptParameter[24] = new ReportParameter("pLabelTangent", labelTangent, false);
+                rptParameter[25] = new ReportParameter("pLabelFileName", labelFileName, false);
                 rptParameter[26] = new ReportParameter("pLabelPassFail", resultLabel, false);
 
 
@@ -592,9 +593,9 @@ namespace Nova1200
                             if (tests.Count > 0)
                             {
                                 rptParameter[27] = new ReportParameter("pCurve0CurveColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[28] = new ReportParameter("pCurve0CurveLineStyle", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[29] = new ReportParameter("pCurve0TangentColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[30] = new ReportParameter("pCurve0TangentLineStyle", tests[i].test.curveStyle.lineColor, false);
+                                rptParameter[28] = new ReportParameter("pCurve0CurveLineStyle", tests[i].test.curveStyle.lineStyle.ToString(), false);
+                                rptParameter[29] = new ReportParameter("pCurve0TangentColor", tests[i].test.tangentStyle.lineColor, false);
+                                rptParameter[30] = new ReportParameter("pCurve0TangentLineStyle", tests[i].test.tangentStyle.lineStyle.ToString(), false);
                                 // Shortened to fit the report column; see CompactPath.
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[31] = new ReportParameter("pCurve0FileName", simpleFilename, false);
@@ -617,9 +618,9 @@ namespace Nova1200
                             if (tests.Count > 1)
                             {
                                 rptParameter[34] = new ReportParameter("pCurve1CurveColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[35] = new ReportParameter("pCurve1CurveLineStyle", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[36] = new ReportParameter("pCurve1TangentColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[37] = new ReportParameter("pCurve1TangentLineStyle", tests[i].test.curveStyle.lineColor, false);
+                                rptParameter[35] = new ReportParameter("pCurve1CurveLineStyle", tests[i].test.curveStyle.lineStyle.ToString(), false);
+                                rptParameter[36] = new ReportParameter("pCurve1TangentColor", tests[i].test.tangentStyle.lineColor, false);
+                                rptParameter[37] = new ReportParameter("pCurve1TangentLineStyle", tests[i].test.tangentStyle.lineStyle.ToString(), false);
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[38] = new ReportParameter("pCurve1FileName", simpleFilename, false);
                                 rptParameter[39] = new ReportParameter("pCurve1Results", tests[i].test.TgDTemperatures, false);
@@ -641,9 +642,9 @@ namespace Nova1200
                             if (tests.Count > 2)
                             {
                                 rptParameter[41] = new ReportParameter("pCurve2CurveColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[42] = new ReportParameter("pCurve2CurveLineStyle", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[43] = new ReportParameter("pCurve2TangentColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[44] = new ReportParameter("pCurve2TangentLineStyle", tests[i].test.curveStyle.lineColor, false);
+                                rptParameter[42] = new ReportParameter("pCurve2CurveLineStyle", tests[i].test.curveStyle.lineStyle.ToString(), false);
+                                rptParameter[43] = new ReportParameter("pCurve2TangentColor", tests[i].test.tangentStyle.lineColor, false);
+                                rptParameter[44] = new ReportParameter("pCurve2TangentLineStyle", tests[i].test.tangentStyle.lineStyle.ToString(), false);
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[45] = new ReportParameter("pCurve2FileName", simpleFilename, false);
                                 rptParameter[46] = new ReportParameter("pCurve2Results", tests[i].test.TgDTemperatures, false);
@@ -665,9 +666,9 @@ namespace Nova1200
                             if (tests.Count > 3)
                             {
                                 rptParameter[48] = new ReportParameter("pCurve3CurveColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[49] = new ReportParameter("pCurve3CurveLineStyle", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[50] = new ReportParameter("pCurve3TangentColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[51] = new ReportParameter("pCurve3TangentLineStyle", tests[i].test.curveStyle.lineColor, false);
+                                rptParameter[49] = new ReportParameter("pCurve3CurveLineStyle", tests[i].test.curveStyle.lineStyle.ToString(), false);
+                                rptParameter[50] = new ReportParameter("pCurve3TangentColor", tests[i].test.tangentStyle.lineColor, false);
+                                rptParameter[51] = new ReportParameter("pCurve3TangentLineStyle", tests[i].test.tangentStyle.lineStyle.ToString(), false);
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[52] = new ReportParameter("pCurve3FileName", simpleFilename, false);
                                 rptParameter[53] = new ReportParameter("pCurve3Results", tests[i].test.TgDTemperatures, false);
@@ -689,9 +690,9 @@ namespace Nova1200
                             if (tests.Count > 4)
                             {
                                 rptParameter[55] = new ReportParameter("pCurve4CurveColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[56] = new ReportParameter("pCurve4CurveLineStyle", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[57] = new ReportParameter("pCurve4TangentColor", tests[i].test.curveStyle.lineColor, false);
-                                rptParameter[58] = new ReportParameter("pCurve4TangentLineStyle", tests[i].test.curveStyle.lineColor, false);
+                                rptParameter[56] = new ReportParameter("pCurve4CurveLineStyle", tests[i].test.curveStyle.lineStyle.ToString(), false);
+                                rptParameter[57] = new ReportParameter("pCurve4TangentColor", tests[i].test.tangentStyle.lineColor, false);
+                                rptParameter[58] = new ReportParameter("pCurve4TangentLineStyle", tests[i].test.tangentStyle.lineStyle.ToString(), false);
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[59] = new ReportParameter("pCurve4FileName", simpleFilename, false);
                                 rptParameter[60] = new ReportParameter("pCurve4Results", tests[i].test.TgDTemperatures, false);
@@ -818,9 +819,9 @@ namespace Nova1200
                                 deleteResult = j;
                                 tests[pTestNumber].test.PassTemperatureRanges[i].PassFail = clsPassFailTemperature.eHighLowPass.Low;
                             }
-                            if (tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMax < (results[j]) && ((results[j]) - tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMin) < deltaTemp)
+                            if (tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMax < (results[j]) && ((results[j]) - tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMax) < deltaTemp)
                             {
-                                deltaTemp = results[j] - tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMin;
+                                deltaTemp = results[j] - tests[pTestNumber].test.PassTemperatureRanges[i].PassTemperatureMax;
                                 deleteResult = j;
                                 tests[pTestNumber].test.PassTemperatureRanges[i].PassFail = clsPassFailTemperature.eHighLowPass.High;
                             }
