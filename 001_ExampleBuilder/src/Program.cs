@@ -152,8 +152,7 @@ namespace ExampleBuilder
         {
             ProcessStartInfo startInfo = new ProcessStartInfo();
 
-            string fileName = compilerDirectory + '\\' + "msbuild.exe";
-            startInfo.FileName = fileName;
+            startInfo.FileName = compilerDirectory + '\\' + "msbuild.exe";
 
             startInfo.WindowStyle = ProcessWindowStyle.Hidden;
 
