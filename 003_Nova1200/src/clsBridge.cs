@@ -47,8 +47,7 @@ namespace Nova1200
         /// </summary>
         public bool OpenBridge()
         {
-            eBridgeModel BridgeModel = BridgeSettings.BridgeModel;
-            switch (BridgeModel)
+            switch (BridgeSettings.BridgeModel)
             {
                 case eBridgeModel.None:
                     bridgeOpen = true;
@@ -264,16 +263,15 @@ namespace Nova1200
         {
             bool validReading = false;
             timeread = System.DateTime.Now;
-            dvalue = new decimal();
+            dvalue = 0;
             capacitance = 0;
 
             try
             {
-                eBridgeModel BridgeModel = BridgeSettings.BridgeModel;
-                switch (BridgeModel)
+                switch (BridgeSettings.BridgeModel)
                 {
                     case eBridgeModel.None:
-                        dvalue = (decimal)0;
+                        dvalue = 0;
                         capacitance = 0;
                         System.Threading.Thread.Sleep(750);
                         validReading = true;
@@ -282,7 +280,7 @@ namespace Nova1200
                     case eBridgeModel.StandardRegisterSCM9B5321:
                         string returnString = "";
                         decimal decValue = 0;
-                        Double longValue = 0;
+                        Double capacitanceValue = 0;
                         // Clears stale input so the line read belongs to this command.
                         serialPort.DiscardInBuffer();
                         serialPort.Write("STRT; *WAI;XALL?\n");
@@ -304,7 +302,6 @@ namespace Nova1200
                                 // remain and is stripped below. An empty line makes the Substring
                                 // below throw to the caller.
                                 returnString = serialPort.ReadLine();
-                                string end = returnString.Substring(returnString.Length - 1, 1);
                                 if (returnString.Substring(returnString.Length - 1, 1) == "\r")
                                 {
                                     returnString = returnString.Substring(0, returnString.Length - 1);
@@ -317,28 +314,28 @@ namespace Nova1200
                                 {
                                     // Parsed with en-US culture so "." is the decimal point
                                     // whatever the PC's regional settings.
-                                    if (Double.TryParse(split[0], System.Globalization.NumberStyles.Any, global::System.Globalization.CultureInfo.GetCultureInfo("en-US"), out longValue))
+                                    if (Double.TryParse(split[0], System.Globalization.NumberStyles.Any, global::System.Globalization.CultureInfo.GetCultureInfo("en-US"), out capacitanceValue))
                                     {
                                         // Beyond ±9e9 the value is clamped to the Int32 limits,
                                         // which the reading thread treats as open or short
                                         // circuit. Inside that range it is scaled by 10^12 and
                                         // rounded, e.g. 1.5E-10 gives 150.
-                                        if (longValue > 9000000000d)
+                                        if (capacitanceValue > 9000000000d)
                                         {
                                             capacitance = Int32.MaxValue;
                                         }
-                                        else if (longValue < -9000000000)
+                                        else if (capacitanceValue < -9000000000)
                                         {
                                             capacitance = Int32.MinValue;
                                         }
                                         else
                                         {
-                                            //The output from the bridge is in microFarads.  
+                                            //The output from the bridge is in Farads.  
                                             //The lines below adjust the output to picoFarads.
-                                            longValue = longValue * 1000000000000;
+                                            capacitanceValue = capacitanceValue * 1000000000000;
 
                                             //The line below converts the return from a double to an integer.
-                                            capacitance = System.Convert.ToInt64(longValue);
+                                            capacitance = System.Convert.ToInt64(capacitanceValue);
                                         }
                                     }
                                     else
@@ -356,7 +353,7 @@ namespace Nova1200
                                     }
                                     else
                                     {
-                                        dvalue = (decimal)0;
+                                        dvalue = 0;
                                     }
                                     validReading = true;
                                 }
@@ -391,8 +388,7 @@ namespace Nova1200
         public string Troubleshoot()
         {
             string ResultMessage = "";
-            eBridgeModel BridgeModel = BridgeSettings.BridgeModel;
-            switch (BridgeModel)
+            switch (BridgeSettings.BridgeModel)
             {
                 case eBridgeModel.None:
                     ResultMessage = "No troubleshoot messages.";
@@ -400,24 +396,22 @@ namespace Nova1200
 
                 case eBridgeModel.StandardRegisterSCM9B5321:
                     string receivedMessage = "";
-                    Double receivedLong = 0;
-                    Double longValue = 0;
-                    Double decValue = 0;
+                    Double receivedCapacitance = 0;
+                    Double parsedValue = 0;
+                    Double receivedDValue = 0;
 
                     if (bridgeOpen)
                     {
                         receivedMessage = "";
-                        receivedLong = 0;
-                        longValue = 0;
-                        decValue = 0;
+                        receivedCapacitance = 0;
+                        parsedValue = 0;
+                        receivedDValue = 0;
                         serialPort.DiscardInBuffer();
                         serialPort.Write("STRT; *WAI;XALL?\n");
                         System.Threading.Thread.Sleep(requestReadingDelay);
-                        DateTime timeread = System.DateTime.Now;
 
                         System.Threading.Thread.Sleep(requestReadingDelay);
                         receivedMessage = serialPort.ReadLine();
-                        string end = receivedMessage.Substring(receivedMessage.Length - 1, 1);
                         ResultMessage = "Value returned from bridge:" + receivedMessage;
                         if (receivedMessage.Substring(receivedMessage.Length - 1, 1) == "\r")
                         {
@@ -426,25 +420,25 @@ namespace Nova1200
                         string[] split = receivedMessage.Split(',');
                         if (split.Length >= 2)
                         {
-                            if (Double.TryParse(split[0], System.Globalization.NumberStyles.Any, global::System.Globalization.CultureInfo.GetCultureInfo("en-US"), out longValue))
+                            if (Double.TryParse(split[0], System.Globalization.NumberStyles.Any, global::System.Globalization.CultureInfo.GetCultureInfo("en-US"), out parsedValue))
                             {
-                                receivedLong = longValue;
+                                receivedCapacitance = parsedValue;
                             }
                             else
                             {
-                                receivedLong = 0;
+                                receivedCapacitance = 0;
                             }
 
-                            if (Double.TryParse(split[1], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out longValue))
+                            if (Double.TryParse(split[1], System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.GetCultureInfo("en-US"), out parsedValue))
                             {
-                                decValue = longValue;
+                                receivedDValue = parsedValue;
                             }
                             else
                             {
-                                decValue = 0;
+                                receivedDValue = 0;
                             }
-                            ResultMessage = ResultMessage + "\nCapacitance:" + receivedLong;
-                            ResultMessage = ResultMessage + "\nDValue:" + decValue + "\n";
+                            ResultMessage = ResultMessage + "\nCapacitance:" + receivedCapacitance;
+                            ResultMessage = ResultMessage + "\nDValue:" + receivedDValue + "\n";
                         }
                         else
                         {
@@ -466,42 +460,41 @@ namespace Nova1200
             // Runs the *CAL? steps 0, 1 and 2 in order, reading a one-character status after each;
             // "0" means the step passed. Any other status shows a modal message, blocking until
             // dismissed, and makes the result false, but later steps still run.
-            bool tempresult = false;
+            bool success = false;
             string message = "";
-            eBridgeModel BridgeModel = BridgeSettings.BridgeModel;
-            switch (BridgeModel)
+            switch (BridgeSettings.BridgeModel)
             {
                 case eBridgeModel.None:
-                    tempresult = true;
+                    success = true;
                     break;
 
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    string tempresult2 = "";
+                    string status = "";
                     string results = "";
                     if (bridgeOpen)
                     {
-                        tempresult = true;
+                        success = true;
                         serialPort.Write("*CAL?0\n");
                         // Only the first character is checked. An empty reply makes Substring
                         // throw to the caller.
-                        tempresult2 = serialPort.ReadLine().Substring(0, 1);
+                        status = serialPort.ReadLine().Substring(0, 1);
                         // Codes 1 to 4 have messages. Any other non-zero code leaves results as it
                         // was before being shown.
-                        if (tempresult2 != "0")
+                        if (status != "0")
                         {
-                            if (tempresult2 == "1")
+                            if (status == "1")
                             {
                                 results = "Short Ciruit calibration:  Measurement Error (overload, etc.)";
                             }
-                            else if (tempresult2 == "2")
+                            else if (status == "2")
                             {
                                 results = "Short Ciruit calibration:  The short circuit impedance was too high.";
                             }
-                            else if (tempresult2 == "3")
+                            else if (status == "3")
                             {
                                 results = "Short Ciruit calibration:  Open Cirucit Calibration Error.  The open circuit impedance was too low.";
                             }
-                            else if (tempresult2 == "4")
+                            else if (status == "4")
                             {
                                 results = "Short Ciruit calibration:  Standard Resistor Calibration Error.  The standard resistor calibration value was out of range.";
                             }
@@ -509,26 +502,26 @@ namespace Nova1200
                                     frmErrorMessageBox frmErrorMessageBoxToOpen = new frmErrorMessageBox("clsBridge.Troubleshoot()", results, null, null);
                                     frmErrorMessageBoxToOpen.ShowDialog();
                                     frmErrorMessageBoxToOpen.Dispose();
-                            tempresult = false;
+                            success = false;
                         }
                         // Second calibration step, with the same status codes.
                         serialPort.Write("*CAL?1\n");
-                        tempresult2 = serialPort.ReadLine().Substring(0, 1);
-                        if (tempresult2 != "0")
+                        status = serialPort.ReadLine().Substring(0, 1);
+                        if (status != "0")
                         {
-                            if (tempresult2 == "1")
+                            if (status == "1")
                             {
                                 results = "Short Ciruit calibration:  Measurement Error (overload, etc.)";
                             }
-                            else if (tempresult2 == "2")
+                            else if (status == "2")
                             {
                                 results = "Short Ciruit calibration:  The short circuit impedance was too high.";
                             }
-                            else if (tempresult2 == "3")
+                            else if (status == "3")
                             {
                                 results = "Short Ciruit calibration:  Open Cirucit Calibration Error.  The open circuit impedance was too low.";
                             }
-                            else if (tempresult2 == "4")
+                            else if (status == "4")
                             {
                                 results = "Short Ciruit calibration:  Standard Resistor Calibration Error.  The standard resistor calibration value was out of range.";
                             }
@@ -536,26 +529,26 @@ namespace Nova1200
                             frmErrorMessageBox frmErrorMessageBoxToOpen = new frmErrorMessageBox("clsBridge.Troubleshoot()", results, null, null);
                             frmErrorMessageBoxToOpen.ShowDialog();
                             frmErrorMessageBoxToOpen.Dispose();
-                            tempresult = false;
+                            success = false;
                         }
                         // Third calibration step, with the same status codes.
                         serialPort.Write("*CAL?2\n");
-                        tempresult2 = serialPort.ReadLine().Substring(0, 1);
-                        if (tempresult2 != "0")
+                        status = serialPort.ReadLine().Substring(0, 1);
+                        if (status != "0")
                         {
-                            if (tempresult2 == "1")
+                            if (status == "1")
                             {
                                 results = "Short Ciruit calibration:  Measurement Error (overload, etc.)";
                             }
-                            else if (tempresult2 == "2")
+                            else if (status == "2")
                             {
                                 results = "Short Ciruit calibration:  The short circuit impedance was too high.";
                             }
-                            else if (tempresult2 == "3")
+                            else if (status == "3")
                             {
                                 results = "Short Ciruit calibration:  Open Cirucit Calibration Error.  The open circuit impedance was too low.";
                             }
-                            else if (tempresult2 == "4")
+                            else if (status == "4")
                             {
                                 results = "Short Ciruit calibration:  Standard Resistor Calibration Error.  The standard resistor calibration value was out of range.";
                             }
@@ -563,7 +556,7 @@ namespace Nova1200
                             frmErrorMessageBox frmErrorMessageBoxToOpen = new frmErrorMessageBox("clsBridge.Troubleshoot()", results, null, null);
                             frmErrorMessageBoxToOpen.ShowDialog();
                             frmErrorMessageBoxToOpen.Dispose();
-                            tempresult = false;
+                            success = false;
                         }
 
                     }
@@ -574,12 +567,12 @@ namespace Nova1200
                             frmErrorMessageBox frmErrorMessageBoxToOpen = new frmErrorMessageBox("clsBridge.Troubleshoot()", message, null, null);
                             frmErrorMessageBoxToOpen.ShowDialog();
                             frmErrorMessageBoxToOpen.Dispose();
-                        tempresult = false;
+                        success = false;
                     }
                     break;
             }
 
-            return tempresult;
+            return success;
         }
 
     }
