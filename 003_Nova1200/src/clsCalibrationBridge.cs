@@ -18,14 +18,10 @@ namespace Nova1200
         private DateTime _Completed = DateTime.Now;
         private string _Comments;
         private string _Technician;
-        /// <summary>
-        /// decimal(lo, mid, hi, negative, scale): 1 at scale 1 is 0.1, and 5 at scale 1 below is
-        /// 0.5.
-        /// </summary>
-        private decimal _LowBlockRating = new decimal(1, 0, 0, false, 1);
-        private decimal _LowBlockReadingInternal = new decimal(1, 0, 0, false, 1);
-        private decimal _HighBlockRating = new decimal(5, 0, 0, false, 1);
-        private decimal _HighBlockReadingInternal = new decimal(5, 0, 0, false, 1);
+        private decimal _LowBlockRating = 0.1m;
+        private decimal _LowBlockReadingInternal = 0.1m;
+        private decimal _HighBlockRating = 0.5m;
+        private decimal _HighBlockReadingInternal = 0.5m;
         private decimal _Offset;
         private decimal _Gain = 1;
 

@@ -167,14 +167,14 @@ namespace Nova1200
                         // The examination is passed on, or AddBridgeCalibration would replace it
                         // with the list count. The entry becomes the currently used bridge.
                         calibrations.AddBridgeCalibration(bridgeCalibration, Constants.cCalibrationAmpacCertification);
-                        clsCalibrationThermocouple themorcoupleCalibration = new clsCalibrationThermocouple();
-                        themorcoupleCalibration.Examination = Constants.cCalibrationAmpacCertification;
-                        themorcoupleCalibration.Comments = "Added because calibration file was missing";
-                        themorcoupleCalibration.Completed = DateTime.Now;
-                        themorcoupleCalibration.Technician = "Internal";
+                        clsCalibrationThermocouple thermocoupleCalibration = new clsCalibrationThermocouple();
+                        thermocoupleCalibration.Examination = Constants.cCalibrationAmpacCertification;
+                        thermocoupleCalibration.Comments = "Added because calibration file was missing";
+                        thermocoupleCalibration.Completed = DateTime.Now;
+                        thermocoupleCalibration.Technician = "Internal";
                         // As for the bridge, this entry keeps the certification examination and
                         // becomes the currently used thermocouple.
-                        calibrations.AddThermocoupleCalibration(themorcoupleCalibration, Constants.cCalibrationAmpacCertification);
+                        calibrations.AddThermocoupleCalibration(thermocoupleCalibration, Constants.cCalibrationAmpacCertification);
                         // The factory file is written at once, so the next load reads it instead
                         // of creating the defaults again with a new completion time.
                         using(TextWriter textWriter = new StreamWriter(fullPath)) {
@@ -198,11 +198,10 @@ namespace Nova1200
         {
             if(BridgeCalibrations != null) {
                 string wantedString = pCalibration;
-                string correctString = Constants.cCalibrationCurrent;
                 // The cCalibrationCurrent name is resolved to the currently used bridge before
                 // searching, so callers can ask for the active calibration without knowing its
                 // examination.
-                if(pCalibration == correctString) {
+                if(pCalibration == Constants.cCalibrationCurrent) {
                     wantedString = CurrentlyUsedBridge;
                 }
                 foreach(clsCalibrationBridge calibration in BridgeCalibrations) {
@@ -223,8 +222,7 @@ namespace Nova1200
         {
             if(ThermocoupleCalibrations != null) {
                 string wantedString = pCalibration;
-                string correctString = Constants.cCalibrationCurrent;
-                if(pCalibration == correctString) {
+                if(pCalibration == Constants.cCalibrationCurrent) {
                     // The cCalibrationCurrent name is resolved to the currently used thermocouple,
                     // in the same way as for bridges.
                     wantedString = CurrentlyUsedThermocouple;
@@ -295,7 +293,7 @@ namespace Nova1200
         /// <returns>Is the specified calibration the last bridge calibration</returns>
         public bool IsLastBridgeCalibration(string pCalibrationNumber)
         {
-            bool retrunValue = false;
+            bool returnValue = false;
             int curCalibration = 0;
             // The cCalibrationCurrent name is not numeric, so curCalibration becomes the list
             // count and this method returns true. The certification is entry 0, and any other name
@@ -315,9 +313,9 @@ namespace Nova1200
             // Count <= curCalibration + 1: with 3 entries this is true for "2" and for
             // cCalibrationCurrent, and false for "0" and "1".
             if(BridgeCalibrations.Count <= curCalibration + 1) {
-                retrunValue = true;
+                returnValue = true;
             }
-            return retrunValue;
+            return returnValue;
         }
         /// <summary>
         /// Is the specified calibration the last thermocouple calibration?
@@ -326,7 +324,7 @@ namespace Nova1200
         /// <returns>Is the specified calibration the last thermocouple calibration</returns>
         public bool IsLastThermocoupleCalibration(string pCalibrationNumber)
         {
-            bool retrunValue = false;
+            bool returnValue = false;
             int curCalibration = 0;
             // Same rules as IsLastBridgeCalibration, applied to ThermocoupleCalibrations, which
             // must not be null here.
@@ -340,9 +338,9 @@ namespace Nova1200
                 int.TryParse(pCalibrationNumber, out curCalibration);
             }
             if(ThermocoupleCalibrations.Count <= curCalibration + 1) {
-                retrunValue = true;
+                returnValue = true;
             }
-            return retrunValue;
+            return returnValue;
         }
 
         /// <summary>
@@ -352,7 +350,7 @@ namespace Nova1200
         /// <returns>Is the specified calibration the first bridge calibration</returns>
         public bool IsFirstBridgeCalibration(string pCalibrationNumber)
         {
-            bool retrunValue = false;
+            bool returnValue = false;
             int curCalibration = 0;
             // Names resolve as in IsLastBridgeCalibration. cCalibrationCurrent gives false, and
             // the certification or "0" gives true whenever the list has entries.
@@ -367,9 +365,9 @@ namespace Nova1200
             }
             // With 3 entries this is true for curCalibration 0 only.
             if(BridgeCalibrations.Count > curCalibration && curCalibration == 0) {
-                retrunValue = true;
+                returnValue = true;
             }
-            return retrunValue;
+            return returnValue;
         }
         /// <summary>
         /// Is the specified calibration the first thermocouple calibration?
@@ -378,7 +376,7 @@ namespace Nova1200
         /// <returns>Is the specified calibration the first thermocouple calibration</returns>
         public bool IsFirstThermocoupleCalibration(string pCalibrationNumber)
         {
-            bool retrunValue = false;
+            bool returnValue = false;
             int curCalibration = 0;
             // Same rules as IsFirstBridgeCalibration, applied to ThermocoupleCalibrations, which
             // must not be null here.
@@ -392,9 +390,9 @@ namespace Nova1200
                 int.TryParse(pCalibrationNumber, out curCalibration);
             }
             if(ThermocoupleCalibrations.Count > curCalibration && curCalibration == 0) {
-                retrunValue = true;
+                returnValue = true;
             }
-            return retrunValue;
+            return returnValue;
         }
     }
 
