@@ -81,7 +81,7 @@ namespace Nova1200 {
         /// <summary>
         /// Stored on the test and saved with it. Its value comes from the caller.
         /// </summary>
-        UInt64 _MachineTestNumber = new UInt64();
+        UInt64 _MachineTestNumber = 0;
 
         Decimal _HeatRate;
         Boolean _SetSolventGuide;
@@ -547,7 +547,7 @@ namespace Nova1200 {
         {
 
             // These are used to calculate tangent values.
-            decimal t = 0;
+            decimal slope = 0;
             decimal deltaD = 0;
             decimal deltaT = 0;
 
@@ -557,7 +557,7 @@ namespace Nova1200 {
             int x = 10;
 
             // The slope is measured against the point ten places back. Example: with 15 points
-            // stored, index 5 is the reference, so t = (D_new - D[5]) / (T_new - T[5]). With 10 or
+            // stored, index 5 is the reference, so slope = (D_new - D[5]) / (T_new - T[5]). With 10 or
             // fewer points stored, the slope stays 0.
             if (this.TestPoints.Count() > x)
             {
@@ -571,7 +571,7 @@ namespace Nova1200 {
                 {
                     // A flat or falling temperature gives deltaT <= 0. The point is then stored
                     // with slope 0 rather than a negative or infinite one.
-                    t = deltaD / deltaT;
+                    slope = deltaD / deltaT;
                 }
             }
             // Check for repeats.
@@ -581,7 +581,7 @@ namespace Nova1200 {
                 // The repeat check starts with the second point, which is dropped when it has the
                 // same time as the first.
                 if (pMilliSecondsPassed == this.TestPoints[this.TestPoints.Count() - 1].MilliSecondsPassed) {
-                    t = 0;
+                    slope = 0;
                     // The repeated point is dropped completely. Its temperature and D value are
                     // lost.
                     return;
@@ -589,7 +589,7 @@ namespace Nova1200 {
             }
 
             // A point's slope is fixed when it is added. Later points do not change it.
-            this.TestPoints.Add(new clsTestPoint(pMilliSecondsPassed, pTemperature, pDValue, pCapacitance, t));
+            this.TestPoints.Add(new clsTestPoint(pMilliSecondsPassed, pTemperature, pDValue, pCapacitance, slope));
         }
 
         /// <summary>
@@ -721,12 +721,9 @@ namespace Nova1200 {
             Description = "";
             Shape = eWireShape.Round;
             // Sizes become 0 rather than null. They therefore read as entered values.
-            Nullable<decimal> emptyDimension = 0;
-            Diameter = emptyDimension;
-            emptyDimension = 0;
-            Thickness = emptyDimension;
-            emptyDimension = 0;
-            Width = emptyDimension;
+            Diameter = 0;
+            Thickness = 0;
+            Width = 0;
 
             Material = eWireMaterial.Copper;
             TemperatureMax = 300;
@@ -753,11 +750,9 @@ namespace Nova1200 {
         /// </summary>
         /// <param name="pTemperature">The temperature to interpolate</param>
         /// <returns>Value of the interpolated correlating D value</returns>
-        /// <remarks>If there are no test points found for the temperature, it will raise an exception.</remarks>
+        /// <remarks>If there are no test points found for the temperature, it returns 0.</remarks>
         public double GetDValueAtTemperature(int pTemperature)
         {
-            double dValue = 0;
-
             // Points must rise in temperature. The bounds check means point 0 can never be hotter
             // than the target. When the first hotter point is found, i is at least 1, so i - 1 is
             // valid.
@@ -776,15 +771,15 @@ namespace Nova1200 {
                         // Linear interpolation between the two neighbouring points. Example: (100
                         // °C, 0.2) and (110 °C, 0.4) at 105 °C gives a fraction of 0.5 and D =
                         // 0.3.
-                        decimal slope = (pTemperature - TestPoints[i - 1].Temperature) / (TestPoints[i].Temperature - TestPoints[i - 1].Temperature);
-                        return Convert.ToDouble(TestPoints[i - 1].DValue + (TestPoints[i].DValue - TestPoints[i - 1].DValue) * slope);
+                        decimal fraction = (pTemperature - TestPoints[i - 1].Temperature) / (TestPoints[i].Temperature - TestPoints[i - 1].Temperature);
+                        return Convert.ToDouble(TestPoints[i - 1].DValue + (TestPoints[i].DValue - TestPoints[i - 1].DValue) * fraction);
                     }
                 }
             }
 
             // A target outside the recorded range returns 0. That result cannot be told apart from
             // a real D of 0.
-            return dValue;
+            return 0;
         }
 
         /// <summary>
@@ -793,11 +788,9 @@ namespace Nova1200 {
         ///     The number of seconds into the test where we want a d-value</param>
         /// <returns>
         ///     Value of d interpolated at the exact time, or 0.0</returns>
-        /// <remarks>If there are no test points found for the time, it will raise an exception</remarks>
+        /// <remarks>If there are no test points found for the time, it returns 0.</remarks>
         public double GetDValueAtTime(int pSeconds)
         {
-            double dValue = 0;
-
             long ms = pSeconds * 1000;
 
             // Same bounds rule as GetDValueAtTemperature, applied to time. Points must be in
@@ -816,13 +809,13 @@ namespace Nova1200 {
                         // The cast to decimal keeps the fraction. Without it, long division would
                         // truncate every fraction below 1 to 0. Example: 1500 ms between points at
                         // 1000 and 2000 gives 0.5.
-                        decimal slope = (decimal)(ms - TestPoints[i - 1].MilliSecondsPassed) / (TestPoints[i].MilliSecondsPassed - TestPoints[i - 1].MilliSecondsPassed);
-                        return Convert.ToDouble(TestPoints[i - 1].DValue + (TestPoints[i].DValue - TestPoints[i - 1].DValue) * slope);
+                        decimal fraction = (decimal)(ms - TestPoints[i - 1].MilliSecondsPassed) / (TestPoints[i].MilliSecondsPassed - TestPoints[i - 1].MilliSecondsPassed);
+                        return Convert.ToDouble(TestPoints[i - 1].DValue + (TestPoints[i].DValue - TestPoints[i - 1].DValue) * fraction);
                     }
                 }
             }
 
-            return dValue;
+            return 0;
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Nova1200 {
         #region Class variables
 
         // Class variables.
-        private ulong _TestsPerformed = new ulong();
+        private ulong _TestsPerformed = 0;
 
         #endregion
 
@@ -35,19 +35,18 @@ namespace Nova1200 {
             // Serialize and save the file.
             // There can also be issues caused by leaving a file reference open after an error, requiring a reboot.  Attempt to close it (avoid
             // trying to open another reference to the file) if there's an error.
-            string pFileName = pFilePath + "\\TestsPerformed.xml";
+            string fileName = pFilePath + "\\TestsPerformed.xml";
             try
             {
                 // The file name is fixed, so every folder holds a single counter. The root
                 // "Nova1200" must match the one in LoadTestsPerformed.
-                using (TextWriter testWriter = new StreamWriter(pFileName)) {
+                using (TextWriter testWriter = new StreamWriter(fileName)) {
 
                     XmlSerializer serializer = new XmlSerializer(typeof(clsTestsPerformed), new XmlRootAttribute("Nova1200"));
                     serializer.Serialize(testWriter, this);
 
                 }
-            } catch (Exception x) {
-                string e = x.Message;
+            } catch (Exception) {
                 return false;
             }
 
@@ -60,15 +59,15 @@ namespace Nova1200 {
 
             try
             {
-                string pFileName = pFilePath + "\\TestsPerformed.xml";
+                string fileName = pFilePath + "\\TestsPerformed.xml";
 
                 // The first load in a new folder writes a counter file starting at zero. Later
                 // loads then find the file.
-                if (File.Exists(pFileName))
+                if (File.Exists(fileName))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(clsTestsPerformed), new XmlRootAttribute("Nova1200"));
 
-                    using (TextReader testReader = new StreamReader(pFileName))
+                    using (TextReader testReader = new StreamReader(fileName))
                     {
                         return (clsTestsPerformed)serializer.Deserialize(testReader);
                     }
@@ -78,7 +77,7 @@ namespace Nova1200 {
                 {
                     // Create the file so that the test count is starting at 0, and the file exists.
                     clsTestsPerformed testsPerformed = new clsTestsPerformed();
-                    using (TextWriter testWriter = new StreamWriter(pFileName))
+                    using (TextWriter testWriter = new StreamWriter(fileName))
                     {
 
                         XmlSerializer serializer = new XmlSerializer(typeof(clsTestsPerformed), new XmlRootAttribute("Nova1200"));
