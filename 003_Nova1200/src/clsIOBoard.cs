@@ -318,9 +318,8 @@ namespace Nova1200
                 } while (loop < pTimeoutSeconds);
                 manager.close();
             }
-            catch(PhidgetException ex)
+            catch(PhidgetException)
             {
-                string errText = ex.Message;
                 manager.close();
             }
             manager = null;

@@ -7,7 +7,7 @@ using MeasurementComputing.DAQFlex;
 namespace Nova1200 {
     public class clsThermocouple {
 
-    #region IClsThermocouple variables
+    #region Variables
 
         private bool thermocoupleOpen = false;
 
@@ -19,7 +19,7 @@ namespace Nova1200 {
 
     #endregion
 
-    #region IClsThermocouple properties
+    #region Properties
         public clsThermocoupleSettings ThermocoupleSettings {
             get { return this._ThermocoupleSettings; }
             // Devices opened under the old settings are released before the new settings take
@@ -52,8 +52,7 @@ namespace Nova1200 {
             {
                 try
                 {
-                    eThermocoupleModel model = this.ThermocoupleSettings.ThermocoupleModel;
-                    switch (model)
+                    switch (this.ThermocoupleSettings.ThermocoupleModel)
                     {
                         // No thermocouple model means simulated readings. It always counts as
                         // open.
@@ -129,7 +128,7 @@ namespace Nova1200 {
                             break;
                     }
                 }
-                catch (Exception x)
+                catch (Exception)
                 {
                     if (i < 9)
                     {
@@ -212,8 +211,7 @@ namespace Nova1200 {
                 {
                     if (this.thermocoupleOpen)
                     {
-                        eThermocoupleModel model = this.ThermocoupleSettings.ThermocoupleModel;
-                        switch (model)
+                        switch (this.ThermocoupleSettings.ThermocoupleModel)
                         {
                             case eThermocoupleModel.None:
                                 // Return a fake temperature of 5.
@@ -271,7 +269,7 @@ namespace Nova1200 {
                         pTemperature = (pTemperature * this.ThermocoupleSettings.CalibrationGainPrimary - this.ThermocoupleSettings.CalibrationOffsetPrimary);
                     }
                 }
-                catch (Exception x) {
+                catch (Exception) {
                     if (i < 9) {
                         // A failed read waits the configured delay and tries again.
                         System.Threading.Thread.Sleep(this.ThermocoupleSettings.ReadingDelay);
@@ -300,9 +298,9 @@ namespace Nova1200 {
             }
             else
             {
-                frmErrorMessageBox x = new frmErrorMessageBox("clsThermocouple.Troubleshoot()", "Thermocouple not initialized.", null, null);
-                x.ShowDialog();
-                x.Dispose();
+                frmErrorMessageBox errorMessageBox = new frmErrorMessageBox("clsThermocouple.Troubleshoot()", "Thermocouple not initialized.", null, null);
+                errorMessageBox.ShowDialog();
+                errorMessageBox.Dispose();
                 success = false;
             }
             return (success);
@@ -315,7 +313,7 @@ namespace Nova1200 {
         /// <returns>List of devices, if any.</returns>
         public string[] GetDeviceNames(int pTimeoutSeconds)
         {
-            int x = 0;
+            int secondsWaited = 0;
             string[] deviceNameList;
             List<string> deviceNames = null;
 
@@ -331,7 +329,7 @@ namespace Nova1200 {
                     if (deviceNameList.Length < 1)
                     {
                         System.Threading.Thread.Sleep(1000);
-                        x++;
+                        secondsWaited++;
                     }
                     else
                     {
@@ -348,7 +346,7 @@ namespace Nova1200 {
                         }
                         break;
                     }
-                } while (x < pTimeoutSeconds);
+                } while (secondsWaited < pTimeoutSeconds);
 
             }
             catch (Exception)

@@ -101,7 +101,7 @@ namespace Nova1200
                 Thread.Sleep(WatchDogSettings.BridgePulseTimeMS);
                 WritePin(WatchDogSettings.BridgePulsePin, false);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 result = false;
             }
@@ -131,9 +131,8 @@ namespace Nova1200
                         }
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string temp = ex.Message;
                 }
             }
             return result;

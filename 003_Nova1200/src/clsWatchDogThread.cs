@@ -117,9 +117,9 @@ namespace Nova1200
                 _synch.BeginInvoke(_processStatus, args);
         }
 
-        private void UpdateSampleStatus(bool msg)
+        private void UpdateSampleStatus(bool pSampleInserted)
         {
-            object[] args = new object[] { msg };
+            object[] args = new object[] { pSampleInserted };
             if (_synch != null)
                 _synch.BeginInvoke(_sampleStatus, args);
         }
