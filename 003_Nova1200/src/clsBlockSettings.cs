@@ -109,17 +109,17 @@ namespace Nova1200
         /// </summary>
         public string[] ValidIOBoardPins()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_IOBoardModel)
             {
                 case eIOBoardModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eIOBoardModel.Phidget1018:
-                    Results1 = new string[] { "0", "1", "2", "3", "4", "5", "6", "7" };
+                    results = new string[] { "0", "1", "2", "3", "4", "5", "6", "7" };
                     break;
             }
-            return Results1;
+            return results;
         }
 
     }

@@ -134,84 +134,84 @@ namespace Nova1200
         /// </summary>
         public string[] ValidBaudRates()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_BridgeModel)
             {
                 case eBridgeModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    Results1 = new string[] { "9600", "19200" };
+                    results = new string[] { "9600", "19200" };
                     break;
             }
-            return Results1;
+            return results;
         }
         public string[] ValidDataBits()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_BridgeModel)
             {
                 case eBridgeModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    Results1 = new string[] { "7", "8" };
+                    results = new string[] { "7", "8" };
                     break;
             }
-            return Results1;
+            return results;
         }
         public string[] ValidFlowControl()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_BridgeModel)
             {
                 case eBridgeModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    Results1 = new string[] {  Handshake.None.ToString(),
+                    results = new string[] {  Handshake.None.ToString(),
                                                 Handshake.RequestToSend.ToString(),
                                                 Handshake.RequestToSendXOnXOff.ToString(),
                                                 Handshake.XOnXOff.ToString()};
 
                     break;
             }
-            return Results1;
+            return results;
         }
         public string[] ValidParity()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_BridgeModel)
             {
                 case eBridgeModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    Results1 = new string[] {   Parity.Even.ToString(),
+                    results = new string[] {   Parity.Even.ToString(),
                                                 Parity.Mark.ToString(),
                                                 Parity.None.ToString(),
                                                 Parity.Odd.ToString(),
                                                 Parity.Space.ToString()};
                     break;
             }
-            return Results1;
+            return results;
         }
         public string[] ValidStopBits()
         {
-            string[] Results1 = null;
+            string[] results = null;
             switch (_BridgeModel)
             {
                 case eBridgeModel.None:
-                    Results1 = new string[] { };
+                    results = new string[] { };
                     break;
                 case eBridgeModel.StandardRegisterSCM9B5321:
-                    Results1 = new string[] {   StopBits.None.ToString(),
+                    results = new string[] {   StopBits.None.ToString(),
                                                 StopBits.One.ToString(),
                                                 StopBits.OnePointFive.ToString(),
                                                 StopBits.Two.ToString()};
                     break;
             }
-            return Results1;
+            return results;
         }
 
         //Constructor of class

@@ -25,7 +25,7 @@ namespace Nova1200
         private string _AdministratorPassword;
         private ePasswordPromptMethod _PasswordPrompts;
         private string _DateTimeFormat;
-        private eFileNameFormat _FileNameForamt;
+        private eFileNameFormat _FileNameFormat;
         private string _OvenModel;
         private bool _UseLowDValueTangent;
         private bool _AllowEditPassFail;
@@ -218,8 +218,8 @@ namespace Nova1200
         /// </summary>
         public eFileNameFormat FileNameFormat
         {
-            get { return _FileNameForamt; }
-            set { _FileNameForamt = value; }
+            get { return _FileNameFormat; }
+            set { _FileNameFormat = value; }
         }
 
         /// <summary>
@@ -594,8 +594,7 @@ namespace Nova1200
         {
             // The leading backslash means the result is meant to be appended to a folder path that
             // has no trailing slash. A null Language gives "\Nova1200..chm".
-            string lResult = "\\Nova1200." + Language + ".chm";
-            return lResult;
+            return "\\Nova1200." + Language + ".chm";
         }
 
         /// <summary>
@@ -763,8 +762,7 @@ namespace Nova1200
             // style for that type is ignored.
             if (lineStylesAreSorted)
             {
-                int lIndex = (int)pCurveType;
-                return LineStyles[lIndex];
+                return LineStyles[(int)pCurveType];
             }
             return new clsLineStyle(pCurveType, SeriesChartType.Line, Color.Black, ChartDashStyle.Solid, 1, false);
         }

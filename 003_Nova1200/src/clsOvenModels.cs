@@ -55,15 +55,15 @@ namespace Nova1200
                 else
                 {
                     ovenModels = new clsOvenModels();
-                    clsOvenModel clsOven = new clsOvenModel();
-                    clsOven.SetBaseOven01Model();
-                    ovenModels.OvenModels.Add(clsOven);
-                    clsOvenModel clsOven2 = new clsOvenModel();
-                    clsOven2.SetBaseOven02Model();
-                    ovenModels.OvenModels.Add(clsOven2);
-                    clsOvenModel clsOven3 = new clsOvenModel();
-                    clsOven3.SetBaseOven03Model();
-                    ovenModels.OvenModels.Add(clsOven3);
+                    clsOvenModel oven01 = new clsOvenModel();
+                    oven01.SetBaseOven01Model();
+                    ovenModels.OvenModels.Add(oven01);
+                    clsOvenModel oven02 = new clsOvenModel();
+                    oven02.SetBaseOven02Model();
+                    ovenModels.OvenModels.Add(oven02);
+                    clsOvenModel oven03 = new clsOvenModel();
+                    oven03.SetBaseOven03Model();
+                    ovenModels.OvenModels.Add(oven03);
                     using (TextWriter tw = new StreamWriter(sFileName))
                     {
                         ser = new XmlSerializer(typeof(clsOvenModels), new XmlRootAttribute("OvenModels"));

@@ -152,11 +152,11 @@ namespace Nova1200
             // including null, is stored unchanged.
             set
             {
-                int quick;
+                int temperature;
 
-                if (int.TryParse(value, out quick))
+                if (int.TryParse(value, out temperature))
                 {
-                    if ((quick >= Constants.cMinimumTemperature) && (quick <= Constants.cMaximumTemperature))
+                    if ((temperature >= Constants.cMinimumTemperature) && (temperature <= Constants.cMaximumTemperature))
                     {
                         _TemperatureMin = value;
                     }
@@ -521,7 +521,6 @@ namespace Nova1200
         {
             if (_PassTemperatureRanges != null)
             {
-                var sortedTemperature = _PassTemperatureRanges;
                 clsPassFailTemperature temp;
 
                 bool pass;
@@ -530,13 +529,13 @@ namespace Nova1200
                 {
                     pass = false;
 
-                    for (int i = 0; i < sortedTemperature.Count - 1; i++)
+                    for (int i = 0; i < _PassTemperatureRanges.Count - 1; i++)
                     {
-                        if (sortedTemperature[i].PassTemperatureMin > sortedTemperature[i + 1].PassTemperatureMin)
+                        if (_PassTemperatureRanges[i].PassTemperatureMin > _PassTemperatureRanges[i + 1].PassTemperatureMin)
                         {
-                            temp = sortedTemperature[i];
-                            sortedTemperature[i] = sortedTemperature[i + 1];
-                            sortedTemperature[i + 1] = temp;
+                            temp = _PassTemperatureRanges[i];
+                            _PassTemperatureRanges[i] = _PassTemperatureRanges[i + 1];
+                            _PassTemperatureRanges[i + 1] = temp;
                             pass = true;
                         }
                     }
@@ -604,11 +603,11 @@ namespace Nova1200
             {
                 using (TextReader reader = new StreamReader(fileName))
                 {
-                    clsPartCatalog _PartCatalog = (clsPartCatalog)serializer.Deserialize(reader);
+                    clsPartCatalog partCatalog = (clsPartCatalog)serializer.Deserialize(reader);
                     // Sorting is required because GetPart uses BinarySearch, which misses entries
                     // in an unsorted list.
-                    _PartCatalog.Parts.Sort();
-                    return _PartCatalog;
+                    partCatalog.Parts.Sort();
+                    return partCatalog;
                 }
             }
             else

@@ -12,7 +12,7 @@ namespace Nova1200
     public class clsSerialCommunicationSettings
     {
         private string mSerialPort;
-        private string mBaudRage;
+        private string mBaudRate;
         private string mDataBits;
         private string mFlowControl;
         private string mParity;
@@ -29,8 +29,8 @@ namespace Nova1200
         [XmlAttribute()]
         public String BaudRate
         {
-            get { return mBaudRage; }
-            set { mBaudRage = value; }
+            get { return mBaudRate; }
+            set { mBaudRate = value; }
         }
 
         [XmlAttribute()]

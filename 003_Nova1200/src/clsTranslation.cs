@@ -44,11 +44,11 @@ namespace Nova1200
             pDisplayText = null;
             pToolTip = null;
 
-            foreach (clsForm unitForm in Forms)
+            foreach (clsForm form in Forms)
             {
-                if (unitForm.FormName == pFormName)
+                if (form.FormName == pFormName)
                 {
-                    foreach (clsField field in unitForm.Fields)
+                    foreach (clsField field in form.Fields)
                     {
                         if (field.ObjectName == pObjectName)
                         {

@@ -61,10 +61,10 @@ namespace Nova1200
 
         public clsTranslation GetTranslation(string pLanguage)
         {
-            foreach (clsTranslation unitLanguage in Translations)
+            foreach (clsTranslation translation in Translations)
             {
-                if (unitLanguage.Language == pLanguage)
-                    return unitLanguage;
+                if (translation.Language == pLanguage)
+                    return translation;
             }
             return null;
         }
