@@ -480,7 +480,7 @@ namespace DAQFlexFWLoader
             // Sends buffer as a series of output reports and returns -1 if the interface is not
             // initialized. Otherwise it returns the ErrorCodes value of the last transfer, and
             // sending stops at the first error.
-            ErrorCodes errorCode = ErrorCodes.ERR_NOERROR;
+            ErrorCodes errorCode = ErrorCodes.NoErrors;
             int outLen = bufferSize;
             int bytesWritten = 0;
             // Reports are built in this 256-byte array, so OutReportLength must not exceed 256.
@@ -494,7 +494,7 @@ namespace DAQFlexFWLoader
             int bufferpos = 0;
             int reportSize = m_hidInterface.OutReportLength;
             
-            while (outLen > 0 && errorCode == ErrorCodes.ERR_NOERROR)
+            while (outLen > 0 && errorCode == ErrorCodes.NoErrors)
             {
                 // Clear buffer
                 for (int i = 0; i < outBuffer.Length; ++i)
@@ -519,7 +519,7 @@ namespace DAQFlexFWLoader
                 // transferSize is always the full report length, so every report is sent at full
                 // size whatever its payload.
                 errorCode = m_hidInterface.HIDOutReport(outBuffer, ref transferSize);
-                if( errorCode == ErrorCodes.ERR_NOERROR)
+                if( errorCode == ErrorCodes.NoErrors)
                 {
                     bytesWritten = (sendCount < transferSize) ? (sendCount - 1) : (transferSize - 1);
                     if( bytesWritten < 0)
@@ -542,7 +542,7 @@ namespace DAQFlexFWLoader
             int inLen = m_hidInterface.InReportLength;
             int reportSize = inLen;
             byte[] inBuffer = new byte[reportSize];
-            ErrorCodes errorCode = ErrorCodes.ERR_NOERROR;
+            ErrorCodes errorCode = ErrorCodes.NoErrors;
             int rxDataPos = 0;
 
             if (!m_hidInterface.DeviceInitialized)
@@ -557,7 +557,7 @@ namespace DAQFlexFWLoader
             // After the occurrence of the timeout in HID_ReadFile, the code proceeds to the lower line.
             // then nothing happens due to the value of 'errorCode'
             // and it returns with a value of 0.
-            if (errorCode == ErrorCodes.ERR_NOERROR && inLen > 0)
+            if (errorCode == ErrorCodes.NoErrors && inLen > 0)
             {
                 // Copies at most min(inLen, buffer.Length) - 1 bytes: a 65-byte report into a
                 // 255-byte buffer yields 64. A failed or timed-out read, or one returning a single

@@ -270,7 +270,7 @@ namespace DAQFlexFWLoader
 		/// </summary>
 		protected int HID_WriteFile(byte[] buffer, int bufferSize)
 		{
-            ErrorCodes response = ErrorCodes.Success;
+            ErrorCodes response = ErrorCodes.NoErrors;
             int count = bufferSize;
             int numBytesToWrite;
             const byte commandOffset = 0;
@@ -284,7 +284,7 @@ namespace DAQFlexFWLoader
             int dataIdx = 0;
             // Sends one output report per pass until count bytes are consumed or a report fails.
             // Each report carries at most 63 bytes, so 54 bytes go in one report.
-            while (count > 0 && response == ErrorCodes.Success)
+            while (count > 0 && response == ErrorCodes.NoErrors)
             {
                 int i;
                 for (i = 0; i < bufOut.Length; i++)
@@ -308,7 +308,7 @@ namespace DAQFlexFWLoader
                 count -= numBytesToWrite;
                 dataIdx += numBytesToWrite;
                 response = m_hidInterface.HIDOutReport(bufOut, ref outReportLength);
-                if (response == ErrorCodes.Success)
+                if (response == ErrorCodes.NoErrors)
                 {
                     //Don't allow actual bytes written is greater than the actual size specified in the buffer for outbound tranfer.
                     numBytesToWrite = (numBytesToWrite < (int)outReportLength) ? numBytesToWrite : (int)outReportLength - 1;
@@ -331,7 +331,7 @@ namespace DAQFlexFWLoader
             int inReportLength = m_hidInterface.InReportLength;
 
             byte[] bufIn = new Byte[inReportLength];
-            ErrorCodes response = ErrorCodes.Success;
+            ErrorCodes response = ErrorCodes.NoErrors;
             int numBytesToRead = 0;
 
             if (!m_hidInterface.DeviceInitialized)
@@ -339,13 +339,13 @@ namespace DAQFlexFWLoader
 
             response = m_hidInterface.HIDInReport(bufIn, ref inReportLength);
 
-            if (response == ErrorCodes.Success)
+            if (response == ErrorCodes.NoErrors)
             {
                 numBytesToRead = (inReportLength < buffer.Length) ? inReportLength : buffer.Length;
                 Array.Copy(bufIn, buffer, numBytesToRead);
             }
 
-            return response == ErrorCodes.Success ? 0 : (int)response;
+            return response == ErrorCodes.NoErrors ? 0 : (int)response;
 		}
 
 

@@ -253,7 +253,7 @@ namespace DAQFlexFWLoader
             DataBuff[0] = 0xAD;
             Request = SendCmd((byte)usb720x_cmds.updateMode, wLength, DataBuff, 0, 0);
 
-            if (Request == ErrorCodes.ERR_NOERROR) //If there are no errors
+            if (Request == ErrorCodes.NoErrors) //If there are no errors
             {
 
                 m_mainForm.SetStatus("Firmware update in progress...");
@@ -280,7 +280,7 @@ namespace DAQFlexFWLoader
 
                     // address is sent to the device and glo_addr indexes m_MemImage; they start
                     // equal and advance together by 64.
-                    while (address < m_ProgInfo.prog_end && Request == ErrorCodes.ERR_NOERROR)
+                    while (address < m_ProgInfo.prog_end && Request == ErrorCodes.NoErrors)
                     {
                         wLength = 0x03;
                         DataBuff[0] = (byte)(address);
@@ -293,7 +293,7 @@ namespace DAQFlexFWLoader
                         // inside the image.
                         Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, 64);
                         wLength = 0x40;
-                        if (Request == ErrorCodes.ERR_NOERROR)
+                        if (Request == ErrorCodes.NoErrors)
                         {
                             Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
                         }
@@ -345,7 +345,7 @@ namespace DAQFlexFWLoader
 
                 // Sent like the EEPROM data, but each block is followed by updateData and
                 // updateCheckSum queries.
-                if (m_ProgInfo.config_start != 0xFFFFFFFF && Request == ErrorCodes.ERR_NOERROR)
+                if (m_ProgInfo.config_start != 0xFFFFFFFF && Request == ErrorCodes.NoErrors)
                 {
                     address = 0x00300000 + (m_ProgInfo.config_start - 0x0001c000u);
                     glo_addr = m_ProgInfo.config_start;
@@ -357,7 +357,7 @@ namespace DAQFlexFWLoader
                     DataBuff[2] = (byte)(address >> 16);
 
                     Request = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
-                    while (rag > 0 && Request == ErrorCodes.ERR_NOERROR)
+                    while (rag > 0 && Request == ErrorCodes.NoErrors)
                     {
                         if (rag > 64)
                         {
@@ -393,7 +393,7 @@ namespace DAQFlexFWLoader
                     }
                 }
 
-                if (Request != ErrorCodes.ERR_NOERROR)
+                if (Request != ErrorCodes.NoErrors)
                 {
                     // The device is left in update mode, without the reset.
                     m_mainForm.SetStatus(m_device.GetErrorMessage(Request));
@@ -422,7 +422,7 @@ namespace DAQFlexFWLoader
                 m_mainForm.ProgressEnd();
                 m_mainForm.SetStatus("Firmware update completed.");
             }
-            else if (Request != ErrorCodes.ERR_NOERROR)
+            else if (Request != ErrorCodes.NoErrors)
             {
                 // Reached only when the update-mode request failed; the device turns the code into
                 // a message.

@@ -4,13 +4,11 @@
 namespace MeasurementComputing.DAQFlex
 {
     /// <summary>
-    /// NoErrors, ERR_NOERROR and Success are one value, 0; every other code is a failure.
+    /// NoErrors is 0; every other code is a failure.
     /// </summary>
     public enum ErrorCodes
     {
         NoErrors = 0,
-        ERR_NOERROR = 0,
-        Success = 0,
         InvalidUsbHandle = 1,
         ERR_INTERFACE_NOT_OPEN = 2,
         UsbIOError = 3
