@@ -124,9 +124,7 @@ namespace DAQFlexFWLoader
         /// </summary>
         public virtual DaqResponse GetFirmwareVersion(int microcontrollerIndex)
         {
-            DaqResponse ret;
-            ret = m_device.SendMessage("?DEV:FWV");
-            return ret;
+            return m_device.SendMessage("?DEV:FWV");
         }
 
         /// <summary>
@@ -135,8 +133,6 @@ namespace DAQFlexFWLoader
         /// </summary>
         protected ErrorCodes SendCmd(byte cmd, UInt16 wLength, byte[] buf, UInt16 wValue, UInt16 wIndex)
         {
-            ErrorCodes result = ErrorCodes.NoErrors;
-
             UsbSetupPacket sp = new UsbSetupPacket(64);
             sp.TransferType = UsbTransferTypes.VendorOut;
             sp.Request = cmd;
@@ -148,9 +144,7 @@ namespace DAQFlexFWLoader
                 sp.Buffer[i] = buf[i];
             }
 
-            result = m_usbInterface.UsbControlOutRequest(sp);
-
-            return result;
+            return m_usbInterface.UsbControlOutRequest(sp);
         }
 
         /// <summary>

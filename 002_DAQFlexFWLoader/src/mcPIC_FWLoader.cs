@@ -228,7 +228,7 @@ namespace DAQFlexFWLoader
         protected override void ProgramThread()
         {
             // Counts HID detection attempts.
-            int value = 0;
+            int hidInitAttempts = 0;
 
             m_mainForm.EnableControls(false);
             // Progress runs from 0 to 100 with fixed marks at 7, 10, 20, 40, 80 and 90, then
@@ -270,10 +270,10 @@ namespace DAQFlexFWLoader
             {
                 // Each attempt waits 1 s and calls HID_Init, which itself polls up to 11 times 1 s
                 // apart. Detection can therefore take roughly 85 s before giving up.
-                value++;
+                hidInitAttempts++;
                 Thread.Sleep(1000);//wait 1sec
                 HID_Init();
-            } while(!HIDInitialized && value < 7);
+            } while(!HIDInitialized && hidInitAttempts < 7);
 
             m_mainForm.ShowProgress(20);
             
@@ -500,11 +500,11 @@ namespace DAQFlexFWLoader
                 for (int i = 0; i < outBuffer.Length; ++i)
                 {
                     // Report bytes past the payload keep this fill value, 255.
-                    outBuffer[i] = HID_DEVICE_UNKNOWN_ERROR;
+                    outBuffer[i] = 0xFF;
                 }
 
                 // First byte is always 0
-                outBuffer[0] = (byte)(0x00);
+                outBuffer[0] = 0x00;
 
                 // Byte 0 of each report is 0 and carries no data, so a report holds at most
                 // reportSize-1 payload bytes. With 65-byte reports, 150 bytes go out as 64, 64 and
@@ -540,8 +540,7 @@ namespace DAQFlexFWLoader
         {
             // Reads one input report and copies it without its first byte into buffer.
             int inLen = m_hidInterface.InReportLength;
-            int reportSize = inLen;
-            byte[] inBuffer = new byte[reportSize];
+            byte[] inBuffer = new byte[inLen];
             ErrorCodes errorCode = ErrorCodes.NoErrors;
             int rxDataPos = 0;
 
@@ -758,8 +757,8 @@ namespace DAQFlexFWLoader
                         else if(RxDataLen > 1)
                         {
                             //Extract CRC;
-                            crc = (ushort)(RxData[RxDataLen - 2] & (byte)0xFF);
-                            crc |= (ushort)((UInt16)(RxData[RxDataLen - 1] << 8) & 0xFF00);
+                            crc = (ushort)(RxData[RxDataLen - 2] & 0xFF);
+                            crc |= (ushort)((RxData[RxDataLen - 1] << 8) & 0xFF00);
                             
                             // The CRC covers all bytes except the last two. At least one data byte
                             // must precede them for the frame to count, and a mismatch leaves it
@@ -805,7 +804,7 @@ namespace DAQFlexFWLoader
         {
             // Sends ERASE_FLASH and polls up to 50 times with a 1 ms pause. Only the first
             // non-empty read is decoded, so the acknowledgement must fit in that one report.
-            ushort outLen = 0;
+            ushort rxLen = 0;
             byte[] rxData = new byte[255];
             int timeOut = 50; // Delay = 1ms
 
@@ -825,11 +824,11 @@ namespace DAQFlexFWLoader
             do
             {
                 Thread.Sleep(1); //Delay 1ms while we wait for the receive OR timeout
-                outLen = (ushort)HID_ReadFile(rxData);//Read for any recieved data
+                rxLen = (ushort)HID_ReadFile(rxData);//Read for any recieved data
                 timeOut--;
-            } while (outLen == 0 && (timeOut > 0));
+            } while (rxLen == 0 && (timeOut > 0));
 
-            BuildRxFrame(rxData, outLen); //Re-construct the original frame
+            BuildRxFrame(rxData, rxLen); //Re-construct the original frame
     
             if (RxFrameValid == true)
             {
@@ -891,7 +890,7 @@ namespace DAQFlexFWLoader
         {
             // The device's CRC is read from reply bytes 1 and 2, low byte first, and compared with
             // the file CRC that CalculateFlashCRC computes again. Reply byte 0 is not checked.
-            ushort outLen = 0,crc;
+            ushort rxLen = 0,crc;
             byte[] rxData = new byte[255];
             int timeOut = 10; // Delay = 1ms
 
@@ -904,11 +903,11 @@ namespace DAQFlexFWLoader
             do
             {
                 Thread.Sleep(1);//Delay 1ms while we wait for the recieve OR timeout
-                outLen = (ushort)HID_ReadFile(rxData);//Read for any recieved data
+                rxLen = (ushort)HID_ReadFile(rxData);//Read for any recieved data
                 timeOut--;
-            } while (outLen == 0 && (timeOut > 0));
+            } while (rxLen == 0 && (timeOut > 0));
 
-            BuildRxFrame(rxData, outLen); //Re-construct the original frame
+            BuildRxFrame(rxData, rxLen); //Re-construct the original frame
 
             if (RxFrameValid == true)
             { 

@@ -17,7 +17,7 @@ namespace DAQFlexFWLoader
         /// 5 MiB (5 &lt;&lt; 20 bytes), static and therefore shared by every instance. Each verify
         /// call rewrites it entirely before use.
         /// </summary>
-        internal static byte[] VirtualFlash = new byte[(int)5 << 20];
+        internal static byte[] VirtualFlash = new byte[5 << 20];
 
         internal struct T_HEX_RECORD
         {
@@ -208,7 +208,7 @@ namespace DAQFlexFWLoader
                             // currently active; for example offset 0x0100 under a linear base of
                             // 0x00010000 gives 0x00010100.
                             HexRecord.Address = (((UInt32)HexRec[1] << 8) & 0xff00) | (HexRec[2] & 0xffu);
-                            HexRecord.Address &= (UInt32)0xffff;
+                            HexRecord.Address &= 0xffff;
                             HexRecord.Address += HexRecord.ExtLinAddress + HexRecord.ExtSegAddress;
                             tempMemFlashAddr = HexRecord.Address;
 
@@ -265,8 +265,7 @@ namespace DAQFlexFWLoader
             // Set the virtual flash in erased state
             for (i = 0; i < VirtualFlash.Length; i++)
             {
-                // MAX_RECORD_SZ is 255, so every byte of the virtual flash is set to 0xFF.
-                VirtualFlash[i] = MAX_RECORD_SZ;
+                VirtualFlash[i] = 0xFF;
             }
 
             // verify the Hex File
@@ -295,7 +294,7 @@ namespace DAQFlexFWLoader
                     case DATA_RECORD:
                         {
                             HexRecord.Address = (((UInt32)HexRec[1] << 8) & 0xff00) | (HexRec[2] & 0xffu);
-                            HexRecord.Address &= (UInt32)0xffff;
+                            HexRecord.Address &= 0xffff;
                             HexRecord.Address += HexRecord.ExtLinAddress + HexRecord.ExtSegAddress;
                             // The record's physical address is moved into KVA0 form before it is
                             // compared with the boot sector start and recorded as a min or max.

@@ -293,7 +293,7 @@ namespace DAQFlexFWLoader
                 // Command mode bit (b7) should always be 0 for BSL
                 outByteCount = MAX_USB_FRAME_SIZE;
                 // Byte 0 carries the frame size (63), and its top bit stays 0.
-                bufOut[commandOffset] = (byte)(outByteCount);
+                bufOut[commandOffset] = outByteCount;
 
                 numBytesToWrite = (outByteCount <= count) ? outByteCount : count;
                 bufOut[byteCountOffset] = (byte)numBytesToWrite;
@@ -311,7 +311,7 @@ namespace DAQFlexFWLoader
                 if (response == ErrorCodes.NoErrors)
                 {
                     //Don't allow actual bytes written is greater than the actual size specified in the buffer for outbound tranfer.
-                    numBytesToWrite = (numBytesToWrite < (int)outReportLength) ? numBytesToWrite : (int)outReportLength - 1;
+                    numBytesToWrite = (numBytesToWrite < outReportLength) ? numBytesToWrite : outReportLength - 1;
                 }
             }
 
@@ -629,10 +629,9 @@ namespace DAQFlexFWLoader
 			{
 				int devCrc;
 
-				dataBuffer temp = RXBuffer;
 				// The device CRC arrives low byte first in RXBuffer bytes 1 and 2.
-				devCrc = (temp.data[1]);
-				devCrc = (devCrc | (temp.data[2]<<8));
+				devCrc = (RXBuffer.data[1]);
+				devCrc = (devCrc | (RXBuffer.data[2]<<8));
 
 				// A crcValue of 0 selects returning the raw device CRC; any other value is
 				// compared instead, so an expected CRC of exactly 0 cannot be checked this way.

@@ -30,15 +30,15 @@ namespace DAQFlexFWLoader
             // Any other PID leaves the file name null, so the image path becomes just the
             // directory, which File.Exists reports as missing, and Program shows the not-found
             // status.
-            if (m_device.Pid == 0x110)
+            if (m_device.Pid == (int)productID.USB1608G)
             {
                 m_fwImageFileName = "USB-1608G.iic";
             }
-            else if (m_device.Pid == 0x111)
+            else if (m_device.Pid == (int)productID.USB1608GX)
             {
                 m_fwImageFileName = "USB-1608GX.iic";
             }
-            else if (m_device.Pid == 0x112)
+            else if (m_device.Pid == (int)productID.USB1608GX2AO)
             {
                 m_fwImageFileName = "USB-1608GX-2AO.iic";
             }

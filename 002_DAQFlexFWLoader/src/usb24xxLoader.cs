@@ -77,11 +77,11 @@ namespace DAQFlexFWLoader
         {
             if (microcontrollerIndex == 0)
             {
-                if (m_device.Pid == 0xFD)
+                if (m_device.Pid == (int)productID.USB2408)
                 {
                     m_fwImageFileName = "USB-2408_usb.hex";
                 }
-                else if (m_device.Pid == 0xFE)
+                else if (m_device.Pid == (int)productID.USB24082AO)
                 {
                     m_fwImageFileName = "USB-2408-2AO_usb.hex";
                 }
@@ -189,14 +189,14 @@ namespace DAQFlexFWLoader
                                 // as a whole.
                                 if ((addr + count <= USB_2408_PROGRAM_END) && (addr >= 0))
                                 {
-                                    flash_addr = (UInt16)addr;
+                                    flash_addr = addr;
                                     if ((flash_addr + count) > m_ProgInfo.prog_end)
                                     {
-                                        m_ProgInfo.prog_end = (UInt16)(flash_addr + count);
+                                        m_ProgInfo.prog_end = flash_addr + count;
                                     }
                                     if (flash_addr < m_ProgInfo.prog_start)
                                     {
-                                        m_ProgInfo.prog_start = (UInt16)flash_addr;
+                                        m_ProgInfo.prog_start = flash_addr;
                                     }
                                     // Copies count bytes from the line into the image starting at
                                     // the record's address; for example, a 16-byte record at
@@ -348,7 +348,7 @@ namespace DAQFlexFWLoader
             UInt32 flash_addr;
             UInt16 data_count;
             Boolean PgmErrFlag = false;
-            Boolean iSVerifyErr = false;
+            Boolean isVerifyErr = false;
             int flashSpaceToProgram = 0;
 
             m_mainForm.EnableControls(false);
@@ -439,7 +439,7 @@ namespace DAQFlexFWLoader
                 // first failing block.
                 if ((len < data_count) || (PgmErrFlag == true))
                 {
-                    iSVerifyErr = true;
+                    isVerifyErr = true;
                     break;
                 }
 
@@ -453,7 +453,7 @@ namespace DAQFlexFWLoader
             }
             // On failure the controls are re-enabled and the thread returns without resetting, so
             // the device stays in update mode.
-            if (iSVerifyErr)
+            if (isVerifyErr)
             {
                 m_mainForm.SetStatus("Verification error, please retry");
                 m_mainForm.EnableControls(true);

@@ -85,12 +85,12 @@ namespace DAQFlexFWLoader
             }
             // A start of 0xFFFF (0xFFFFFFFF for the configuration range, whose image addresses
             // pass 0xFFFF) with an end of 0 marks a range as empty; ProgramThread skips it.
-            m_ProgInfo.ee_start = (ushort)0xFFFF;
-            m_ProgInfo.ee_end = (ushort)0;
-            m_ProgInfo.prog_start = (ushort)0xFFFF;
-            m_ProgInfo.prog_end = (ushort)0;
+            m_ProgInfo.ee_start = 0xFFFF;
+            m_ProgInfo.ee_end = 0;
+            m_ProgInfo.prog_start = 0xFFFF;
+            m_ProgInfo.prog_end = 0;
             m_ProgInfo.config_start = 0xFFFFFFFF;
-            m_ProgInfo.config_end = (ushort)0;
+            m_ProgInfo.config_end = 0;
 
             //read all data to variables in the character string
             String recordString;
@@ -170,7 +170,7 @@ namespace DAQFlexFWLoader
                                     else if ((dataAddress >= 0x000000) && (dataAddress <= 0x00FFFF))
                                     {
                                         //in case of 0x00FFFF (max) disable
-                                        address = (ushort)dataAddress;
+                                        address = dataAddress;
 
                                         //check for min and max
                                         if (address + byteCount > m_ProgInfo.prog_end)
@@ -182,7 +182,7 @@ namespace DAQFlexFWLoader
 
                                         if (address < m_ProgInfo.prog_start)
                                         {
-                                            m_ProgInfo.prog_start = (ushort)address;
+                                            m_ProgInfo.prog_start = address;
                                         }
 
                                         //get the actual data
@@ -237,13 +237,13 @@ namespace DAQFlexFWLoader
 
             ushort wLength;
             UInt32 address, glo_addr;
-            ushort rag;
+            ushort remaining;
             ushort cksum = 0;        //This variable is for checksum calcuration for Conf
             Int32 ProgCounts = 0;
 
             m_mainForm.EnableControls(false);
 
-            ErrorCodes Request;
+            ErrorCodes result;
 
             // This command provides an execution timing between HID_InitDevice() and HID_GetInReport().
             // Without this command, HID_GetInReport() fails occasionally, resulting in a program exit caused by exception.
@@ -251,9 +251,9 @@ namespace DAQFlexFWLoader
             // This request's result decides between programming and showing an error message; a
             // failed address or data request below stops the update with its message too.
             DataBuff[0] = 0xAD;
-            Request = SendCmd((byte)usb720x_cmds.updateMode, wLength, DataBuff, 0, 0);
+            result = SendCmd((byte)usb720x_cmds.updateMode, wLength, DataBuff, 0, 0);
 
-            if (Request == ErrorCodes.NoErrors) //If there are no errors
+            if (result == ErrorCodes.NoErrors) //If there are no errors
             {
 
                 m_mainForm.SetStatus("Firmware update in progress...");
@@ -261,12 +261,12 @@ namespace DAQFlexFWLoader
                 if (m_ProgInfo.prog_start != 0xFFFF)
                 {
                     // to ensure 64 byte boundary for write and verify command
-                    m_ProgInfo.prog_start &= (ushort)65472;
+                    m_ProgInfo.prog_start &= 65472;
                     // Together with the start mask above, rounds the range outward to 64-byte
                     // blocks, since 65472 (0xFFC0) clears the low 6 bits. Start 0x0105 and end
                     // 0xF5FF become 0x0100 and 0xF600, giving blocks 0x0100 through 0xF5C0.
-                    m_ProgInfo.prog_end += (ushort)63;
-                    m_ProgInfo.prog_end &= (ushort)65472;
+                    m_ProgInfo.prog_end += 63;
+                    m_ProgInfo.prog_end &= 65472;
 
                     // Adds 5% of the range to the progress maximum, so the bar stays short of full
                     // until ProgressEnd. A 0x1000-byte range adds 204.
@@ -275,27 +275,27 @@ namespace DAQFlexFWLoader
                     m_mainForm.ProgressRangeMax((int)m_ProgInfo.prog_end + ProgCounts);
                     m_mainForm.ShowProgress((int)m_ProgInfo.prog_start);
 
-                    address = (uint)m_ProgInfo.prog_start;
+                    address = m_ProgInfo.prog_start;
                     glo_addr = m_ProgInfo.prog_start;
 
                     // address is sent to the device and glo_addr indexes m_MemImage; they start
                     // equal and advance together by 64.
-                    while (address < m_ProgInfo.prog_end && Request == ErrorCodes.NoErrors)
+                    while (address < m_ProgInfo.prog_end && result == ErrorCodes.NoErrors)
                     {
                         wLength = 0x03;
                         DataBuff[0] = (byte)(address);
                         DataBuff[1] = (byte)(address >> 8);
                         DataBuff[2] = (byte)(address >> 16);
 
-                        Request = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
+                        result = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
 
                         // After rounding, prog_end is at most 0xF600, so this 64-byte copy stays
                         // inside the image.
-                        Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, 64);
+                        Array.Copy(m_MemImage, glo_addr, DataBuff, 0, 64);
                         wLength = 0x40;
-                        if (Request == ErrorCodes.NoErrors)
+                        if (result == ErrorCodes.NoErrors)
                         {
-                            Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
+                            result = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
                         }
 
                         glo_addr += 64;
@@ -309,73 +309,73 @@ namespace DAQFlexFWLoader
                 {
                     address = 0xF00000 + (m_ProgInfo.ee_start - 0x10000u);
                     glo_addr = m_ProgInfo.ee_start;
-                    rag = (UInt16)(m_ProgInfo.ee_end - m_ProgInfo.ee_start);
+                    remaining = (UInt16)(m_ProgInfo.ee_end - m_ProgInfo.ee_start);
 
                     wLength = 0x03;
                     DataBuff[0] = (Byte)(address);
                     DataBuff[1] = (Byte)(address >> 8);
                     DataBuff[2] = (Byte)(address >> 16);
 
-                    Request = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
+                    result = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
 
 
-                    // rag counts bytes still to send: 100 bytes go out as 64 then 36, and the last
+                    // remaining counts bytes still to send: 100 bytes go out as 64 then 36, and the last
                     // block's wLength equals the remainder.
-                    while (rag > 0)
+                    while (remaining > 0)
                     {
-                        if (rag > 64)
+                        if (remaining > 64)
                         {
-                            Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, 64);
+                            Array.Copy(m_MemImage, glo_addr, DataBuff, 0, 64);
                             wLength = 0x40;
-                            rag -= 0x40;
+                            remaining -= 0x40;
                             glo_addr += 0x40;
                             address += 0x40;
                         }
                         else
                         {
-                            Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, rag);
-                            wLength = rag;
-                            glo_addr += rag;
-                            address += rag;
-                            rag = 0;
+                            Array.Copy(m_MemImage, glo_addr, DataBuff, 0, remaining);
+                            wLength = remaining;
+                            glo_addr += remaining;
+                            address += remaining;
+                            remaining = 0;
                         }
-                        Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
+                        result = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
                     }
                 } //m_ProgInfo.ee_start!=0xffff
 
                 // Sent like the EEPROM data, but each block is followed by updateData and
                 // updateCheckSum queries.
-                if (m_ProgInfo.config_start != 0xFFFFFFFF && Request == ErrorCodes.NoErrors)
+                if (m_ProgInfo.config_start != 0xFFFFFFFF && result == ErrorCodes.NoErrors)
                 {
                     address = 0x00300000 + (m_ProgInfo.config_start - 0x0001c000u);
                     glo_addr = m_ProgInfo.config_start;
-                    rag = (ushort)(m_ProgInfo.config_end - m_ProgInfo.config_start);
+                    remaining = (ushort)(m_ProgInfo.config_end - m_ProgInfo.config_start);
 
                     wLength = 0x03;
                     DataBuff[0] = (byte)(address);
                     DataBuff[1] = (byte)(address >> 8);
                     DataBuff[2] = (byte)(address >> 16);
 
-                    Request = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
-                    while (rag > 0 && Request == ErrorCodes.NoErrors)
+                    result = SendCmd((byte)usb720x_cmds.updateAddress, wLength, DataBuff, 0, 0);
+                    while (remaining > 0 && result == ErrorCodes.NoErrors)
                     {
-                        if (rag > 64)
+                        if (remaining > 64)
                         {
-                            Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, 64);
+                            Array.Copy(m_MemImage, glo_addr, DataBuff, 0, 64);
                             wLength = 0x40;
-                            rag -= 0x40;
+                            remaining -= 0x40;
                             glo_addr += 0x40;
                             address += 0x40;
                         }
                         else
                         {
-                            Array.Copy(m_MemImage, (long)glo_addr, DataBuff, 0, rag);
-                            wLength = rag;
-                            glo_addr += rag;
-                            address += rag;
-                            rag = 0;
+                            Array.Copy(m_MemImage, glo_addr, DataBuff, 0, remaining);
+                            wLength = remaining;
+                            glo_addr += remaining;
+                            address += remaining;
+                            remaining = 0;
                         }
-                        Request = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
+                        result = SendCmd((byte)usb720x_cmds.updateData, wLength, DataBuff, 0, 0);
                         // when 0x00300010 is set to, clear checksum value
                         for (UInt32 i = 0; i < wLength; i++)
                         {
@@ -393,10 +393,10 @@ namespace DAQFlexFWLoader
                     }
                 }
 
-                if (Request != ErrorCodes.NoErrors)
+                if (result != ErrorCodes.NoErrors)
                 {
                     // The device is left in update mode, without the reset.
-                    m_mainForm.SetStatus(m_device.GetErrorMessage(Request));
+                    m_mainForm.SetStatus(m_device.GetErrorMessage(result));
                     m_mainForm.EnableControls(true);
                     return;
                 }
@@ -407,12 +407,12 @@ namespace DAQFlexFWLoader
                 // s wait, before the handle is refreshed.
                 if (m_device.Pid == (int)productID.USB7202)
                 {
-                    Request = SendCmd((byte)usb720x_cmds.updateFlash, wLength, DataBuff, 0, 0);
+                    result = SendCmd((byte)usb720x_cmds.updateFlash, wLength, DataBuff, 0, 0);
                     System.Threading.Thread.Sleep(25000);
                 }
                 else
                 {
-                    Request = SendCmd((byte)usb720x_cmds.reset, wLength, DataBuff, 0, 0);
+                    result = SendCmd((byte)usb720x_cmds.reset, wLength, DataBuff, 0, 0);
                     System.Threading.Thread.Sleep(5000);
                 }
 
@@ -422,11 +422,11 @@ namespace DAQFlexFWLoader
                 m_mainForm.ProgressEnd();
                 m_mainForm.SetStatus("Firmware update completed.");
             }
-            else if (Request != ErrorCodes.NoErrors)
+            else if (result != ErrorCodes.NoErrors)
             {
                 // Reached only when the update-mode request failed; the device turns the code into
                 // a message.
-                m_mainForm.SetStatus(m_device.GetErrorMessage(Request));
+                m_mainForm.SetStatus(m_device.GetErrorMessage(result));
             }
             m_mainForm.EnableControls(true); //allow the user to interact with the controls.
 
