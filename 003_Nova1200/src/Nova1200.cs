@@ -47,8 +47,8 @@ public  class frmPartListReportLetter : System.Windows.Forms.Form
 			string lPCTestsPerformed = Constants.cPCTestsPerformed;
 			string lDateTimeFormat = configuration.DateTimeFormat;
 
-			string lLanguage = null;
-			string lLocale = null;
+			string lTranslatedText = null;
+			string lToolTip = null;
 			clsTranslations lTranslations = clsTranslations.LoadTranslation(System.Windows.Forms.Application.StartupPath);
 			// If no translation file or language entry is found, every label keeps its default
 			// text.
@@ -57,41 +57,41 @@ public  class frmPartListReportLetter : System.Windows.Forms.Form
 				if (!(this.translation == null)) {
 					// The part number label comes from the general section, while the other labels
 					// come from the part catalog section.
-					if (this.translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out lLanguage, out lLocale)) {
+					if (this.translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out lTranslatedText, out lToolTip)) {
 						if (configuration.IncludeDefaultText) {
 							// With IncludeDefaultText, the default text is kept in brackets after
 							// the translation, e.g. "Teil" and "Part" give "Teil[Part]".
-							lGTLblPartNumber = lLanguage + "[" + lGTLblPartNumber + "]";
+							lGTLblPartNumber = lTranslatedText + "[" + lGTLblPartNumber + "]";
 						} else {
-							lGTLblPartNumber = lLanguage;
+							lGTLblPartNumber = lTranslatedText;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out lLanguage, out lLocale)) {
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out lTranslatedText, out lToolTip)) {
 						if (configuration.IncludeDefaultText) {
-							lPCDescription = lLanguage + "[" + lPCDescription + "]";
+							lPCDescription = lTranslatedText + "[" + lPCDescription + "]";
 						} else {
-							lPCDescription = lLanguage;
+							lPCDescription = lTranslatedText;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out lLanguage, out lLocale)) {
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out lTranslatedText, out lToolTip)) {
 						if (configuration.IncludeDefaultText) {
-							lPCActive = lLanguage + "[" + lPCActive + "]";
+							lPCActive = lTranslatedText + "[" + lPCActive + "]";
 						} else {
-							lPCActive = lLanguage;
+							lPCActive = lTranslatedText;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCTestsPerformed", out lLanguage, out lLocale)) {
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCTestsPerformed", out lTranslatedText, out lToolTip)) {
 						if (configuration.IncludeDefaultText) {
-							lPCTestsPerformed = lLanguage + "[" + lPCTestsPerformed + "]";
+							lPCTestsPerformed = lTranslatedText + "[" + lPCTestsPerformed + "]";
 						} else {
-							lPCTestsPerformed = lLanguage;
+							lPCTestsPerformed = lTranslatedText;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cReportPartList", out lLanguage, out lLocale)) {
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cReportPartList", out lTranslatedText, out lToolTip)) {
 						if (configuration.IncludeDefaultText) {
-							lReportPartListHeader = lLanguage + "[" + lReportPartListHeader + "]";
+							lReportPartListHeader = lTranslatedText + "[" + lReportPartListHeader + "]";
 						} else {
-							lReportPartListHeader = lLanguage;
+							lReportPartListHeader = lTranslatedText;
 						}
 					}
 				}
@@ -255,14 +255,14 @@ public  class frmSaveReference : System.Windows.Forms.Form
 			this.translation = pTranslation;
 			// The configuration must be assigned before this line because the help path depends on
 			// it.
-			this.helpProvider1.HelpNamespace = System.Windows.Forms.Application.StartupPath + this.configuration.HelpNamespace(); ;
+			this.helpProvider1.HelpNamespace = System.Windows.Forms.Application.StartupPath + this.configuration.HelpNamespace();
 
 		}
 
 		private void frmSaveReference_Load(object sender, System.EventArgs e)
 		{
-			string lLanguage = "";
-			string lLocale = "";
+			string lTranslatedText = "";
+			string lToolTip = "";
 
 			// The enum names are the fallback captions when no translation exists.
 			this.rdbtnRelative.Text = eReferenceType.Relative.ToString();
@@ -271,14 +271,14 @@ public  class frmSaveReference : System.Windows.Forms.Form
 			if (!(this.translation == null)) {
 				// The lookup key is the enum type name followed by the member, e.g.
 				// "eReferenceType" + "Relative" gives "eReferenceTypeRelative".
-				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.Relative.ToString(), out lLanguage, out lLocale)) {
-					this.rdbtnRelative.Text = lLanguage;
+				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.Relative.ToString(), out lTranslatedText, out lToolTip)) {
+					this.rdbtnRelative.Text = lTranslatedText;
 				}
-				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.High.ToString(), out lLanguage, out lLocale)) {
-					this.rdbtnHigh.Text = lLanguage;
+				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.High.ToString(), out lTranslatedText, out lToolTip)) {
+					this.rdbtnHigh.Text = lTranslatedText;
 				}
-				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.Low.ToString(), out lLanguage, out lLocale)) {
-					this.rdbtnLow.Text = lLanguage;
+				if (this.translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eReferenceType).Name + eReferenceType.Low.ToString(), out lTranslatedText, out lToolTip)) {
+					this.rdbtnLow.Text = lTranslatedText;
 				}
 			}
 		}

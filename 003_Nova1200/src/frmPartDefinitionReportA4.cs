@@ -47,7 +47,7 @@ namespace Nova1200
 			string labelMiddle = Constants.cGTlblMiddle;
 			// This variable holds the show-guide label and feeds pShowGuide, not a pass/fail
 			// parameter.
-			string labelPassFail = Constants.cPCShowGuide;
+			string labelShowGuide = Constants.cPCShowGuide;
 			string labelDescription = Constants.cPCDescription;
 			string labelSetPassFailTemperature = Constants.cGTlblSetPassFailTemperature;
 			string labelSetSolventGuide = Constants.cGTlblSetSolventGuide;
@@ -63,11 +63,11 @@ namespace Nova1200
 				if (actualTranslation != null)
 				{
 					string newTranslation = null;
-					string defaultTranslation = null;
+					string translatedToolTip = null;
 
 					// Lookups use a form section plus the constant's name as key. A label whose
 					// lookup fails keeps the default text already assigned.
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cReportPartDefinition", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cReportPartDefinition", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -81,7 +81,7 @@ namespace Nova1200
 							labelReportName = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -92,7 +92,7 @@ namespace Nova1200
 							labelPartNumber = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHighAccuracy", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHighAccuracy", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -105,7 +105,7 @@ namespace Nova1200
 					}
 					// This key lives in the part catalog section, not the general one. Looking it
 					// up under cFormGeneral would fall back to the default text.
-					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -116,7 +116,7 @@ namespace Nova1200
 							labelActive = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -127,7 +127,7 @@ namespace Nova1200
 							labelTestMethod = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -138,7 +138,7 @@ namespace Nova1200
 							labelMaterial = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -149,7 +149,7 @@ namespace Nova1200
 							labelShape = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDiameter", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDiameter", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -160,7 +160,7 @@ namespace Nova1200
 							labelDiameter = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblWidth", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblWidth", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -171,7 +171,7 @@ namespace Nova1200
 							labelWidth = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblThickness", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblThickness", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -182,7 +182,7 @@ namespace Nova1200
 							labelThickness = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTime", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTime", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -193,8 +193,8 @@ namespace Nova1200
 							labelDwellTime = newTranslation;
 						}
 					}
-					actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTimeUnit", out newTranslation, out defaultTranslation);
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMinimum", out newTranslation, out defaultTranslation))
+					actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTimeUnit", out newTranslation, out translatedToolTip);
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMinimum", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -205,7 +205,7 @@ namespace Nova1200
 							labelMinimum = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaximum", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaximum", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -216,7 +216,7 @@ namespace Nova1200
 							labelMaximum = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperature", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperature", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -227,7 +227,7 @@ namespace Nova1200
 							labelTemperature = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperatureUnit", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperatureUnit", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -238,7 +238,7 @@ namespace Nova1200
 							labelTemperatureUnit = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDValue", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDValue", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -249,7 +249,7 @@ namespace Nova1200
 							labelDValue = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -260,7 +260,7 @@ namespace Nova1200
 							labelHelpLine = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMiddle", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMiddle", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -272,7 +272,7 @@ namespace Nova1200
 						}
 					}
 					// This key and the two below are also read from the part catalog section.
-					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -283,7 +283,7 @@ namespace Nova1200
 							labelDescription = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetPassFailTemperature", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetPassFailTemperature", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
@@ -294,18 +294,18 @@ namespace Nova1200
 							labelSetPassFailTemperature = newTranslation;
 						}
 					}
-					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCShowGuide", out newTranslation, out defaultTranslation))
+					if (actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCShowGuide", out newTranslation, out translatedToolTip))
 					{
 						if (configuration.IncludeDefaultText)
 						{
-							labelPassFail = newTranslation + configuration.LeftBracket + Constants.cPCShowGuide + configuration.RightBracket;
+							labelShowGuide = newTranslation + configuration.LeftBracket + Constants.cPCShowGuide + configuration.RightBracket;
 						}
 						else
 						{
-							labelPassFail = newTranslation;
+							labelShowGuide = newTranslation;
 						}
 					}
-					actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetSolventGuide", out newTranslation, out defaultTranslation);
+					actualTranslation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetSolventGuide", out newTranslation, out translatedToolTip);
 				}
 			}
 
@@ -338,7 +338,7 @@ namespace Nova1200
 			// Enum values print by their member name, not translated.
 			rptParams[7] = new ReportParameter("pLabelTestMethod", labelTestMethod + configuration.ReportSeparator + partDefinition.TestMethod.ToString(), false);
 			rptParams[8] = new ReportParameter("pLabelMaterial", labelMaterial + configuration.ReportSeparator + partDefinition.Material.ToString(), false);
-			// Circular parts fill only the diameter. Other shapes fill width and thickness and
+			// Round parts fill only the diameter. Other shapes fill width and thickness and
 			// leave the diameter blank. The unused lines still print their label and separator.
 			if (partDefinition.Shape == eWireShape.Round)
 			{
@@ -381,7 +381,7 @@ namespace Nova1200
 				}
 			}
 			rptParams[23] = new ReportParameter("pSetPassFail", labelSetPassFailTemperature + configuration.ReportSeparator + passTemperatureRanges, false);
-			rptParams[24] = new ReportParameter("pShowGuide", labelPassFail + configuration.ReportSeparator + partDefinition.ShowGuide.ToString(), false);
+			rptParams[24] = new ReportParameter("pShowGuide", labelShowGuide + configuration.ReportSeparator + partDefinition.ShowGuide.ToString(), false);
 			// The guide temperature appears only when the guide is switched on.
 			if (partDefinition.ShowGuide == true)
 			{

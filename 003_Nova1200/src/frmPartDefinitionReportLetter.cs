@@ -61,7 +61,7 @@ namespace Nova1200
 			string Heading = Constants.cReportPartDefinition;
 			string DateTimeFormat = this.configuration.DateTimeFormat;
 			string PartNumberLabel = Constants.cGTlblPartNumber;
-			string HighAccuracy = Constants.cGTlblHighAccuracy;
+			string HighAccuracyLabel = Constants.cGTlblHighAccuracy;
 			string ActiveLabel = Constants.cPCActive;
 			string TestMethodLabel = Constants.cGTlblTestMethod;
 			string MaterialLabel = Constants.cGTlblMaterial;
@@ -81,7 +81,7 @@ namespace Nova1200
 			string ShowGuideLabel = Constants.cPCShowGuide;
 			string DescriptionLabel = Constants.cPCDescription;
 			string SetPassFailTemperatureLabel = Constants.cGTlblSetPassFailTemperature;
-			string ShowGuideSolventLabel = Constants.cGTlblSetSolventGuide;
+			string SetSolventGuideLabel = Constants.cGTlblSetSolventGuide;
 
 			// Both lookups can return null, and either null leaves every label at its default.
 			clsTranslations translations = clsTranslations.LoadTranslation(Application.StartupPath);
@@ -91,13 +91,13 @@ namespace Nova1200
 				if (translation != null)
 				{
 					string LabelValue = null;
-					string ControlValue = null;
+					string ToolTipValue = null;
 
 					// Keys are passed as literals that match the constant names. With
 					// IncludeDefaultText the translated text is followed by the default in the
 					// configured brackets. For example, translated "X", default "Y" and brackets
 					// "(" and ")" give "X(Y)". Otherwise only the translated text is used.
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportPartDefinition", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportPartDefinition", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -108,7 +108,7 @@ namespace Nova1200
 							Heading = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -119,19 +119,19 @@ namespace Nova1200
 							PartNumberLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHighAccuracy", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHighAccuracy", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
-							HighAccuracy = LabelValue + this.configuration.LeftBracket + Constants.cGTlblHighAccuracy + this.configuration.RightBracket;
+							HighAccuracyLabel = LabelValue + this.configuration.LeftBracket + Constants.cGTlblHighAccuracy + this.configuration.RightBracket;
 						}
 						else
 						{
-							HighAccuracy = LabelValue;
+							HighAccuracyLabel = LabelValue;
 						}
 					}
 					// This key is read from the part-catalog section, not the general one.
-					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -143,7 +143,7 @@ namespace Nova1200
 						}
 					}
 
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -154,7 +154,7 @@ namespace Nova1200
 							TestMethodLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -165,7 +165,7 @@ namespace Nova1200
 							MaterialLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -176,7 +176,7 @@ namespace Nova1200
 							ShapeLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDiameter", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDiameter", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -187,7 +187,7 @@ namespace Nova1200
 							DiameterLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblWidth", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblWidth", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -198,7 +198,7 @@ namespace Nova1200
 							WidthLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblThickness", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblThickness", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -209,7 +209,7 @@ namespace Nova1200
 							ThicknessLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTime", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTime", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -220,14 +220,14 @@ namespace Nova1200
 							DwellTimeLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTimeUnit", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDwellTimeUnit", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
 							LabelValue = LabelValue + this.configuration.LeftBracket + Constants.cGTlblDwellTimeUnit + this.configuration.RightBracket;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMinimum", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMinimum", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -238,7 +238,7 @@ namespace Nova1200
 							MinimumLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaximum", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaximum", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -249,7 +249,7 @@ namespace Nova1200
 							MaximumLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperature", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperature", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -260,7 +260,7 @@ namespace Nova1200
 							TemperatureLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperatureUnit", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTemperatureUnit", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -271,7 +271,7 @@ namespace Nova1200
 							TemperatureUnitLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDValue", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblDValue", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -282,7 +282,7 @@ namespace Nova1200
 							DValueLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -293,7 +293,7 @@ namespace Nova1200
 							HelpLineLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMiddle", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMiddle", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -306,7 +306,7 @@ namespace Nova1200
 					}
 
 					// The remaining keys are read from the part-catalog section.
-					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -317,7 +317,7 @@ namespace Nova1200
 							DescriptionLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetPassFailTemperature", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetPassFailTemperature", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -328,7 +328,7 @@ namespace Nova1200
 							SetPassFailTemperatureLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCShowGuide", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCShowGuide", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -339,15 +339,15 @@ namespace Nova1200
 							ShowGuideLabel = LabelValue;
 						}
 					}
-					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetSolventGuide", out LabelValue, out ControlValue))
+					if (translation.GetTranslatedValues(Constants.cFormPartCatalog, "cGTlblSetSolventGuide", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
-							ShowGuideSolventLabel = LabelValue + this.configuration.LeftBracket + Constants.cGTlblSetSolventGuide + this.configuration.RightBracket;
+							SetSolventGuideLabel = LabelValue + this.configuration.LeftBracket + Constants.cGTlblSetSolventGuide + this.configuration.RightBracket;
 						}
 						else
 						{
-							ShowGuideSolventLabel = LabelValue;
+							SetSolventGuideLabel = LabelValue;
 						}
 					}
 				}
@@ -379,7 +379,7 @@ namespace Nova1200
 			rptParams[7] = new ReportParameter("pLabelTestMethod", TestMethodLabel + this.configuration.ReportSeparator + partDefinition.TestMethod.ToString(), false);
 			rptParams[8] = new ReportParameter("pLabelMaterial", MaterialLabel + this.configuration.ReportSeparator + partDefinition.Material.ToString(), false);
 
-			// Only the dimensions that apply to the shape carry a value. Cylindrical shows
+			// Only the dimensions that apply to the shape carry a value. Round shows
 			// Diameter; every other shape shows Width and Thickness. Rows that do not apply still
 			// print their label and separator.
 			if (partDefinition.Shape == eWireShape.Round)
@@ -409,7 +409,7 @@ namespace Nova1200
 			rptParams[21] = new ReportParameter("pLabelTemperatureMinimum", partDefinition.TemperatureMin, false);
 			// SolventGuide is formatted with cDValueFormat and the culture of the configured
 			// language.
-			rptParams[22] = new ReportParameter("pSetSolventGuide", ShowGuideSolventLabel + this.configuration.ReportSeparator + partDefinition.SolventGuide.ToString(Constants.cDValueFormat, Culture));
+			rptParams[22] = new ReportParameter("pSetSolventGuide", SetSolventGuideLabel + this.configuration.ReportSeparator + partDefinition.SolventGuide.ToString(Constants.cDValueFormat, Culture));
 
 			// Ranges are concatenated, each one in the configured brackets as min-max. For
 			// example, ranges 20 to 30 and 40 to 50 with "[" and "]" give "[20-30][40-50]". The
@@ -478,7 +478,7 @@ namespace Nova1200
 						break;
 					}
 			}
-			rptParams[33] = new ReportParameter("HighAccuracy", HighAccuracy + this.configuration.ReportSeparator + partDefinition.HighAccuracy.ToString(), false);
+			rptParams[33] = new ReportParameter("HighAccuracy", HighAccuracyLabel + this.configuration.ReportSeparator + partDefinition.HighAccuracy.ToString(), false);
 			try
 			{
 				// Parameters are set before the refresh so the first render already has them.

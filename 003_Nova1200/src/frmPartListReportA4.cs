@@ -60,7 +60,7 @@ namespace Nova1200
 			string TestsPerformedLabel = Constants.cPCTestsPerformed;
 			string DateTimeFormat = this.configuration.DateTimeFormat;
 			string LabelValue = null;
-			string ControlValue = null;
+			string ToolTipValue = null;
 			clsTranslations translations = clsTranslations.LoadTranslation(Application.StartupPath);
 			if (translations != null)
 			{
@@ -68,7 +68,7 @@ namespace Nova1200
 				if (this.translation != null)
 				{
 
-					if (this.translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out LabelValue, out ControlValue))
+					if (this.translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -81,7 +81,7 @@ namespace Nova1200
 							PartNumberLabel = LabelValue;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out LabelValue, out ControlValue))
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCDescription", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -92,7 +92,7 @@ namespace Nova1200
 							DescriptionLabel = LabelValue;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out LabelValue, out ControlValue))
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCActive", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -103,7 +103,7 @@ namespace Nova1200
 							IsActiveLabel = LabelValue;
 						}
 					}
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCTestsPerformed", out LabelValue, out ControlValue))
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cPCTestsPerformed", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
@@ -115,7 +115,7 @@ namespace Nova1200
 						}
 					}
 					// The heading key is read from the part-catalog section.
-					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cReportPartList", out LabelValue, out ControlValue))
+					if (this.translation.GetTranslatedValues(Constants.cFormPartCatalog, "cReportPartList", out LabelValue, out ToolTipValue))
 					{
 						if (this.configuration.IncludeDefaultText)
 						{
