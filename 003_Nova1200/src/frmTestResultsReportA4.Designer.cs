@@ -36,7 +36,7 @@ namespace Nova1200
             // reportViewer1
             // 
             this.reportViewer1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.reportViewer1.LocalReport.ReportEmbeddedResource = "Nova1200" + ".rptTestResultsA4" + ".rdlc";
+            this.reportViewer1.LocalReport.ReportEmbeddedResource = "Nova1200.rptTestResultsA4.rdlc";
             this.reportViewer1.Location = new System.Drawing.Point(0, 0);
             this.reportViewer1.Name = "reportViewer1";
             this.reportViewer1.Size = new System.Drawing.Size(1094, 610);

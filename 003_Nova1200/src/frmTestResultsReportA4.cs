@@ -26,7 +26,7 @@ namespace Nova1200
         string defCurrentReadingsFailUnder = Constants.cMWgrpbxCurrentReadingsFailUnder;
         string defCurrentReadingsPassed = Constants.cMWgrpbxCurrentReadingsPassed;
         string defCurrentReadingsFailed = Constants.cMWgrpbxCurrentReadingsFailed;
-        string testFileName = "";
+        string lastErrorMessage = "";
 
         /// <summary>
         /// The first test supplies every header field, and up to five tests become result curves.
@@ -90,13 +90,13 @@ namespace Nova1200
             string labelWireShapeRectangle = "Rectangular";
             // Stays 0 for DF tests, an empty test list, or a test with no points or no time passed
             // at its last point.
-            decimal labelHeatRateValue = 0;
+            decimal heatRateValue = 0;
             string labelFailed = Constants.cMWlblFailed;
             string labelPassed = Constants.cMWlblPassed;
             string labelPassFail = Constants.cMWlblPassFailHeader;
             // Shared out targets for every lookup; each call overwrites them.
             string value = null;
-            string metaValue = null;
+            string toolTip = null;
 
             // Translate the controls if set
             if (translation != null)
@@ -105,154 +105,154 @@ namespace Nova1200
                 // IncludeDefaultText the default follows in the configured brackets; for example,
                 // translation "X" with brackets "(" and ")" gives "X(default)". Otherwise the
                 // translation stands alone.
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResults", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResults", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         reportName = value + configuration.LeftBracket + Constants.cReportTestResults + configuration.RightBracket;
                     else
                         reportName = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResultsHeading", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResultsHeading", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         reportNameHeader = value + configuration.LeftBracket + Constants.cReportTestResultsHeading + configuration.RightBracket;
                     else
                         reportNameHeader = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentStartedDateTime", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentStartedDateTime", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelStartedDateTime = value + configuration.LeftBracket + Constants.cMWlblCurrentStartedDateTime + configuration.RightBracket;
                     else
                         labelStartedDateTime = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentCompletedDateTime", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentCompletedDateTime", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelCompletedDateTime = value + configuration.LeftBracket + Constants.cMWlblCurrentCompletedDateTime + configuration.RightBracket;
                     else
                         labelCompletedDateTime = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelPartNumber = value + configuration.LeftBracket + Constants.cGTlblPartNumber + configuration.RightBracket;
                     else
                         labelPartNumber = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblOperator", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblOperator", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelOperator = value + configuration.LeftBracket + Constants.cMWlblOperator + configuration.RightBracket;
                     else
                         labelOperator = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblSampleID", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblSampleID", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelSampleID = value + configuration.LeftBracket + Constants.cMWlblSampleID + configuration.RightBracket;
                     else
                         labelSampleID = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblEnamelingMachine", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblEnamelingMachine", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelEnamelingMachine = value + configuration.LeftBracket + Constants.cMWlblEnamelingMachine + configuration.RightBracket;
                     else
                         labelEnamelingMachine = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblComments", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblComments", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelComments = value + configuration.LeftBracket + Constants.cMWlblComments + configuration.RightBracket;
                     else
                         labelComments = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTgrpbxTestParameters", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTgrpbxTestParameters", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelTestParameters = value + configuration.LeftBracket + Constants.cGTgrpbxTestParameters + configuration.RightBracket;
                     else
                         labelTestParameters = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelTestMethod = value + configuration.LeftBracket + Constants.cGTlblTestMethod + configuration.RightBracket;
                     else
                         labelTestMethod = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelMaterial = value + configuration.LeftBracket + Constants.cGTlblMaterial + configuration.RightBracket;
                     else
                         labelMaterial = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRound", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRound", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelDimensionsRound = value + configuration.LeftBracket + Constants.cMWTDimensionsRound + configuration.RightBracket;
                     else
                         labelDimensionsRound = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRectangle", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRectangle", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelDimensionsRectangular = value + configuration.LeftBracket + Constants.cMWTDimensionsRectangle + configuration.RightBracket;
                     else
                         labelDimensionsRectangular = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShape = value + configuration.LeftBracket + Constants.cGTlblShape + configuration.RightBracket;
                     else
                         labelWireShape = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfoss", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfoss", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsDanfoss = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsDanfoss + configuration.RightBracket;
                     else
                         labelResultsDanfoss = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfossUnit", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfossUnit", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsDanfossUnit = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsDanfossUnit + configuration.RightBracket;
                     else
                         labelResultsDanfossUnit = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDF", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDF", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsDF = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsDF + configuration.RightBracket;
                     else
                         labelResultsDF = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDFUnit", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDFUnit", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsDFUnit = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsDFUnit + configuration.RightBracket;
                     else
                         labelResultsDFUnit = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinear", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinear", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsLinear = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsLinear + configuration.RightBracket;
                     else
                         labelResultsLinear = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinearUnit", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinearUnit", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelResultsLinearUnit = value + configuration.LeftBracket + Constants.cMWlblCurrentResultsLinearUnit + configuration.RightBracket;
                     else
                         labelResultsLinearUnit = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileCurve", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileCurve", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -260,7 +260,7 @@ namespace Nova1200
                     }
                     labelCurve = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileTangent", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileTangent", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -268,7 +268,7 @@ namespace Nova1200
                     }
                     labelTangent = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileFileNameHeading", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileFileNameHeading", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -276,63 +276,63 @@ namespace Nova1200
                     }
                     labelFileName = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelHelpLine = value + configuration.LeftBracket + Constants.cGTlblHelpLine + configuration.RightBracket;
                     else
                         labelHelpLine = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxSampleInformation", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxSampleInformation", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelSampleInformation = value + configuration.LeftBracket + Constants.cMWgrpbxSampleInformation + configuration.RightBracket;
                     else
                         labelSampleInformation = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRate", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRate", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelHeatRate = value + configuration.LeftBracket + Constants.cMWTHeatRate + configuration.RightBracket;
                     else
                         labelHeatRate = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRateUnit", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRateUnit", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelHeatRateUnit = value + configuration.LeftBracket + Constants.cMWTHeatRateUnit + configuration.RightBracket;
                     else
                         labelHeatRateUnit = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblFailed + configuration.RightBracket;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblPassed + configuration.RightBracket;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelPassFail = value + configuration.LeftBracket + Constants.cMWlblPassFailHeader + configuration.RightBracket;
                     else
                         labelPassFail = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRound = value + configuration.LeftBracket + Nova1200.eWireShape.Round.ToString() + configuration.RightBracket;
                     else
                         labelWireShapeRound = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRectangle = value + configuration.LeftBracket + Nova1200.eWireShape.Rectangular.ToString() + configuration.RightBracket;
@@ -342,70 +342,70 @@ namespace Nova1200
 
                 // These fields are read by CheckPassFail, so this translation block must run
                 // before the curve loop below calls it.
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailMissing", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailMissing", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         defCurrentReadingsFailMissing = value + configuration.LeftBracket + Constants.cMWgrpbxCurrentReadingsFailMissing + configuration.RightBracket;
                     else
                         defCurrentReadingsFailMissing = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailOver", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailOver", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         defCurrentReadingsFailOver = value + configuration.LeftBracket + Constants.cMWgrpbxCurrentReadingsFailOver + configuration.RightBracket;
                     else
                         defCurrentReadingsFailOver = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailUnder", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailUnder", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         defCurrentReadingsFailUnder = value + configuration.LeftBracket + Constants.cMWgrpbxCurrentReadingsFailUnder + configuration.RightBracket;
                     else
                         defCurrentReadingsFailUnder = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsPassed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsPassed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         defCurrentReadingsPassed = value + configuration.LeftBracket + Constants.cMWgrpbxCurrentReadingsPassed + configuration.RightBracket;
                     else
                         defCurrentReadingsPassed = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxCurrentReadingsFailed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         defCurrentReadingsFailed = value + configuration.LeftBracket + Constants.cMWgrpbxCurrentReadingsFailed + configuration.RightBracket;
                     else
                         defCurrentReadingsFailed = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblFailed + configuration.RightBracket;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
                         value = value + configuration.LeftBracket + Constants.cMWlblPassed + configuration.RightBracket;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelPassFail = value + configuration.LeftBracket + Constants.cMWlblPassFailHeader + configuration.RightBracket;
                     else
                         labelPassFail = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRound = value + configuration.LeftBracket + Nova1200.eWireShape.Round.ToString() + configuration.RightBracket;
                     else
                         labelWireShapeRound = value;
                 }
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out metaValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out value, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                         labelWireShapeRectangle = value + configuration.LeftBracket + Nova1200.eWireShape.Rectangular.ToString() + configuration.RightBracket;
@@ -421,7 +421,7 @@ namespace Nova1200
                 // Heat rate per second, rounded to 2 places. It is the rise from the first to the
                 // last point, divided by the last point's elapsed time in seconds. Example: 25 to
                 // 325 with the last point at 600000 ms gives 300 / 600 = 0.50.
-                labelHeatRateValue = Math.Round(((tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].Temperature - tests[0].test.TestPoints[0].Temperature) / (Convert.ToDecimal(tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].MilliSecondsPassed) / 1000)), 2);
+                heatRateValue = Math.Round(((tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].Temperature - tests[0].test.TestPoints[0].Temperature) / (Convert.ToDecimal(tests[0].test.TestPoints[tests[0].test.TestPoints.Count - 1].MilliSecondsPassed) / 1000)), 2);
             }
 
             // 62 slots: 27 fixed parameters (0 to 26) plus 7 per curve for five curves (27 to 61).
@@ -458,21 +458,21 @@ namespace Nova1200
                 rptParams[14] = new ReportParameter("pLabelMaterial", labelMaterial + configuration.ReportSeparator + tests[0].test.Material.ToString(), false);
 
                 // Any shape other than Round takes the rectangular layout.
-                String value1 = "";
+                String dimensions = "";
                 if (tests[0].test.Shape == eWireShape.Round)
                 {
                     // String.Format fills diameter and unit into the round label, and width,
                     // thickness and unit into the rectangular one. A translated label therefore
                     // needs the same placeholders. A malformed one throws FormatException, which
                     // the catch below absorbs.
-                    value1 = String.Format(labelDimensionsRound, tests[0].test.Diameter.ToString(), "mm");
-                    rptParams[15] = new ReportParameter("pLabelDimensions", value1, false);
+                    dimensions = String.Format(labelDimensionsRound, tests[0].test.Diameter.ToString(), "mm");
+                    rptParams[15] = new ReportParameter("pLabelDimensions", dimensions, false);
                     rptParams[16] = new ReportParameter("pLabelWireShape", labelWireShape + configuration.ReportSeparator + labelWireShapeRound, false);
                 }
                 else
                 {
-                    value1 = String.Format(labelDimensionsRectangular, tests[0].test.Width.ToString(), tests[0].test.Thickness.ToString(), "mm");
-                    rptParams[15] = new ReportParameter("pLabelDimensions", value1, false);
+                    dimensions = String.Format(labelDimensionsRectangular, tests[0].test.Width.ToString(), tests[0].test.Thickness.ToString(), "mm");
+                    rptParams[15] = new ReportParameter("pLabelDimensions", dimensions, false);
                     rptParams[16] = new ReportParameter("pLabelWireShape", labelWireShape + configuration.ReportSeparator + labelWireShapeRectangle, false);
                 }
                 // Help lines and heat rate depend on the method: Danfoss shows min/mid/max, Linear
@@ -483,7 +483,7 @@ namespace Nova1200
                         // For example, help lines of 100, 150 and 200 print as "100/150/200" after
                         // the separator.
                         rptParams[17] = new ReportParameter("pLabelHelpLines", labelHelpLine + configuration.ReportSeparator + tests[0].test.HelpLineMin.ToString() + @"/" + tests[0].test.HelpLineMid.ToString() + @"/" + tests[0].test.HelpLineMax.ToString(), false);
-                        rptParams[18] = new ReportParameter("pLabelHeatRate", labelHeatRate + configuration.ReportSeparator + labelHeatRateValue.ToString() + " " + labelHeatRateUnit, false);
+                        rptParams[18] = new ReportParameter("pLabelHeatRate", labelHeatRate + configuration.ReportSeparator + heatRateValue.ToString() + " " + labelHeatRateUnit, false);
                         // Results
                         rptParams[19] = new ReportParameter("pLabelResults", labelResultsDanfoss + " " + labelResultsDanfossUnit, false);
                         break;
@@ -495,7 +495,7 @@ namespace Nova1200
                         break;
                     case eTestMethod.Linear:
                         rptParams[17] = new ReportParameter("pLabelHelpLines", labelHelpLine + configuration.ReportSeparator + tests[0].test.HelpLineMin.ToString() + @"/" + tests[0].test.HelpLineMax.ToString(), false);
-                        rptParams[18] = new ReportParameter("pLabelHeatRate", labelHeatRate + configuration.ReportSeparator + labelHeatRateValue.ToString() + " " + labelHeatRateUnit, false);
+                        rptParams[18] = new ReportParameter("pLabelHeatRate", labelHeatRate + configuration.ReportSeparator + heatRateValue.ToString() + " " + labelHeatRateUnit, false);
                         // Results
                         rptParams[19] = new ReportParameter("pLabelResults", labelResultsLinear + " " + labelResultsLinearUnit, false);
                         break;
@@ -529,8 +529,8 @@ namespace Nova1200
                                 rptParams[28] = new ReportParameter("pCurve0CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
                                 rptParams[29] = new ReportParameter("pCurve0TangentColor", tests[j].test.tangentStyle.lineColor, false);
                                 rptParams[30] = new ReportParameter("pCurve0TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
-                                string tempString = this.CompactPath(tests[j].filename);
-                                rptParams[31] = new ReportParameter("pCurve0FileName", tempString, false);
+                                string simpleFilename = this.CompactPath(tests[j].filename);
+                                rptParams[31] = new ReportParameter("pCurve0FileName", simpleFilename, false);
                                 rptParams[32] = new ReportParameter("pCurve0Results", tests[j].test.TgDTemperatures, false);
                                 // Grading runs after the translation block, so the result texts
                                 // are already translated. It returns an empty string for a curve
@@ -556,8 +556,8 @@ namespace Nova1200
                                 rptParams[35] = new ReportParameter("pCurve1CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
                                 rptParams[36] = new ReportParameter("pCurve1TangentColor", tests[j].test.tangentStyle.lineColor, false);
                                 rptParams[37] = new ReportParameter("pCurve1TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
-                                string tempString = this.CompactPath(tests[j].filename);
-                                rptParams[38] = new ReportParameter("pCurve1FileName", tempString, false);
+                                string simpleFilename = this.CompactPath(tests[j].filename);
+                                rptParams[38] = new ReportParameter("pCurve1FileName", simpleFilename, false);
                                 rptParams[39] = new ReportParameter("pCurve1Results", tests[j].test.TgDTemperatures, false);
                                 resultString = CheckPassFail(1);
                                 rptParams[40] = new ReportParameter("pCurve1Pass", resultString);
@@ -580,8 +580,8 @@ namespace Nova1200
                                 rptParams[42] = new ReportParameter("pCurve2CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
                                 rptParams[43] = new ReportParameter("pCurve2TangentColor", tests[j].test.tangentStyle.lineColor, false);
                                 rptParams[44] = new ReportParameter("pCurve2TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
-                                string tempString = this.CompactPath(tests[j].filename);
-                                rptParams[45] = new ReportParameter("pCurve2FileName", tempString, false);
+                                string simpleFilename = this.CompactPath(tests[j].filename);
+                                rptParams[45] = new ReportParameter("pCurve2FileName", simpleFilename, false);
                                 rptParams[46] = new ReportParameter("pCurve2Results", tests[j].test.TgDTemperatures, false);
                                 resultString = CheckPassFail(2);
                                 rptParams[47] = new ReportParameter("pCurve2Pass", resultString);
@@ -604,8 +604,8 @@ namespace Nova1200
                                 rptParams[49] = new ReportParameter("pCurve3CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
                                 rptParams[50] = new ReportParameter("pCurve3TangentColor", tests[j].test.tangentStyle.lineColor, false);
                                 rptParams[51] = new ReportParameter("pCurve3TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
-                                string tempString = this.CompactPath(tests[j].filename);
-                                rptParams[52] = new ReportParameter("pCurve3FileName", tempString, false);
+                                string simpleFilename = this.CompactPath(tests[j].filename);
+                                rptParams[52] = new ReportParameter("pCurve3FileName", simpleFilename, false);
                                 rptParams[53] = new ReportParameter("pCurve3Results", tests[j].test.TgDTemperatures, false);
                                 resultString = CheckPassFail(3);
                                 rptParams[54] = new ReportParameter("pCurve3Pass", resultString);
@@ -629,8 +629,8 @@ namespace Nova1200
                                 rptParams[56] = new ReportParameter("pCurve4CurveLineStyle", tests[j].test.curveStyle.lineStyle.ToString(), false);
                                 rptParams[57] = new ReportParameter("pCurve4TangentColor", tests[j].test.tangentStyle.lineColor, false);
                                 rptParams[58] = new ReportParameter("pCurve4TangentLineStyle", tests[j].test.tangentStyle.lineStyle.ToString(), false);
-                                string tempString = this.CompactPath(tests[j].filename);
-                                rptParams[59] = new ReportParameter("pCurve4FileName", tempString, false);
+                                string simpleFilename = this.CompactPath(tests[j].filename);
+                                rptParams[59] = new ReportParameter("pCurve4FileName", simpleFilename, false);
                                 rptParams[60] = new ReportParameter("pCurve4Results", tests[j].test.TgDTemperatures, false);
                                 resultString = CheckPassFail(4);
                                 rptParams[61] = new ReportParameter("pCurve4Pass", resultString);
@@ -655,9 +655,9 @@ namespace Nova1200
             }
             catch (Exception e)
             {
-                // The error text is kept in testFileName. The refresh below still runs, so the
+                // The error text is kept in lastErrorMessage. The refresh below still runs, so the
                 // viewer shows the report even after a failure.
-                testFileName = e.Message;
+                lastErrorMessage = e.Message;
             }
 
             this.reportViewer1.RefreshReport();
@@ -836,8 +836,8 @@ namespace Nova1200
         public void AutoPrint()
         {
             LoadReport();
-            clsReportPrintDocument frompagereport = new clsReportPrintDocument(this.reportViewer1.LocalReport);
-            frompagereport.Print();
+            clsReportPrintDocument printDocument = new clsReportPrintDocument(this.reportViewer1.LocalReport);
+            printDocument.Print();
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Nova1200
         private String defCurrentReadingsPassed = Constants.cMWgrpbxCurrentReadingsPassed;
         private String defCurrentReadingsFailed = Constants.cMWgrpbxCurrentReadingsFailed;
 
-        private string testFileName = "";
+        private string lastErrorMessage = "";
         #endregion
         #region Constructor
         /// <summary>
@@ -73,11 +73,11 @@ namespace Nova1200
             string labelTestParameters = Constants.cGTgrpbxTestParameters;
             string labelTestMethod = Constants.cGTlblTestMethod;
             string labelMaterial = Constants.cGTlblMaterial;
-            string labelDim1 = Constants.cMWTDimensionsRound;
-            string labelDim2 = Constants.cMWTDimensionsRectangle;
+            string labelDimensionsRound = Constants.cMWTDimensionsRound;
+            string labelDimensionsRectangular = Constants.cMWTDimensionsRectangle;
             string labelShape = Constants.cGTlblShape;
             string labelResultsDanfoss = Constants.cMWlblCurrentResultsDanfoss;
-            string unitResultsDanfoss = Constants.cMWlblCurrentResultsLinearUnit;
+            string unitResultsDanfoss = Constants.cMWlblCurrentResultsDanfossUnit;
             string labelResultsDF = Constants.cMWlblCurrentResultsDF;
             string unitResultsDF = Constants.cMWlblCurrentResultsDFUnit;
             string labelResultsLinear = Constants.cMWlblCurrentResultsLinear;
@@ -109,8 +109,8 @@ namespace Nova1200
             if (translation != null)
             {
                 string translationValue;
-                string defaultValue;
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResults", out translationValue, out defaultValue))
+                string toolTip;
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResults", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -121,7 +121,7 @@ namespace Nova1200
                         reportName = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResultsHeading", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cReportTestResultsHeading", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -132,7 +132,7 @@ namespace Nova1200
                         reportHeading = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentStartedDateTime", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentStartedDateTime", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -143,7 +143,7 @@ namespace Nova1200
                         labelStartedDateTime = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentCompletedDateTime", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentCompletedDateTime", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -154,7 +154,7 @@ namespace Nova1200
                         labelCompletedDateTime = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblPartNumber", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -165,7 +165,7 @@ namespace Nova1200
                         labelPartNumber = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblOperator", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblOperator", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -176,7 +176,7 @@ namespace Nova1200
                         labelOperator = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblSampleID", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblSampleID", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -187,7 +187,7 @@ namespace Nova1200
                         labelSampleID = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblEnamelingMachine", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblEnamelingMachine", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -198,7 +198,7 @@ namespace Nova1200
                         labelEnamelingMachine = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblComments", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblComments", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -209,7 +209,7 @@ namespace Nova1200
                         labelComments = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTgrpbxTestParameters", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTgrpbxTestParameters", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -220,7 +220,7 @@ namespace Nova1200
                         labelTestParameters = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblTestMethod", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -231,7 +231,7 @@ namespace Nova1200
                         labelTestMethod = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblMaterial", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -242,29 +242,29 @@ namespace Nova1200
                         labelMaterial = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRound", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRound", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
-                        labelDim1 = translationValue + configuration.LeftBracket + Constants.cMWTDimensionsRound + configuration.RightBracket;
+                        labelDimensionsRound = translationValue + configuration.LeftBracket + Constants.cMWTDimensionsRound + configuration.RightBracket;
                     }
                     else
                     {
-                        labelDim1 = translationValue;
+                        labelDimensionsRound = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRectangle", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWTDimensionsRectangle", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
-                        labelDim2 = translationValue + configuration.LeftBracket + Constants.cMWTDimensionsRectangle + configuration.RightBracket;
+                        labelDimensionsRectangular = translationValue + configuration.LeftBracket + Constants.cMWTDimensionsRectangle + configuration.RightBracket;
                     }
                     else
                     {
-                        labelDim2 = translationValue;
+                        labelDimensionsRectangular = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblShape", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -276,7 +276,7 @@ namespace Nova1200
                     }
                 }
 
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfoss", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfoss", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -287,7 +287,7 @@ namespace Nova1200
                         labelResultsDanfoss = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfossUnit", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDanfossUnit", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -299,7 +299,7 @@ namespace Nova1200
                     }
                 }
 
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDF", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDF", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -310,7 +310,7 @@ namespace Nova1200
                         labelResultsDF = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDFUnit", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsDFUnit", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -322,7 +322,7 @@ namespace Nova1200
                     }
                 }
                 
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinear", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinear", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -333,7 +333,7 @@ namespace Nova1200
                         labelResultsLinear = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinearUnit", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblCurrentResultsLinearUnit", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -345,7 +345,7 @@ namespace Nova1200
                     }
                 }
 
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileCurve", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileCurve", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -356,7 +356,7 @@ namespace Nova1200
                         labelCurve = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileTangent", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileTangent", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -367,7 +367,7 @@ namespace Nova1200
                         labelTangent = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileFileNameHeading", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cMWlblOpenedFileFileNameHeading", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -378,7 +378,7 @@ namespace Nova1200
                         labelFileName = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormGeneral, "cGTlblHelpLine", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -389,7 +389,7 @@ namespace Nova1200
                         helplines = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxSampleInformation", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWgrpbxSampleInformation", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -400,7 +400,7 @@ namespace Nova1200
                         sampleInformation = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRate", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRate", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -411,7 +411,7 @@ namespace Nova1200
                         heatRate = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRateUnit", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWTHeatRateUnit", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -422,7 +422,7 @@ namespace Nova1200
                         heatRateUnit = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblFailed", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -433,7 +433,7 @@ namespace Nova1200
                         resultFail = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassed", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -444,7 +444,7 @@ namespace Nova1200
                         resultPass = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormMainWindow, "cMWlblPassFailHeader", out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -458,7 +458,7 @@ namespace Nova1200
 
                 // Wire shape keys are built from the enum type name and member name, giving
                 // "eWireShapeRound" here. The bracketed default is the enum member name.
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Round.ToString(), out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -469,7 +469,7 @@ namespace Nova1200
                         round = translationValue;
                     }
                 }
-                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out translationValue, out defaultValue))
+                if (translation.GetTranslatedValues(Constants.cFormEnumerations, typeof(eWireShape).Name + eWireShape.Rectangular.ToString(), out translationValue, out toolTip))
                 {
                     if (configuration.IncludeDefaultText)
                     {
@@ -497,7 +497,7 @@ namespace Nova1200
             // curve 4 ends at 61. The names must match the parameters defined in the embedded
             // report.
             ReportParameter[] rptParameter = new ReportParameter[62];
-            string shape = "";
+            string resultString = "";
 
             try
             {
@@ -532,16 +532,16 @@ namespace Nova1200
                 string sDimensions = "";
                 if (tests[0].test.Shape == eWireShape.Round)
                 {
-                    // labelDim1 is used as a format string receiving the diameter and then the
-                    // unit. labelDim2 below receives width, thickness and unit in that order, so a
+                    // labelDimensionsRound is used as a format string receiving the diameter and then the
+                    // unit. labelDimensionsRectangular below receives width, thickness and unit in that order, so a
                     // translated text needs its placeholders in the same order to show the values.
-                    sDimensions = string.Format(labelDim1, tests[0].test.Diameter.ToString(), "mm");
+                    sDimensions = string.Format(labelDimensionsRound, tests[0].test.Diameter.ToString(), "mm");
                     rptParameter[15] = new ReportParameter("pLabelDimensions", sDimensions, false);
                     rptParameter[16] = new ReportParameter("pLabelWireShape", labelShape + configuration.ReportSeparator + round, false);
                 }
                 else
                 {
-                    sDimensions = string.Format(labelDim2, tests[0].test.Width.ToString(), tests[0].test.Thickness.ToString(), "mm");
+                    sDimensions = string.Format(labelDimensionsRectangular, tests[0].test.Width.ToString(), tests[0].test.Thickness.ToString(), "mm");
                     rptParameter[15] = new ReportParameter("pLabelDimensions", sDimensions, false);
                     rptParameter[16] = new ReportParameter("pLabelWireShape", labelShape + configuration.ReportSeparator + rectangular, false);
                 }
@@ -600,8 +600,8 @@ namespace Nova1200
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[31] = new ReportParameter("pCurve0FileName", simpleFilename, false);
                                 rptParameter[32] = new ReportParameter("pCurve0Results", tests[i].test.TgDTemperatures, false);
-                                shape = CheckPassFail(0);
-                                rptParameter[33] = new ReportParameter("pCurve0Pass", shape);
+                                resultString = CheckPassFail(0);
+                                rptParameter[33] = new ReportParameter("pCurve0Pass", resultString);
                             }
                             else
                             {
@@ -624,8 +624,8 @@ namespace Nova1200
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[38] = new ReportParameter("pCurve1FileName", simpleFilename, false);
                                 rptParameter[39] = new ReportParameter("pCurve1Results", tests[i].test.TgDTemperatures, false);
-                                shape = CheckPassFail(1);
-                                rptParameter[40] = new ReportParameter("pCurve1Pass", shape);
+                                resultString = CheckPassFail(1);
+                                rptParameter[40] = new ReportParameter("pCurve1Pass", resultString);
                             }
                             else
                             {
@@ -648,8 +648,8 @@ namespace Nova1200
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[45] = new ReportParameter("pCurve2FileName", simpleFilename, false);
                                 rptParameter[46] = new ReportParameter("pCurve2Results", tests[i].test.TgDTemperatures, false);
-                                shape = CheckPassFail(2);
-                                rptParameter[47] = new ReportParameter("pCurve2Pass", shape);
+                                resultString = CheckPassFail(2);
+                                rptParameter[47] = new ReportParameter("pCurve2Pass", resultString);
                             }
                             else
                             {
@@ -672,8 +672,8 @@ namespace Nova1200
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[52] = new ReportParameter("pCurve3FileName", simpleFilename, false);
                                 rptParameter[53] = new ReportParameter("pCurve3Results", tests[i].test.TgDTemperatures, false);
-                                shape = CheckPassFail(3);
-                                rptParameter[54] = new ReportParameter("pCurve3Pass", shape);
+                                resultString = CheckPassFail(3);
+                                rptParameter[54] = new ReportParameter("pCurve3Pass", resultString);
                             }
                             else
                             {
@@ -696,8 +696,8 @@ namespace Nova1200
                                 string simpleFilename = CompactPath(tests[i].filename);
                                 rptParameter[59] = new ReportParameter("pCurve4FileName", simpleFilename, false);
                                 rptParameter[60] = new ReportParameter("pCurve4Results", tests[i].test.TgDTemperatures, false);
-                                shape = CheckPassFail(4);
-                                rptParameter[61] = new ReportParameter("pCurve4Pass", shape);
+                                resultString = CheckPassFail(4);
+                                rptParameter[61] = new ReportParameter("pCurve4Pass", resultString);
                             }
                             else
                             {
@@ -721,7 +721,7 @@ namespace Nova1200
             }
             catch (Exception e)
             {
-                testFileName = e.Message;
+                lastErrorMessage = e.Message;
             }
 
             // Runs even when an exception stopped the parameters from being applied, so the viewer
