@@ -801,7 +801,7 @@ namespace Nova1200
                 cmbxShape.Text = teWireShape[(int)pPart.Shape];
                 // Only the size fields that fit the shape are written. The others keep whatever
                 // the previously shown part left in them.
-                if ((int)pPart.Shape == (int)eWireShape.Round)
+                if (pPart.Shape == eWireShape.Round)
                 {
                     nmupdnDiameter.Value = pPart.Diameter;
                 }
@@ -817,7 +817,7 @@ namespace Nova1200
                 // keeps its previous value.
                 if (pPart.TestMethod == eTestMethod.DF)
                 {
-                    nmupdnDwellTime.Value = (decimal)pPart.DwellTime;
+                    nmupdnDwellTime.Value = pPart.DwellTime;
                 }
 
                 chkbxActive.Checked = pPart.IsActive;
@@ -922,7 +922,7 @@ namespace Nova1200
                 chkbxShowGuide.Checked = pPart.ShowGuide;
                 // The guide temperature is written even when the guide is unchecked, so the value
                 // survives toggling.
-                nmupdnShowGuide.Value = (decimal)pPart.ShowGuideTemperature;
+                nmupdnShowGuide.Value = pPart.ShowGuideTemperature;
 
                 chkbxSetSolventGuide.Checked = pPart.SetSolventGuide;
                 nmupdnSolventGuide.Value = pPart.SolventGuide;

@@ -17,7 +17,6 @@ namespace Nova1200
         /// <param name="e"></param>
         private void mnuitmSave_Click(object sender, EventArgs e)
         {
-            bool success;
             int iIndex = 0;
             clsPart tmpPart = new clsPart();
             string errorMessage;
@@ -228,7 +227,7 @@ namespace Nova1200
             }
 
             // Now Try the write
-            success = this.PartCatalog.SaveParts(configuration.DataPath);
+            this.PartCatalog.SaveParts(configuration.DataPath);
 
             FormState = eFormState.List;
         }
@@ -269,7 +268,6 @@ namespace Nova1200
         /// <param name="e"></param>
         private void mnuitmDelete_Click(object sender, EventArgs e)
         {
-            bool success;
             if (MessageBox.Show(string.Format(this.defDeletePartPrompt, this.PartCatalog.Parts[lstbxPartNumbers.SelectedIndex].PartNumber),
                 this.defWarning, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == System.Windows.Forms.DialogResult.Yes)
             {
@@ -299,7 +297,7 @@ namespace Nova1200
                 }
 
                 // Now Try the write
-                success = this.PartCatalog.SaveParts(this.configuration.DataPath);
+                this.PartCatalog.SaveParts(this.configuration.DataPath);
             }
         }
 

@@ -35,7 +35,7 @@ namespace Nova1200
         /// <param name="pTgDMinimum">
         /// A value for the value in the nmupdnTgDValueMinimum box.
         /// </param>
-        /// <param name="pTgdMaximum">
+        /// <param name="pTgDMaximum">
         /// A value for the nmupdnTgDValueMaximum box.
         /// </param>
         /// <param name="pHelpLineMinimum">
@@ -54,7 +54,7 @@ namespace Nova1200
         /// <returns>
         /// A bool indicating that the test modules are valid (or not).
         /// </returns>
-        public bool CheckTestParameters(eTestMethod pTestMethod, bool pStrict, decimal pTemperatureMinimum, decimal pTemperatureMaximum, decimal pTgDMinimum, decimal pTgdMaximum, decimal pHelpLineMinimum, decimal pHelpLineMiddle, decimal pHelpLineMaximum, out string pErrorMessage)
+        public bool CheckTestParameters(eTestMethod pTestMethod, bool pStrict, decimal pTemperatureMinimum, decimal pTemperatureMaximum, decimal pTgDMinimum, decimal pTgDMaximum, decimal pHelpLineMinimum, decimal pHelpLineMiddle, decimal pHelpLineMaximum, out string pErrorMessage)
         {
             // Every check runs in turn with no early return, so the combined message lists every
             // rule that failed, not just the first. isAllGood is only ever set to false, so a
@@ -68,7 +68,7 @@ namespace Nova1200
             decimal tMin;
             if (!decimal.TryParse(dmnupdnTemperatureMinimum.Text, out tMin))
             {
-                tMin = (decimal)cMinimumTemperature;
+                tMin = cMinimumTemperature;
             }
             switch (pTestMethod)
             {
@@ -124,7 +124,7 @@ namespace Nova1200
                     // The upper temperature limit must be strictly above the global
                     // specifiedTemperatureMinimum, which is cast to decimal for the comparison.
                     // Equal values fail. In Danfoss this is checked whether or not pStrict is set.
-                    if (nmupdnTemperatureMaximum.Value <= (decimal)specifiedTemperatureMinimum)
+                    if (nmupdnTemperatureMaximum.Value <= specifiedTemperatureMinimum)
                     {
                         testMessage = addErrorMessage(testMessage, defErrorTemperatureHighGTTemperatureLow);
                         isAllGood = false;
@@ -586,7 +586,7 @@ namespace Nova1200
                     }
                     // Unlike Danfoss, Linear checks the upper temperature limit against
                     // specifiedTemperatureMinimum only in strict mode.
-                    if (nmupdnTemperatureMaximum.Value <= (decimal)specifiedTemperatureMinimum)
+                    if (nmupdnTemperatureMaximum.Value <= specifiedTemperatureMinimum)
                     {
                         if (pStrict)
                         {
