@@ -628,7 +628,7 @@ namespace Nova1200
         /// <summary>
         /// Translation key for pass/fail maximum in range {0} must be greater than minimum in range {0} validation message.
         /// </summary>
-        public static string cGTTPErrorSetPassFailTemnperatureGreater = "The pass fail maximum temperature must be greater than the minimum in range {0}.";
+        public static string cGTTPErrorSetPassFailTemperatureGreater = "The pass fail maximum temperature must be greater than the minimum in range {0}.";
 
         /// <summary>
         /// Translation key if test parameter are not valid

@@ -121,9 +121,8 @@ namespace Nova1200
                             isAllGood = false;
                         }
                     }
-                    // The upper temperature limit must be strictly above the global
-                    // specifiedTemperatureMinimum, which is cast to decimal for the comparison.
-                    // Equal values fail. In Danfoss this is checked whether or not pStrict is set.
+                    // The upper temperature limit must be strictly above
+                    // specifiedTemperatureMinimum. Equal values fail. In Danfoss this is checked whether or not pStrict is set.
                     if (nmupdnTemperatureMaximum.Value <= specifiedTemperatureMinimum)
                     {
                         testMessage = addErrorMessage(testMessage, defErrorTemperatureHighGTTemperatureLow);

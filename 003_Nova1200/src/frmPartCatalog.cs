@@ -46,7 +46,7 @@ namespace Nova1200
         private string defErrorSetPassFailTemperatureMax = Constants.cGTTPErrorSetPassFailTemperatureMax;
         private string defErrorSetPassFailRangeMin = Constants.cGTTPErrorSetPassFailRangeMin;
         private string defErrorSetPassFailRangeMax = Constants.cGTTPErrorSetPassFailRangeMax;
-        private string defErrorSetPassFailMaxGreater = Constants.cGTTPErrorSetPassFailTemnperatureGreater;
+        private string defErrorSetPassFailMaxGreater = Constants.cGTTPErrorSetPassFailTemperatureGreater;
         private string defErrorShowGuideTemperatureMin = Constants.cGTTPErrorShowGuideTemperatureMin;
         private string defErrorShowGuideTemperatureMax = Constants.cGTTPErrorShowGuideTemperatureMax;
         private string defErrorSetSolventGuideMax = Constants.cGTTPErrorSetSolventGuideMax;
